@@ -1,0 +1,10 @@
+using System.Runtime.Serialization.Json;
+
+namespace Classes
+{
+    public class Headband: DeviceInfoX
+	{
+		public Headband()
+		{}
+    }
+}
