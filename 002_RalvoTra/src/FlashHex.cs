@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Classes;
-using Manage;
 using System.IO;
 using System.Text;
 using System.Net;

@@ -1,11 +1,9 @@
 using System.Threading;
 using System.Drawing;
 using System.Windows.Forms;
-using Awesomium.Core;
 using System.Collections.Generic;
 using RalvoTra;
 using System;
-using Manage;
 
 namespace RalvoTra
 {

@@ -9,10 +9,7 @@ using System.Threading;
 using System.Diagnostics.Eventing.Reader;
 using System.Runtime.Remoting.Channels;
 using System.Media;
-using Awesomium.Core;
-using Awesomium.Windows.Forms;
 using Classes;
-using Manage;
 
 
 namespace RalvoTra

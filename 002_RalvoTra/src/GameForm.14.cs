@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
-using Awesomium.Core;
 using System.Collections.Generic;
 using System.Media;
 using Classes;

@@ -7,11 +7,9 @@ using System.Windows.Forms;
 
 using Classes;
 using RenveRio;
-using Apolyton.Json.Silverlight;
 
 using System.Media;
 using System.Resources;
-using Awesomium.Core;
 
 
 namespace RalvoTra

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using Classes;
-using Manage;
 namespace RalvoTra
 {
     public partial class GameForm : Form

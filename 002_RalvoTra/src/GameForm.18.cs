@@ -1,9 +1,6 @@
 using System;
-using Manage;
 using System.Drawing;
 using System.Windows.Forms;
-using Awesomium.Core;
-using Awesomium.Windows.Forms;
 using System.Collections;
 using Microsoft.Win32;
 using RalvoTra;

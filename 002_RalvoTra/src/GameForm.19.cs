@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Collections.Generic;
 
-using Awesomium.Windows.Forms;
-using Awesomium.Core;
 
 using Classes;
 

@@ -10,8 +10,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Collections.Generic;
-using Awesomium.Core;
-using Awesomium.Windows.Forms;
 using System.Security.Cryptography;
 using System.Net.NetworkInformation;
 using Classes;

@@ -8,8 +8,6 @@ using System.Windows.Forms;
 
 using Classes;
 using RenveRio;
-using Apolyton.Json.Silverlight;
-using Apolyton.Json.Silverlight.Parsers;
 
 // ============== Здесь описывается работа с формой игры =======================
 namespace RalvoTra

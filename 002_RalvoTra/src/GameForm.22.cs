@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Collections;
-using Awesomium.Core;
-using Awesomium.Windows.Forms;
 using System.Security.Cryptography;
 using System.Text;
 using Classes;

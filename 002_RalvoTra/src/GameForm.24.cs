@@ -11,10 +11,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using Awesomium.Core;
-using Awesomium.Windows.Forms;
 using Classes;
-using Manage;
 
 
 namespace RalvoTra

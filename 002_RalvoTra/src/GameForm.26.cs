@@ -7,14 +7,11 @@ using System.IO;
 using System.IO.Compression;
 using System.Threading;
 using System.Windows.Forms;
-using Awesomium.Core;
-using Awesomium.Windows.Forms;
 using Classes;
-using Classes.TehPO;
+using static Classes.TehPO;
 using RenveRio;
 using System.Drawing.Text;
 using SizeF = System.Drawing.SizeF;
-using Manage;
 
 
 namespace RalvoTra

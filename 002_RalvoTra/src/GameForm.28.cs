@@ -5,7 +5,6 @@ using System.Collections;
 using System.IO;
 using System.IO.Ports;
 using Classes;
-using Manage;
 using Awesomium.Core;
 using Awesomium.Windows.Forms;
 using System.Text;

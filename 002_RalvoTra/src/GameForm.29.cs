@@ -14,8 +14,6 @@ using System.Windows.Forms;
 using System.Media;
 
 using Classes;
-using Awesomium.Core;
-using Awesomium.Windows.Forms;
 
 namespace RalvoTra
 {

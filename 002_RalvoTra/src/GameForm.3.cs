@@ -14,7 +14,6 @@ using System.Runtime.InteropServices;
 using Classes;
 
 
-using EldaTia;
 
 
 namespace RalvoTra

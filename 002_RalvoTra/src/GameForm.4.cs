@@ -3,11 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Windows;
 using System.Windows.Forms;
-using Awesomium.Core;
-using Awesomium.Windows.Forms;
 using Classes;
-using PsConfig;
-using Silverlight;
 
 namespace RalvoTra
 {

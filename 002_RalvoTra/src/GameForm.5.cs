@@ -1,16 +1,12 @@
 namespace RalvoTra
 {
-    using Awesomium.Core;
     using Classes;
-    using ConfigUpdate;
-    using Manage;
     using RenveRio;
     using System;
     using System.Net.NetworkInformation;
     using System.Net.Sockets;
     using System.Windows.Forms;
     using System.Collections.Concurrent;
-    using LSD;
 
 
     public partial class GameForm : Form

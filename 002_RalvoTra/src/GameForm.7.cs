@@ -12,8 +12,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using mod;
-using Apolyton.Json.Silverlight;
 using System.Data.Common;
 using System.IO.Ports;
 using System.Threading;

@@ -5,11 +5,7 @@ using System.Windows.Forms;
 using System.Threading;
 using Classes;
 using RenveRio;
-using PSFileConfigOperation;
 using System.Data.OleDb;
-using Awesomium.Core;
-using Awesomium.Windows.Forms;
-using Apolyton.Json;
 
 namespace RalvoTra
 {

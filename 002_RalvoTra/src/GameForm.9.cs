@@ -5,10 +5,6 @@ using System.Data;
 using System.IO.Ports;
 using System.Threading;
 using Classes;
-using Manage;
-using Awesomium.Core;
-using Awesomium.Windows.Forms;
-using Json = Apolyton.Json.Silverlight;
 
 namespace RalvoTra
 {

@@ -5,8 +5,6 @@ using Classes;
 using System.Resources;
 using System.Threading;
 using System.Collections;
-using JaldeDex;
-using Manage;
 
 namespace RalvoTra
 {

@@ -22,7 +22,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Classes;
-using Classes.TehPO;
+using static Classes.TehPO;
 using RenveRio;
 using RalvoTra.Properties;
 

@@ -3,23 +3,11 @@
 using System;
 using System.Windows.Forms;
 
-using Awesomium.Core;
-using Apolyton.Json.Silverlight;
 
 using Classes;
-using Manage;
-using PsConfig;
-using Events;
-using InterprocessCommunication;
-using ActiveX;
-using Gelight64k;
 
-using ps_light_main;
-using PS_TrainingGame;
-using AutoUpdaterDotNET;
 using System.Drawing.Drawing2D;
 using System.Media;
-using TaskbarProgress;
 
 namespace RalvoTra
 {

@@ -6,7 +6,7 @@ using System.IO.Ports;
 using System.Collections;
 using System.IO;
 using System.Drawing.Imaging;
-using RenveRio.Classes;
+using Classes;
 
 namespace RenveRio
 {

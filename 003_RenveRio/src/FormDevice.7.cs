@@ -6,7 +6,6 @@ using System.Threading;
 using Microsoft.Win32;
 using System.Xml.Serialization;
 using Classes;
-using Classes.Global;
 namespace RenveRio
 {
     public partial class FormDevice : Form
