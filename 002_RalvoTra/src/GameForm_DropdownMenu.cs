@@ -12,32 +12,6 @@ namespace RalvoTra
 {
 	public partial class GameForm : Form
 	{
-        TranslatorInfo MyTranslator;
-        int typereading = 0;
-        ArrayList MassTeams;
-        TranslatorInfo[] MyTranslators;
-        SortedList ListNames;
-        private DataGridView dataGridView_Game;
-        private ToolStripMenuItem SetName_ToolStripMenuItem;
-        private ToolStripTextBox toolStripTextBox_vr;
-        private ToolStripMenuItem ToolStripMenuItem_Revivals;
-        private ToolStripMenuItem ToolStripMenuItem_Accuracy;
-        private Panel panel_settingGenImg;
-        private PictureBox pictureBox_logoclub;
-        private TextBox textBox_imgfoot3;
-        private TextBox textBox_imgfoot2;
-        private TextBox textBox_imgfoot1;
-        private Panel panel_vkpost;
-        private RadioButton radioButton_screenshot;
-        private RadioButton radioButton_inLpage;
-        private Button button_settingGenImg;
-        private Label label_whatgrouppost;
-        private ComboBox comboBox_grouppost;
-        private DataGridViewTextBoxColumn NameOrCommand;
-        private DataGridViewTextBoxColumn Revival;
-        private DataGridViewTextBoxColumn Accuracy;
-        private ToolStripMenuItem DeleteAvatarToolStripMenuItem;
-        Language LangConf;
         string GetDateFromDateTime(DateTime dt)
         {
             string str = dt.Day+ ".";

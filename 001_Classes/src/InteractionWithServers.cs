@@ -1,0 +1,8 @@
+using System;
+
+namespace Classes
+{
+    public class InteractionWithServers
+    {
+    }
+}
