@@ -900,11 +900,11 @@ namespace RalvoTra
                 {
                     if (typereading == 0)
                     {
-                        result = this.MyTranslator.Opros_to(CommandInfo.Frequency, 0, 0, mDr);
+                        result = this.MyTranslator.Opros_to(CommandInfo.Frequency, 0, 0, mDr, 0, 0);
                     }
                     else
                     {
-                        result = MyTranslators[numr].Opros_to(CommandInfo.Frequency, 0, 0, mDr);
+                        result = MyTranslators[numr].Opros_to(CommandInfo.Frequency, 0, 0, mDr, 0, 0);
                     }
                     Thread.Sleep((int)(500));
                     if (result >= 0)

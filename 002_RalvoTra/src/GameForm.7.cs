@@ -337,8 +337,8 @@ namespace RalvoTra
                                             {
                                                 playerInfo.Revival++;
                                                 teamInfo.Revival++;
-                                                playerInfo.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_1;
-                                                playerInfo.Device.Hits = (uint)packetInfo.Hits_1;
+                                                playerInfo.Device.HitsToDeath = (int)packetInfo.Hits_to_death_1;
+                                                playerInfo.Device.Hits = (int)packetInfo.Hits_1;
                                                 // Battery levels are copied only when Battery_s is
                                                 // not negative. Otherwise the last stored levels
                                                 // remain. Only Battery_s is checked here, although
@@ -418,8 +418,8 @@ namespace RalvoTra
                                             // clips.
                                             if (!playerInfo.times_events.ContainsKey(timeKey1))
                                             {
-                                                playerInfo.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_1;
-                                                playerInfo.Device.Hits = (uint)packetInfo.Hits_1;
+                                                playerInfo.Device.HitsToDeath = (int)packetInfo.Hits_to_death_1;
+                                                playerInfo.Device.Hits = (int)packetInfo.Hits_1;
                                                 if (packetInfo.Battery_s > -1)
                                                 {
                                                     playerInfo.Device.BatteryLevel_s = packetInfo.Battery_s;
@@ -449,7 +449,7 @@ namespace RalvoTra
                                                 // The clip count is added as it comes in the record.
                                                 // The same Value_1 is shown at the end of the event
                                                 // text.
-                                                playerInfo.ClipsСompletionCount += (uint)packetInfo.Value_1;
+                                                playerInfo.ClipsСompletionCount += (int)packetInfo.Value_1;
                                                 if (playerInfo.Device.is_ActiveInStat == 1 || is_DisplayTheSecondaryWeapon)
                                                 {
                                                     if (typereading == 0)
@@ -497,15 +497,15 @@ namespace RalvoTra
                                         case 206:
                                             if (!playerInfo.times_events.ContainsKey(timeKey1))
                                             {
-                                                playerInfo.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_1;
-                                                playerInfo.Device.Hits = (uint)packetInfo.Hits_1;
+                                                playerInfo.Device.HitsToDeath = (int)packetInfo.Hits_to_death_1;
+                                                playerInfo.Device.Hits = (int)packetInfo.Hits_1;
                                                 if (packetInfo.Battery_s > -1)
                                                 {
                                                     playerInfo.Device.BatteryLevel_s = packetInfo.Battery_s;
                                                     playerInfo.Device.BatteryLevel_p = packetInfo.Battery_p;
                                                 }
                                                 playerInfo.Device.Id_Killer = packetInfo.EventOrKiller_1;
-                                                playerInfo.СompletionLifesCount += (uint)packetInfo.Value_1;
+                                                playerInfo.СompletionLifesCount += (int)packetInfo.Value_1;
                                                 int damage = 0;
                                                 if (playerInfo.Device.is_ActiveInStat == 1 || is_DisplayTheSecondaryWeapon)
                                                 {
@@ -579,15 +579,15 @@ namespace RalvoTra
                                         case 207:
                                             if (!playerInfo.times_events.ContainsKey(timeKey1))
                                             {
-                                                playerInfo.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_1;
-                                                playerInfo.Device.Hits = (uint)packetInfo.Hits_1;
+                                                playerInfo.Device.HitsToDeath = (int)packetInfo.Hits_to_death_1;
+                                                playerInfo.Device.Hits = (int)packetInfo.Hits_1;
                                                 if (packetInfo.Battery_s > -1)
                                                 {
                                                     playerInfo.Device.BatteryLevel_s = packetInfo.Battery_s;
                                                     playerInfo.Device.BatteryLevel_p = packetInfo.Battery_p;
                                                 }
                                                 playerInfo.Device.Id_Killer = packetInfo.EventOrKiller_1;
-                                                playerInfo.СompletionLifesCount += (uint)packetInfo.Value_1;
+                                                playerInfo.СompletionLifesCount += (int)packetInfo.Value_1;
                                                 int damage = 0;
                                                 if (playerInfo.Device.is_ActiveInStat == 1 || is_DisplayTheSecondaryWeapon)
                                                 {
@@ -664,8 +664,8 @@ namespace RalvoTra
                                         case 208:
                                             if (!playerInfo.times_events.ContainsKey(timeKey1))
                                             {
-                                                playerInfo.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_1;
-                                                playerInfo.Device.Hits = (uint)packetInfo.Hits_1;
+                                                playerInfo.Device.HitsToDeath = (int)packetInfo.Hits_to_death_1;
+                                                playerInfo.Device.Hits = (int)packetInfo.Hits_1;
                                                 CalcAcuracy(playerInfo, teamInfo);
                                                 if (packetInfo.Battery_s > -1)
                                                 {
@@ -728,8 +728,8 @@ namespace RalvoTra
                                         case 244:
                                             if (!playerInfo.times_events.ContainsKey(timeKey1))
                                             {
-                                                playerInfo.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_1;
-                                                playerInfo.Device.Hits = (uint)packetInfo.Hits_1;
+                                                playerInfo.Device.HitsToDeath = (int)packetInfo.Hits_to_death_1;
+                                                playerInfo.Device.Hits = (int)packetInfo.Hits_1;
                                                 if (packetInfo.Battery_s > -1)
                                                 {
                                                     playerInfo.Device.BatteryLevel_s = packetInfo.Battery_s;
@@ -818,8 +818,8 @@ namespace RalvoTra
                                         case 210:
                                             if (!playerInfo.times_events.ContainsKey(timeKey1))
                                             {
-                                                playerInfo.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_1;
-                                                playerInfo.Device.Hits = (uint)packetInfo.Hits_1;
+                                                playerInfo.Device.HitsToDeath = (int)packetInfo.Hits_to_death_1;
+                                                playerInfo.Device.Hits = (int)packetInfo.Hits_1;
                                                 CalcAcuracy(playerInfo, teamInfo);
                                                 if (packetInfo.Battery_s > -1)
                                                 {
@@ -883,8 +883,8 @@ namespace RalvoTra
                                             {
                                                 playerInfo.Revival++;
                                                 teamInfo.Revival++;
-                                                playerInfo.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_1;
-                                                playerInfo.Device.Hits = (uint)packetInfo.Hits_1;
+                                                playerInfo.Device.HitsToDeath = (int)packetInfo.Hits_to_death_1;
+                                                playerInfo.Device.Hits = (int)packetInfo.Hits_1;
                                                 if (packetInfo.Battery_s > -1)
                                                 {
                                                     playerInfo.Device.BatteryLevel_s = packetInfo.Battery_s;
@@ -974,8 +974,8 @@ namespace RalvoTra
                                         case 252:
                                             if (!playerInfo.times_events.ContainsKey(timeKey1))
                                             {
-                                                playerInfo.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_1;
-                                                playerInfo.Device.Hits = (uint)packetInfo.Hits_1;
+                                                playerInfo.Device.HitsToDeath = (int)packetInfo.Hits_to_death_1;
+                                                playerInfo.Device.Hits = (int)packetInfo.Hits_1;
                                                 if (packetInfo.Battery_s > -1)
                                                 {
                                                     playerInfo.Device.BatteryLevel_s = packetInfo.Battery_s;
@@ -1203,8 +1203,8 @@ namespace RalvoTra
                                 // Device state from the record: hits, limit, shooter id and
                                 // shooter team. These values stay even when the hit is ignored
                                 // just below.
-                                playerInfo.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_1;
-                                playerInfo.Device.Hits = (uint)packetInfo.Hits_1;
+                                playerInfo.Device.HitsToDeath = (int)packetInfo.Hits_to_death_1;
+                                playerInfo.Device.Hits = (int)packetInfo.Hits_1;
                                 playerInfo.Device.Id_Killer = packetInfo.EventOrKiller_1;
                                 playerInfo.Device.idteam_killer = packetInfo.idteam_killer1;
                                 // With IgnoreBeingHitByPlayersOnYourTeam set, a hit from the
@@ -1306,8 +1306,8 @@ namespace RalvoTra
                                                 {
                                                     secondPlayer.Revival++;
                                                     teamInfo.Revival++;
-                                                    secondPlayer.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_2;
-                                                    secondPlayer.Device.Hits = (uint)packetInfo.Hits_2;
+                                                    secondPlayer.Device.HitsToDeath = (int)packetInfo.Hits_to_death_2;
+                                                    secondPlayer.Device.Hits = (int)packetInfo.Hits_2;
                                                     if (packetInfo.Battery_s > -1)
                                                     {
                                                         secondPlayer.Device.BatteryLevel_s = packetInfo.Battery_s;
@@ -1354,15 +1354,15 @@ namespace RalvoTra
                                             case 205:
                                                 if (!secondPlayer.times_events.ContainsKey(timeKey2))
                                                 {
-                                                    secondPlayer.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_2;
-                                                    secondPlayer.Device.Hits = (uint)packetInfo.Hits_2;
+                                                    secondPlayer.Device.HitsToDeath = (int)packetInfo.Hits_to_death_2;
+                                                    secondPlayer.Device.Hits = (int)packetInfo.Hits_2;
                                                     if (packetInfo.Battery_s > -1)
                                                     {
                                                         secondPlayer.Device.BatteryLevel_s = packetInfo.Battery_s;
                                                         secondPlayer.Device.BatteryLevel_p = packetInfo.Battery_p;
                                                     }
                                                     secondPlayer.Device.Id_Killer = packetInfo.EventOrKiller_2;
-                                                    secondPlayer.ClipsСompletionCount += (uint)packetInfo.Value_2;
+                                                    secondPlayer.ClipsСompletionCount += (int)packetInfo.Value_2;
                                                     string refillText = "";
                                                     string clipsText = "";
                                                     if (LangConf.trueload == 1)
@@ -1417,15 +1417,15 @@ namespace RalvoTra
                                             case 206:
                                                 if (!secondPlayer.times_events.ContainsKey(timeKey2))
                                                 {
-                                                    secondPlayer.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_2;
-                                                    secondPlayer.Device.Hits = (uint)packetInfo.Hits_2;
+                                                    secondPlayer.Device.HitsToDeath = (int)packetInfo.Hits_to_death_2;
+                                                    secondPlayer.Device.Hits = (int)packetInfo.Hits_2;
                                                     if (packetInfo.Battery_s > -1)
                                                     {
                                                         secondPlayer.Device.BatteryLevel_s = packetInfo.Battery_s;
                                                         secondPlayer.Device.BatteryLevel_p = packetInfo.Battery_p;
                                                     }
                                                     secondPlayer.Device.Id_Killer = packetInfo.EventOrKiller_2;
-                                                    secondPlayer.СompletionLifesCount += (uint)packetInfo.Value_2;
+                                                    secondPlayer.СompletionLifesCount += (int)packetInfo.Value_2;
                                                     int damage = 0;
                                                     if (secondPlayer.Device.is_ActiveInStat == 1 || is_DisplayTheSecondaryWeapon)
                                                     {
@@ -1491,15 +1491,15 @@ namespace RalvoTra
                                             case 207:
                                                 if (!secondPlayer.times_events.ContainsKey(timeKey2))
                                                 {
-                                                    secondPlayer.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_2;
-                                                    secondPlayer.Device.Hits = (uint)packetInfo.Hits_2;
+                                                    secondPlayer.Device.HitsToDeath = (int)packetInfo.Hits_to_death_2;
+                                                    secondPlayer.Device.Hits = (int)packetInfo.Hits_2;
                                                     if (packetInfo.Battery_s > -1)
                                                     {
                                                         secondPlayer.Device.BatteryLevel_s = packetInfo.Battery_s;
                                                         secondPlayer.Device.BatteryLevel_p = packetInfo.Battery_p;
                                                     }
                                                     secondPlayer.Device.Id_Killer = packetInfo.EventOrKiller_2;
-                                                    secondPlayer.СompletionLifesCount += (uint)packetInfo.Value_2;
+                                                    secondPlayer.СompletionLifesCount += (int)packetInfo.Value_2;
                                                     int damage = 0;
                                                     if (secondPlayer.Device.is_ActiveInStat == 1 || is_DisplayTheSecondaryWeapon)
                                                     {
@@ -1568,8 +1568,8 @@ namespace RalvoTra
                                             case 208:
                                                 if (!secondPlayer.times_events.ContainsKey(timeKey2))
                                                 {
-                                                    secondPlayer.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_2;
-                                                    secondPlayer.Device.Hits = (uint)packetInfo.Hits_2;
+                                                    secondPlayer.Device.HitsToDeath = (int)packetInfo.Hits_to_death_2;
+                                                    secondPlayer.Device.Hits = (int)packetInfo.Hits_2;
                                                     CalcAcuracy(secondPlayer, teamInfo);
                                                     if (packetInfo.Battery_s > -1)
                                                     {
@@ -1629,8 +1629,8 @@ namespace RalvoTra
                                             case 209:
                                                 if (!secondPlayer.times_events.ContainsKey(timeKey2))
                                                 {
-                                                    secondPlayer.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_2;
-                                                    secondPlayer.Device.Hits = (uint)packetInfo.Hits_2;
+                                                    secondPlayer.Device.HitsToDeath = (int)packetInfo.Hits_to_death_2;
+                                                    secondPlayer.Device.Hits = (int)packetInfo.Hits_2;
                                                     if (packetInfo.Battery_s > -1)
                                                     {
                                                         secondPlayer.Device.BatteryLevel_s = packetInfo.Battery_s;
@@ -1701,8 +1701,8 @@ namespace RalvoTra
                                             case 210:
                                                 if (!secondPlayer.times_events.ContainsKey(timeKey2))
                                                 {
-                                                    secondPlayer.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_2;
-                                                    secondPlayer.Device.Hits = (uint)packetInfo.Hits_2;
+                                                    secondPlayer.Device.HitsToDeath = (int)packetInfo.Hits_to_death_2;
+                                                    secondPlayer.Device.Hits = (int)packetInfo.Hits_2;
                                                     CalcAcuracy(secondPlayer, teamInfo);
                                                     if (packetInfo.Battery_s > -1)
                                                     {
@@ -1768,8 +1768,8 @@ namespace RalvoTra
                                                 {
                                                     secondPlayer.Revival++;
                                                     teamInfo.Revival++;
-                                                    secondPlayer.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_2;
-                                                    secondPlayer.Device.Hits = (uint)packetInfo.Hits_2;
+                                                    secondPlayer.Device.HitsToDeath = (int)packetInfo.Hits_to_death_2;
+                                                    secondPlayer.Device.Hits = (int)packetInfo.Hits_2;
                                                     if (packetInfo.Battery_s > -1)
                                                     {
                                                         secondPlayer.Device.BatteryLevel_s = packetInfo.Battery_s;
@@ -1825,8 +1825,8 @@ namespace RalvoTra
                                             case 244:
                                                 if (!secondPlayer.times_events.ContainsKey(timeKey2))
                                                 {
-                                                    secondPlayer.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_2;
-                                                    secondPlayer.Device.Hits = (uint)packetInfo.Hits_2;
+                                                    secondPlayer.Device.HitsToDeath = (int)packetInfo.Hits_to_death_2;
+                                                    secondPlayer.Device.Hits = (int)packetInfo.Hits_2;
                                                     if (packetInfo.Battery_s > -1)
                                                     {
                                                         secondPlayer.Device.BatteryLevel_s = packetInfo.Battery_s;
@@ -1927,8 +1927,8 @@ namespace RalvoTra
                                             case 252:
                                                 if (!secondPlayer.times_events.ContainsKey(timeKey2))
                                                 {
-                                                    secondPlayer.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_2;
-                                                    secondPlayer.Device.Hits = (uint)packetInfo.Hits_2;
+                                                    secondPlayer.Device.HitsToDeath = (int)packetInfo.Hits_to_death_2;
+                                                    secondPlayer.Device.Hits = (int)packetInfo.Hits_2;
                                                     if (packetInfo.Battery_s > -1)
                                                     {
                                                         secondPlayer.Device.BatteryLevel_s = packetInfo.Battery_s;
@@ -2132,8 +2132,8 @@ namespace RalvoTra
                                     // The second record's device values and shooter are copied
                                     // before the friendly-fire check. An ignored hit still updates
                                     // them.
-                                    secondPlayer.Device.HitsToDeath = (uint)packetInfo.Hits_to_death_2;
-                                    secondPlayer.Device.Hits = (uint)packetInfo.Hits_2;
+                                    secondPlayer.Device.HitsToDeath = (int)packetInfo.Hits_to_death_2;
+                                    secondPlayer.Device.Hits = (int)packetInfo.Hits_2;
                                     secondPlayer.Device.Id_Killer = packetInfo.EventOrKiller_2;
                                     secondPlayer.Device.idteam_killer = packetInfo.idteam_killer2;
                                     if (IgnoreBeingHitByPlayersOnYourTeam && secondPlayer.Device.Id_Team == secondPlayer.Device.idteam_killer)

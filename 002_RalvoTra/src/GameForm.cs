@@ -55,7 +55,7 @@ namespace RalvoTra
 
 		private string LogFileName = "";
 
-		private TranslatorInfo MyTranslator = new TranslatorInfo();
+		private TranslatorInfo MyTranslator = new TranslatorInfo(false, 0);
 
 		private int typereading = 0;		// типчитки (0-normal 1-loadbyID)
 
