@@ -264,7 +264,7 @@ namespace RenveRio
 
                         // The number is added before the open attempt, so the list holds every
                         // port whose name parses, whatever the open attempt does.
-                        int temp = Convert.ToInt32(z.Replace("COM", ""));
+                        int temp = Convert.ToInt32(z.Replace("COM", "").Replace("/dev/ttyUSB", ""));
                         comports.Add(temp);
                         comtemp.Open();
                         if (comtemp.IsOpen)

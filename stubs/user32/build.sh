@@ -1,0 +1,6 @@
+#!/bin/bash
+# Builds the user32.dll stand-in (run by tests/run before dotnet build); RenveRio.csproj copies the .so files to the output folders.
+set -e
+cd "$(dirname "$0")"
+gcc -shared -fPIC -O2 -o libuser32.so user32.c
+cp libuser32.so libUser32.so
