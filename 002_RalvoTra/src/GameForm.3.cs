@@ -744,6 +744,7 @@ namespace RalvoTra
                     DBthreadstatus.SetApartmentState(ApartmentState.MTA);
                     DBthreadstatus.Start();
                     ET = "17-3";
+                    InitWebServerStat(); // регистрация игры на сервере статистики
 
 
                 }
