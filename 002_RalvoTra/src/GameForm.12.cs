@@ -310,6 +310,7 @@ namespace RalvoTra
                             buttonGetStats.Enabled = true;
                             buttonGetConfig.Enabled = false;
                             buttonGetStats.Text = LangConf.trueload == 1 ? LangConf.LanguageBase["buttonGetStatsStop"] as string : "Остановить";
+                            timerStopStat.Enabled = true;
                         }));
 
                         error_track1 = "13";
