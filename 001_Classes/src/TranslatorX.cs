@@ -322,7 +322,7 @@ namespace Classes
                     try
                     {
                         temp_port = new SerialPort(portname);
-                        int comp = Convert.ToInt32(portname.Replace("COM", ""));
+                        int comp = Convert.ToInt32(portname.Replace("COM", "").Replace("/dev/ttyUSB", ""));
                         comports_for_work.Add(comp);
 
                         temp_port.Open();

@@ -1028,7 +1028,7 @@ namespace RalvoTra
                     try
                     {
                         port = new SerialPort(tszPort);
-                        int nomCom = Convert.ToInt32(tszPort.Replace("COM", ""));
+                        int nomCom = Convert.ToInt32(tszPort.Replace("COM", "").Replace("/dev/ttyUSB", ""));
                         tArr.Add(nomCom);
                         port.Open();
                         if (port.IsOpen)
