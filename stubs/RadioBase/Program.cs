@@ -11,7 +11,7 @@
  *   mono RadioBase.exe --pty PATH --club FILE [--events FILE|-] [--name LSD-RM8] [--band B]
  *                      [--id ID] [--log FILE] [--state FILE]
  *   --name: the base's handshake name (its generation: LSD-RM5/6/7/7.1/7.2/8, LSD-RB7.1, LSD-RCH).
- *   --band/--id override the club file's base band (0..6) and base id.
+ *   --name/--band/--id override the club file's base name, band (0..6) and base id.
  *   --events: event script, read as it grows (lines may be appended while running); "-" = stdin.
  *   --log: every frame received (RX hex), sent (TX hex), event and note, one per line.
  *   --state: rewritten after each change, in the club-file format below (the current state).
@@ -138,7 +138,7 @@ namespace RadioBase
 
         static int Main(string[] args)
         {
-            string pty = null, club = null, events = null, logPath = null;
+            string pty = null, club = null, events = null, logPath = null, name = null;
             int band = -1, id = -1;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
@@ -147,7 +147,7 @@ namespace RadioBase
                     case "--pty": pty = args[i + 1]; break;
                     case "--club": club = args[i + 1]; break;
                     case "--events": events = args[i + 1]; break;
-                    case "--name": Name = args[i + 1]; break;
+                    case "--name": name = args[i + 1]; break;
                     case "--band": band = Num(args[i + 1]); break;
                     case "--id": id = Num(args[i + 1]); break;
                     case "--log": logPath = args[i + 1]; break;
@@ -159,6 +159,7 @@ namespace RadioBase
             Log = logPath != null ? new StreamWriter(logPath, true, Encoding.ASCII) : new StreamWriter(Console.OpenStandardOutput());
             Log.AutoFlush = true;
             LoadClub(File.ReadAllLines(club), band, id);
+            if (name != null) Name = name;
             Gen = Generation(Name);
             Note("base " + Name + " gen " + Gen.ToString(CultureInfo.InvariantCulture) + " band " + BaseBand + " id " + BaseId + ", " + Devices.Count + " devices");
 
