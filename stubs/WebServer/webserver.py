@@ -143,7 +143,9 @@ class Handler(BaseHTTPRequestHandler):
         except ValueError:
             self.record("upload", result="bad json", content=text)
             return self.reply("-1")
-        if not club_ok(stat[8], stat[9]):
+        # the club must be signed in on the statistics server; an extra target (conf UrlExtrUpload,
+        # any other path) takes the upload as it comes
+        if urlsplit(self.path).path.endswith("control.php") and not club_ok(stat[8], stat[9]):
             res = "-5"
         else:
             key = (stat[8], stat[12], stat[0])
