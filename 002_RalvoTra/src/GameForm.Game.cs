@@ -23,6 +23,8 @@ namespace RalvoTra
         string RulesEGtemplate = null;
         // когда сработало правило: [ключ] - FirstStartTime игры, в которой оно сработало
         SortedList RulesEGfired = new SortedList();
+        // выбывшие по правилам: [id_in_stat] - число оживлений, при котором игрок отключён
+        SortedList RulesEGout = new SortedList();
         // промежуточные результаты: [id_in_stat]/[Id_team] - накопленные счётчики
         SortedList IntermedStatPlayers = new SortedList();
         SortedList IntermedStatTeams = new SortedList();
@@ -363,8 +365,12 @@ namespace RalvoTra
                             // игроки, исчерпавшие лимит оживлений, выбывают
                             foreach (TeamInfo t in MassTeams)
                                 foreach (PlayerInfo p in t.MassPlayers)
-                                    if (p.Revival > (int)RulesEG["REVPLAYER"] && p.Deaths <= p.Revival)
+                                    if (p.Revival > (int)RulesEG["REVPLAYER"] && p.Deaths <= p.Revival &&
+                                        !(RulesEGout.ContainsKey(p.id_in_stat) && (int)RulesEGout[p.id_in_stat] == p.Revival))
+                                    {
+                                        RulesEGout[p.id_in_stat] = p.Revival;
                                         DeactivatePlayer(p, LangOr("rules_eg4", "Выбыл (исчерпан лимит оживлений): ") + p.Name);
+                                    }
                         }
                         break;
                     case 5:
