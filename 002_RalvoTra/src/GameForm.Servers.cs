@@ -104,16 +104,9 @@ namespace RalvoTra
             panel_DBplayers.Location = new Point(dataGridView_Game.Location.X, dataGridView_Game.Location.Y);
             panel_DBplayers.Tag = pinfo;
 
-            if (LangConf.trueload == 1)
-            {
-                label_baseplayer.Text = LangConf.LanguageBase["label_baseplayer"] as string;
-                button_newplayer.Text = LangConf.LanguageBase["button_newplayer"] as string;
-            }
-            else
-            {
-                label_baseplayer.Text = "БАЗА ИГРОКОВ";
-                button_newplayer.Text = "НОВЫЙ ИГРОК";
-            }
+            LangReplace lr = new LangReplace(LangConf);
+            label_baseplayer.Text = lr.replace("БАЗА ИГРОКОВ");
+            button_newplayer.Text = lr.replace("НОВЫЙ ИГРОК");
 
             PlayersGlobal = new SortedList();
             TeamsGlobal = new SortedList();
