@@ -320,7 +320,7 @@ namespace RenveRio
                 // also passes this check.
                 string path = ofd1.FileName;
                 // ***************            Проверка выбранного пути   *****************************
-                if (path.Contains(Application.StartupPath + "\\templates\\") == false)
+                if (path.Replace('/', '\\').Contains((Application.StartupPath + "\\templates\\").Replace('/', '\\')) == false)
                 {
                     string tex1 = "";
                     string tex2 = "";
@@ -402,7 +402,7 @@ namespace RenveRio
                 // error and nothing is read.
                 string path = ofd1.FileName;
                 // ***************            Проверка выбранного пути   *****************************
-                if (path.Contains(Application.StartupPath + "\\templates\\") == false)
+                if (path.Replace('/', '\\').Contains((Application.StartupPath + "\\templates\\").Replace('/', '\\')) == false)
                 {
                     String text1 = "";
                     String text2 = "";

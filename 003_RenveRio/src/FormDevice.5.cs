@@ -27,7 +27,7 @@ namespace RenveRio {
 				System.Collections.Hashtable HastCofig = new System.Collections.Hashtable();
 				if (loadNodeDialog == DialogResult.OK) {
 					String path = dialogOpenFile.FileName;
-					if (path.Contains(Application.StartupPath + @"\templates\")) {} else {
+					if (path.Replace('/', '\\').Contains((Application.StartupPath + @"\templates\").Replace('/', '\\'))) {} else {
 						String te3 = "";
 						String et3 = "";
 						if (LangConf.trueload == 1) {

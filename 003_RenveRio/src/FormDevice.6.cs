@@ -842,7 +842,7 @@ namespace RenveRio
 					Config.Add(key, comboBox_RegenerationInterval.SelectedIndex.ToString());
 				}
 
-				key = "RavenindIcation";
+				key = "RavenIndication";
 				if (is_group_setting_change == 1)
 				{
 					if (ElementsActiveInGroupChange.ContainsKey("comboBox_ravenindication"))
@@ -886,7 +886,7 @@ namespace RenveRio
 
 				if (rez == DialogResult.OK)
 				{
-                    if (!s.FileName.Contains(Application.StartupPath + "\\templates\\"))
+                    if (!s.FileName.Replace('/', '\\').Contains((Application.StartupPath + "\\templates\\").Replace('/', '\\')))
                     {
                         string text = "";
                         string title = "";

@@ -324,6 +324,7 @@ namespace RenveRio
             {
                 listViewManager.Items[0].Selected = true;
             }
+            listViewManager_ItemChecked(listViewManager, null);
         }
 
         private void AddListItem(DeviceInfo item)
