@@ -654,6 +654,7 @@
             this.panel_DBplayers.Controls.Add(this.panel_bp3);
             this.panel_DBplayers.Controls.Add(this.panel_bp2);
             this.panel_DBplayers.Controls.Add(this.panel_bp1);
+            this.panel_DBplayers.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.panel_DBplayers.BackColor = System.Drawing.Color.FromArgb(220, 230, 240);
             this.panel_DBplayers.Location = new System.Drawing.Point(0, 0);
             this.panel_DBplayers.Name = "panel_DBplayers";
@@ -760,6 +761,7 @@
             this.panel_win.Controls.Add(this.pictureBox_fgimg);
             this.panel_win.Controls.Add(this.button_win_saveresult);
             this.panel_win.Controls.Add(this.button_win_exit);
+            this.panel_win.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.panel_win.BackColor = System.Drawing.Color.FromArgb(220, 230, 240);
             this.panel_win.Location = new System.Drawing.Point(0, 0);
             this.panel_win.Name = "panel_win";
@@ -1343,7 +1345,7 @@
             this.pictureBoxLabel.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pictureBoxLabel.Location = new System.Drawing.Point(1065, 30);
             this.pictureBoxLabel.Name = "pictureBoxLabel";
-            this.pictureBoxLabel.Size = new System.Drawing.Size(200, 10);
+            this.pictureBoxLabel.Size = new System.Drawing.Size(200, 12);
             this.pictureBoxLabel.TabIndex = 76;
             this.pictureBoxLabel.Click += new System.EventHandler(this.pictureBoxLabel_Click);
             // 
@@ -2462,16 +2464,16 @@
             this.panelStatus.Controls.Add(this.labelInfo);
             this.panelStatus.Controls.Add(this.panelProgress);
             this.panelStatus.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.panelStatus.Location = new System.Drawing.Point(0, 779);
+            this.panelStatus.Location = new System.Drawing.Point(0, 775);
             this.panelStatus.Name = "panelStatus";
-            this.panelStatus.Size = new System.Drawing.Size(1280, 20);
+            this.panelStatus.Size = new System.Drawing.Size(1280, 24);
             this.panelStatus.TabIndex = 123;
             this.panelStatus.Paint += new System.Windows.Forms.PaintEventHandler(this.panelStatus_Paint);
             // 
             // labelInfo
             // 
-            this.labelInfo.BackColor = System.Drawing.Color.Transparent;
-            this.labelInfo.Location = new System.Drawing.Point(0, 0);
+            this.labelInfo.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.labelInfo.Location = new System.Drawing.Point(0, 4);
             this.labelInfo.Name = "labelInfo";
             this.labelInfo.Size = new System.Drawing.Size(1280, 20);
             this.labelInfo.TabIndex = 124;
@@ -2483,7 +2485,7 @@
             this.panelProgress.BackColor = System.Drawing.Color.FromArgb(87, 131, 177);
             this.panelProgress.Location = new System.Drawing.Point(0, 0);
             this.panelProgress.Name = "panelProgress";
-            this.panelProgress.Size = new System.Drawing.Size(0, 20);
+            this.panelProgress.Size = new System.Drawing.Size(0, 4);
             this.panelProgress.TabIndex = 125;
             // 
             // splitContainer_tables
@@ -2544,7 +2546,7 @@
             this.dataGridView_Game.RowHeadersVisible = false;
             this.dataGridView_Game.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridView_Game.MultiSelect = false;
-            this.dataGridView_Game.ReadOnly = true;
+            this.dataGridView_Game.ReadOnly = false;
             this.dataGridView_Game.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView_Game.ContextMenuStrip = this.contextMenuStrip;
             this.dataGridView_Game.EnableHeadersVisualStyles = false;
@@ -2604,6 +2606,8 @@
             this.id_player.HeaderText = "ID";
             this.id_player.Name = "id_player";
             this.id_player.Width = 40;
+            this.id_player.ReadOnly = true;
+            this.id_player.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // NameOrCommand
             // 
@@ -2611,6 +2615,8 @@
             this.NameOrCommand.HeaderText = "Команда/Игрок";
             this.NameOrCommand.Name = "NameOrCommand";
             this.NameOrCommand.Width = 200;
+            this.NameOrCommand.ReadOnly = true;
+            this.NameOrCommand.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // color
             // 
@@ -2619,6 +2625,8 @@
             this.color.Name = "color";
             this.color.Width = 30;
             this.color.Visible = false;
+            this.color.ReadOnly = true;
+            this.color.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // Frags
             // 
@@ -2626,6 +2634,8 @@
             this.Frags.HeaderText = "Очки";
             this.Frags.Name = "Frags";
             this.Frags.Width = 70;
+            this.Frags.ReadOnly = true;
+            this.Frags.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // hit
             // 
@@ -2633,6 +2643,8 @@
             this.hit.HeaderText = "Урон нанёс";
             this.hit.Name = "hit";
             this.hit.Width = 80;
+            this.hit.ReadOnly = true;
+            this.hit.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // Death
             // 
@@ -2640,6 +2652,8 @@
             this.Death.HeaderText = "Смерти";
             this.Death.Name = "Death";
             this.Death.Width = 70;
+            this.Death.ReadOnly = true;
+            this.Death.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // Injured
             // 
@@ -2647,6 +2661,8 @@
             this.Injured.HeaderText = "Урон принял";
             this.Injured.Name = "Injured";
             this.Injured.Width = 80;
+            this.Injured.ReadOnly = true;
+            this.Injured.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // Revival
             // 
@@ -2654,6 +2670,8 @@
             this.Revival.HeaderText = "Оживления";
             this.Revival.Name = "Revival";
             this.Revival.Width = 80;
+            this.Revival.ReadOnly = true;
+            this.Revival.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // Life
             // 
@@ -2661,6 +2679,8 @@
             this.Life.HeaderText = "Жизни";
             this.Life.Name = "Life";
             this.Life.Width = 80;
+            this.Life.ReadOnly = true;
+            this.Life.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // Killer
             // 
@@ -2668,6 +2688,8 @@
             this.Killer.HeaderText = "Убийца";
             this.Killer.Name = "Killer";
             this.Killer.Width = 150;
+            this.Killer.ReadOnly = true;
+            this.Killer.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // Accuracy
             // 
@@ -2675,6 +2697,8 @@
             this.Accuracy.HeaderText = "Точность";
             this.Accuracy.Name = "Accuracy";
             this.Accuracy.Width = 80;
+            this.Accuracy.ReadOnly = true;
+            this.Accuracy.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // ControlPoint
             // 
@@ -2682,6 +2706,8 @@
             this.ControlPoint.HeaderText = "КТ";
             this.ControlPoint.Name = "ControlPoint";
             this.ControlPoint.Width = 90;
+            this.ControlPoint.ReadOnly = true;
+            this.ControlPoint.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // count_spent_cartridges
             // 
@@ -2689,6 +2715,8 @@
             this.count_spent_cartridges.HeaderText = "Патроны";
             this.count_spent_cartridges.Name = "count_spent_cartridges";
             this.count_spent_cartridges.Width = 90;
+            this.count_spent_cartridges.ReadOnly = true;
+            this.count_spent_cartridges.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // Battery
             // 
@@ -2696,6 +2724,8 @@
             this.Battery.HeaderText = "Батарея";
             this.Battery.Name = "Battery";
             this.Battery.Width = 90;
+            this.Battery.ReadOnly = true;
+            this.Battery.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // v
             // 
@@ -2703,6 +2733,8 @@
             this.v.HeaderText = "";
             this.v.Name = "v";
             this.v.Width = 20;
+            this.v.ReadOnly = true;
+            this.v.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // timeDataGridViewTextBoxColumn
             // 
