@@ -4,6 +4,4 @@
 #include <stddef.h>
 
 void *LoadCursorFromFileW(const void *name) { (void)name; return NULL; }
-void *LoadCursorFromFile(const void *name) { (void)name; return NULL; }
 long SendMessage(void *hwnd, int msg, void *wparam, void *lparam) { (void)hwnd; (void)msg; (void)wparam; (void)lparam; return 0; }
-long SendMessageW(void *hwnd, int msg, void *wparam, void *lparam) { (void)hwnd; (void)msg; (void)wparam; (void)lparam; return 0; }
