@@ -313,22 +313,16 @@
             this.SetVisOtherToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.NotFriedlyFairGameToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.timer_refreshtables = new System.Windows.Forms.Timer(this.components);
-            ((System.ComponentModel.ISupportInitialize)(this.dataSetGame)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.TablePayers)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxShort)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxSound)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_Game)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLabel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_Events)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.dataSetEvents)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.Events)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_logoclub)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_fgimg)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_loader)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDown_minutegame)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_playersDB)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.dataSet_players)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.dataTable1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_loadfromserv)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer_tables)).BeginInit();
             this.splitContainer_tables.Panel1.SuspendLayout();
@@ -516,6 +510,7 @@
             // 
             this.webControl_NGS.Dock = System.Windows.Forms.DockStyle.Fill;
             this.webControl_NGS.Name = "webControl_NGS";
+            this.webControl_NGS.Size = new System.Drawing.Size(1280, 0);
             this.webControl_NGS.TabIndex = 2;
             // 
             // panel_playerchange
@@ -667,6 +662,7 @@
             this.panel_bp3.Controls.Add(this.dataGridView_playersDB);
             this.panel_bp3.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel_bp3.Name = "panel_bp3";
+            this.panel_bp3.Size = new System.Drawing.Size(1040, 700);
             this.panel_bp3.TabIndex = 17;
             // 
             // dataGridView_playersDB
@@ -688,6 +684,7 @@
             this.dataGridView_playersDB.DataMember = "Players";
             this.dataGridView_playersDB.DataSource = this.dataSet_players;
             this.dataGridView_playersDB.Name = "dataGridView_playersDB";
+            this.dataGridView_playersDB.Size = new System.Drawing.Size(1040, 700);
             this.dataGridView_playersDB.TabIndex = 18;
             this.dataGridView_playersDB.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_playersDB_CellClick);
             // 
@@ -722,6 +719,7 @@
             // panel_bp1
             // 
             this.panel_bp1.Controls.Add(this.label_closedbp);
+            this.panel_bp1.Controls.Add(this.label_synchronize_info);
             this.panel_bp1.Controls.Add(this.label_baseplayer);
             this.panel_bp1.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel_bp1.Name = "panel_bp1";
@@ -741,13 +739,21 @@
             this.label_closedbp.AutoSize = false;
             this.label_closedbp.Click += new System.EventHandler(this.label_closedbp_Click);
             // 
+            // label_synchronize_info
+            // 
+            this.label_synchronize_info.Location = new System.Drawing.Point(420, 8);
+            this.label_synchronize_info.Name = "label_synchronize_info";
+            this.label_synchronize_info.Size = new System.Drawing.Size(500, 20);
+            this.label_synchronize_info.TabIndex = 24;
+            this.label_synchronize_info.AutoSize = false;
+            // 
             // label_baseplayer
             // 
             this.label_baseplayer.Font = new System.Drawing.Font("Arial", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.label_baseplayer.Location = new System.Drawing.Point(10, 8);
             this.label_baseplayer.Name = "label_baseplayer";
             this.label_baseplayer.Size = new System.Drawing.Size(400, 20);
-            this.label_baseplayer.TabIndex = 24;
+            this.label_baseplayer.TabIndex = 25;
             this.label_baseplayer.Text = "База команд";
             this.label_baseplayer.AutoSize = false;
             // 
@@ -766,7 +772,7 @@
             this.panel_win.Location = new System.Drawing.Point(0, 0);
             this.panel_win.Name = "panel_win";
             this.panel_win.Size = new System.Drawing.Size(1040, 770);
-            this.panel_win.TabIndex = 25;
+            this.panel_win.TabIndex = 26;
             this.panel_win.Visible = false;
             // 
             // panel_settingGenImg
@@ -783,7 +789,7 @@
             this.panel_settingGenImg.Location = new System.Drawing.Point(20, 100);
             this.panel_settingGenImg.Name = "panel_settingGenImg";
             this.panel_settingGenImg.Size = new System.Drawing.Size(270, 330);
-            this.panel_settingGenImg.TabIndex = 26;
+            this.panel_settingGenImg.TabIndex = 27;
             this.panel_settingGenImg.Visible = false;
             // 
             // label_imgSet1
@@ -791,7 +797,7 @@
             this.label_imgSet1.Location = new System.Drawing.Point(5, 5);
             this.label_imgSet1.Name = "label_imgSet1";
             this.label_imgSet1.Size = new System.Drawing.Size(260, 20);
-            this.label_imgSet1.TabIndex = 27;
+            this.label_imgSet1.TabIndex = 28;
             this.label_imgSet1.Text = "Логотип клуба (нажмите, чтобы выбрать):";
             this.label_imgSet1.AutoSize = false;
             // 
@@ -803,7 +809,7 @@
             this.pictureBox_logoclub.Location = new System.Drawing.Point(5, 28);
             this.pictureBox_logoclub.Name = "pictureBox_logoclub";
             this.pictureBox_logoclub.Size = new System.Drawing.Size(100, 100);
-            this.pictureBox_logoclub.TabIndex = 28;
+            this.pictureBox_logoclub.TabIndex = 29;
             this.pictureBox_logoclub.Click += new System.EventHandler(this.pictureBox_logoclub_Click);
             // 
             // label_imgSet2
@@ -811,7 +817,7 @@
             this.label_imgSet2.Location = new System.Drawing.Point(5, 135);
             this.label_imgSet2.Name = "label_imgSet2";
             this.label_imgSet2.Size = new System.Drawing.Size(260, 20);
-            this.label_imgSet2.TabIndex = 29;
+            this.label_imgSet2.TabIndex = 30;
             this.label_imgSet2.Text = "Информация о клубе:";
             this.label_imgSet2.AutoSize = false;
             // 
@@ -821,7 +827,7 @@
             this.textBox_imgfoot1.Location = new System.Drawing.Point(5, 158);
             this.textBox_imgfoot1.Name = "textBox_imgfoot1";
             this.textBox_imgfoot1.Size = new System.Drawing.Size(260, 20);
-            this.textBox_imgfoot1.TabIndex = 30;
+            this.textBox_imgfoot1.TabIndex = 31;
             // 
             // textBox_imgfoot2
             // 
@@ -829,7 +835,7 @@
             this.textBox_imgfoot2.Location = new System.Drawing.Point(5, 184);
             this.textBox_imgfoot2.Name = "textBox_imgfoot2";
             this.textBox_imgfoot2.Size = new System.Drawing.Size(260, 20);
-            this.textBox_imgfoot2.TabIndex = 31;
+            this.textBox_imgfoot2.TabIndex = 32;
             // 
             // textBox_imgfoot3
             // 
@@ -837,14 +843,14 @@
             this.textBox_imgfoot3.Location = new System.Drawing.Point(5, 210);
             this.textBox_imgfoot3.Name = "textBox_imgfoot3";
             this.textBox_imgfoot3.Size = new System.Drawing.Size(260, 20);
-            this.textBox_imgfoot3.TabIndex = 32;
+            this.textBox_imgfoot3.TabIndex = 33;
             // 
             // button_saveImgSetting
             // 
             this.button_saveImgSetting.Location = new System.Drawing.Point(5, 240);
             this.button_saveImgSetting.Name = "button_saveImgSetting";
             this.button_saveImgSetting.Size = new System.Drawing.Size(260, 30);
-            this.button_saveImgSetting.TabIndex = 33;
+            this.button_saveImgSetting.TabIndex = 34;
             this.button_saveImgSetting.Text = "Сохранить";
             this.button_saveImgSetting.UseVisualStyleBackColor = false;
             this.button_saveImgSetting.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -867,7 +873,7 @@
             this.panel_vkpost.Location = new System.Drawing.Point(300, 100);
             this.panel_vkpost.Name = "panel_vkpost";
             this.panel_vkpost.Size = new System.Drawing.Size(420, 330);
-            this.panel_vkpost.TabIndex = 34;
+            this.panel_vkpost.TabIndex = 35;
             this.panel_vkpost.Visible = false;
             // 
             // button_closevkpostpanel
@@ -875,7 +881,7 @@
             this.button_closevkpostpanel.Location = new System.Drawing.Point(390, 2);
             this.button_closevkpostpanel.Name = "button_closevkpostpanel";
             this.button_closevkpostpanel.Size = new System.Drawing.Size(25, 25);
-            this.button_closevkpostpanel.TabIndex = 35;
+            this.button_closevkpostpanel.TabIndex = 36;
             this.button_closevkpostpanel.Text = "X";
             this.button_closevkpostpanel.UseVisualStyleBackColor = false;
             this.button_closevkpostpanel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -886,7 +892,7 @@
             this.button_settingGenImg.Location = new System.Drawing.Point(300, 2);
             this.button_settingGenImg.Name = "button_settingGenImg";
             this.button_settingGenImg.Size = new System.Drawing.Size(85, 25);
-            this.button_settingGenImg.TabIndex = 36;
+            this.button_settingGenImg.TabIndex = 37;
             this.button_settingGenImg.Text = "Клуб";
             this.button_settingGenImg.UseVisualStyleBackColor = false;
             this.button_settingGenImg.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -897,7 +903,7 @@
             this.button_logout.Location = new System.Drawing.Point(210, 2);
             this.button_logout.Name = "button_logout";
             this.button_logout.Size = new System.Drawing.Size(85, 25);
-            this.button_logout.TabIndex = 37;
+            this.button_logout.TabIndex = 38;
             this.button_logout.Text = "Выйти";
             this.button_logout.UseVisualStyleBackColor = false;
             this.button_logout.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -908,7 +914,7 @@
             this.label_whatgrouppost.Location = new System.Drawing.Point(5, 60);
             this.label_whatgrouppost.Name = "label_whatgrouppost";
             this.label_whatgrouppost.Size = new System.Drawing.Size(150, 20);
-            this.label_whatgrouppost.TabIndex = 38;
+            this.label_whatgrouppost.TabIndex = 39;
             this.label_whatgrouppost.Text = "Группа:";
             this.label_whatgrouppost.AutoSize = false;
             // 
@@ -919,7 +925,7 @@
             this.comboBox_grouppost.Location = new System.Drawing.Point(160, 58);
             this.comboBox_grouppost.Name = "comboBox_grouppost";
             this.comboBox_grouppost.Size = new System.Drawing.Size(250, 24);
-            this.comboBox_grouppost.TabIndex = 39;
+            this.comboBox_grouppost.TabIndex = 40;
             // 
             // panel1
             // 
@@ -928,7 +934,7 @@
             this.panel1.Location = new System.Drawing.Point(5, 30);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(410, 25);
-            this.panel1.TabIndex = 40;
+            this.panel1.TabIndex = 41;
             // 
             // radioButton_ingroup
             // 
@@ -936,7 +942,7 @@
             this.radioButton_ingroup.Location = new System.Drawing.Point(0, 2);
             this.radioButton_ingroup.Name = "radioButton_ingroup";
             this.radioButton_ingroup.Size = new System.Drawing.Size(200, 20);
-            this.radioButton_ingroup.TabIndex = 41;
+            this.radioButton_ingroup.TabIndex = 42;
             this.radioButton_ingroup.Text = "В группу";
             // 
             // radioButton_inLpage
@@ -944,7 +950,7 @@
             this.radioButton_inLpage.Location = new System.Drawing.Point(205, 2);
             this.radioButton_inLpage.Name = "radioButton_inLpage";
             this.radioButton_inLpage.Size = new System.Drawing.Size(200, 20);
-            this.radioButton_inLpage.TabIndex = 42;
+            this.radioButton_inLpage.TabIndex = 43;
             this.radioButton_inLpage.Text = "На свою страницу";
             this.radioButton_inLpage.CheckedChanged += new System.EventHandler(this.radioButton_inLpage_CheckedChanged);
             // 
@@ -957,7 +963,7 @@
             this.panel2.Location = new System.Drawing.Point(5, 90);
             this.panel2.Name = "panel2";
             this.panel2.Size = new System.Drawing.Size(410, 100);
-            this.panel2.TabIndex = 43;
+            this.panel2.TabIndex = 44;
             // 
             // radioButton_postimg0
             // 
@@ -965,7 +971,7 @@
             this.radioButton_postimg0.Location = new System.Drawing.Point(0, 0);
             this.radioButton_postimg0.Name = "radioButton_postimg0";
             this.radioButton_postimg0.Size = new System.Drawing.Size(400, 22);
-            this.radioButton_postimg0.TabIndex = 44;
+            this.radioButton_postimg0.TabIndex = 45;
             this.radioButton_postimg0.Text = "Награды";
             // 
             // radioButton_postimg1
@@ -973,7 +979,7 @@
             this.radioButton_postimg1.Location = new System.Drawing.Point(0, 24);
             this.radioButton_postimg1.Name = "radioButton_postimg1";
             this.radioButton_postimg1.Size = new System.Drawing.Size(400, 22);
-            this.radioButton_postimg1.TabIndex = 45;
+            this.radioButton_postimg1.TabIndex = 46;
             this.radioButton_postimg1.Text = "Таблица убийств";
             // 
             // radioButton_postimg2
@@ -981,7 +987,7 @@
             this.radioButton_postimg2.Location = new System.Drawing.Point(0, 48);
             this.radioButton_postimg2.Name = "radioButton_postimg2";
             this.radioButton_postimg2.Size = new System.Drawing.Size(400, 22);
-            this.radioButton_postimg2.TabIndex = 46;
+            this.radioButton_postimg2.TabIndex = 47;
             this.radioButton_postimg2.Text = "Игровая таблица";
             // 
             // radioButton_screenshot
@@ -989,7 +995,7 @@
             this.radioButton_screenshot.Location = new System.Drawing.Point(0, 72);
             this.radioButton_screenshot.Name = "radioButton_screenshot";
             this.radioButton_screenshot.Size = new System.Drawing.Size(400, 22);
-            this.radioButton_screenshot.TabIndex = 47;
+            this.radioButton_screenshot.TabIndex = 48;
             this.radioButton_screenshot.Text = "Снимок экрана";
             this.radioButton_screenshot.CheckedChanged += new System.EventHandler(this.radioButton_screenshot_CheckedChanged);
             // 
@@ -998,7 +1004,7 @@
             this.label_caption.Location = new System.Drawing.Point(5, 195);
             this.label_caption.Name = "label_caption";
             this.label_caption.Size = new System.Drawing.Size(400, 20);
-            this.label_caption.TabIndex = 48;
+            this.label_caption.TabIndex = 49;
             this.label_caption.Text = "Подпись:";
             this.label_caption.AutoSize = false;
             // 
@@ -1008,14 +1014,14 @@
             this.textBox_captionpost.Location = new System.Drawing.Point(5, 218);
             this.textBox_captionpost.Name = "textBox_captionpost";
             this.textBox_captionpost.Size = new System.Drawing.Size(410, 60);
-            this.textBox_captionpost.TabIndex = 49;
+            this.textBox_captionpost.TabIndex = 50;
             // 
             // button_postvkconfirm
             // 
             this.button_postvkconfirm.Location = new System.Drawing.Point(5, 290);
             this.button_postvkconfirm.Name = "button_postvkconfirm";
             this.button_postvkconfirm.Size = new System.Drawing.Size(410, 30);
-            this.button_postvkconfirm.TabIndex = 50;
+            this.button_postvkconfirm.TabIndex = 51;
             this.button_postvkconfirm.Text = "Опубликовать";
             this.button_postvkconfirm.UseVisualStyleBackColor = false;
             this.button_postvkconfirm.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -1029,7 +1035,7 @@
             this.label_closeWinPanel.Location = new System.Drawing.Point(1010, 5);
             this.label_closeWinPanel.Name = "label_closeWinPanel";
             this.label_closeWinPanel.Size = new System.Drawing.Size(25, 25);
-            this.label_closeWinPanel.TabIndex = 51;
+            this.label_closeWinPanel.TabIndex = 52;
             this.label_closeWinPanel.Text = "X";
             this.label_closeWinPanel.AutoSize = false;
             this.label_closeWinPanel.Click += new System.EventHandler(this.label_closeWinPanel_Click);
@@ -1040,7 +1046,7 @@
             this.label_win.Location = new System.Drawing.Point(10, 5);
             this.label_win.Name = "label_win";
             this.label_win.Size = new System.Drawing.Size(600, 30);
-            this.label_win.TabIndex = 52;
+            this.label_win.TabIndex = 53;
             this.label_win.AutoSize = false;
             // 
             // panel_uprFG
@@ -1062,7 +1068,7 @@
             this.panel_uprFG.Location = new System.Drawing.Point(10, 40);
             this.panel_uprFG.Name = "panel_uprFG";
             this.panel_uprFG.Size = new System.Drawing.Size(1020, 30);
-            this.panel_uprFG.TabIndex = 53;
+            this.panel_uprFG.TabIndex = 54;
             // 
             // comboBox_selplayerscard
             // 
@@ -1070,7 +1076,7 @@
             this.comboBox_selplayerscard.Location = new System.Drawing.Point(966, 3);
             this.comboBox_selplayerscard.Name = "comboBox_selplayerscard";
             this.comboBox_selplayerscard.Size = new System.Drawing.Size(200, 24);
-            this.comboBox_selplayerscard.TabIndex = 54;
+            this.comboBox_selplayerscard.TabIndex = 55;
             this.comboBox_selplayerscard.Visible = false;
             this.comboBox_selplayerscard.SelectedIndexChanged += new System.EventHandler(this.comboBox_selplayerscard_SelectedIndexChanged);
             // 
@@ -1081,7 +1087,7 @@
             this.label_leftFGimage.Location = new System.Drawing.Point(0, 5);
             this.label_leftFGimage.Name = "label_leftFGimage";
             this.label_leftFGimage.Size = new System.Drawing.Size(30, 20);
-            this.label_leftFGimage.TabIndex = 55;
+            this.label_leftFGimage.TabIndex = 56;
             this.label_leftFGimage.Text = "<";
             this.label_leftFGimage.AutoSize = false;
             this.label_leftFGimage.Click += new System.EventHandler(this.label_leftFGimage_Click);
@@ -1093,7 +1099,7 @@
             this.label_rightFGimage.Location = new System.Drawing.Point(36, 5);
             this.label_rightFGimage.Name = "label_rightFGimage";
             this.label_rightFGimage.Size = new System.Drawing.Size(30, 20);
-            this.label_rightFGimage.TabIndex = 56;
+            this.label_rightFGimage.TabIndex = 57;
             this.label_rightFGimage.Text = ">";
             this.label_rightFGimage.AutoSize = false;
             this.label_rightFGimage.Click += new System.EventHandler(this.label_rightFGimage_Click);
@@ -1105,7 +1111,7 @@
             this.label_saveFGimage.Location = new System.Drawing.Point(72, 5);
             this.label_saveFGimage.Name = "label_saveFGimage";
             this.label_saveFGimage.Size = new System.Drawing.Size(168, 20);
-            this.label_saveFGimage.TabIndex = 57;
+            this.label_saveFGimage.TabIndex = 58;
             this.label_saveFGimage.Text = "Сохранить изображение";
             this.label_saveFGimage.AutoSize = false;
             this.label_saveFGimage.Click += new System.EventHandler(this.label_saveFGimage_Click);
@@ -1117,7 +1123,7 @@
             this.label_opendirectoryFGimages.Location = new System.Drawing.Point(246, 5);
             this.label_opendirectoryFGimages.Name = "label_opendirectoryFGimages";
             this.label_opendirectoryFGimages.Size = new System.Drawing.Size(104, 20);
-            this.label_opendirectoryFGimages.TabIndex = 58;
+            this.label_opendirectoryFGimages.TabIndex = 59;
             this.label_opendirectoryFGimages.Text = "Открыть папку";
             this.label_opendirectoryFGimages.AutoSize = false;
             this.label_opendirectoryFGimages.Click += new System.EventHandler(this.label_opendirectoryFGimages_Click);
@@ -1129,7 +1135,7 @@
             this.label_savestattext.Location = new System.Drawing.Point(356, 5);
             this.label_savestattext.Name = "label_savestattext";
             this.label_savestattext.Size = new System.Drawing.Size(50, 20);
-            this.label_savestattext.TabIndex = 59;
+            this.label_savestattext.TabIndex = 60;
             this.label_savestattext.Text = "HTML";
             this.label_savestattext.AutoSize = false;
             this.label_savestattext.Click += new System.EventHandler(this.label_savestattext_Click);
@@ -1141,7 +1147,7 @@
             this.label_savestatxml.Location = new System.Drawing.Point(412, 5);
             this.label_savestatxml.Name = "label_savestatxml";
             this.label_savestatxml.Size = new System.Drawing.Size(50, 20);
-            this.label_savestatxml.TabIndex = 60;
+            this.label_savestatxml.TabIndex = 61;
             this.label_savestatxml.Text = "XML";
             this.label_savestatxml.AutoSize = false;
             this.label_savestatxml.Click += new System.EventHandler(this.label_savestatxml_Click);
@@ -1153,7 +1159,7 @@
             this.label_csvexport.Location = new System.Drawing.Point(468, 5);
             this.label_csvexport.Name = "label_csvexport";
             this.label_csvexport.Size = new System.Drawing.Size(50, 20);
-            this.label_csvexport.TabIndex = 61;
+            this.label_csvexport.TabIndex = 62;
             this.label_csvexport.Text = "CSV";
             this.label_csvexport.AutoSize = false;
             this.label_csvexport.Click += new System.EventHandler(this.label_csvexport_Click);
@@ -1165,7 +1171,7 @@
             this.label_toPDFforPrint.Location = new System.Drawing.Point(524, 5);
             this.label_toPDFforPrint.Name = "label_toPDFforPrint";
             this.label_toPDFforPrint.Size = new System.Drawing.Size(112, 20);
-            this.label_toPDFforPrint.TabIndex = 62;
+            this.label_toPDFforPrint.TabIndex = 63;
             this.label_toPDFforPrint.Text = "PDF для печати";
             this.label_toPDFforPrint.AutoSize = false;
             this.label_toPDFforPrint.Click += new System.EventHandler(this.label_toPDFforPrint_Click);
@@ -1177,7 +1183,7 @@
             this.label_inpdf.Location = new System.Drawing.Point(642, 5);
             this.label_inpdf.Name = "label_inpdf";
             this.label_inpdf.Size = new System.Drawing.Size(50, 20);
-            this.label_inpdf.TabIndex = 63;
+            this.label_inpdf.TabIndex = 64;
             this.label_inpdf.Text = "В PDF";
             this.label_inpdf.AutoSize = false;
             this.label_inpdf.Click += new System.EventHandler(this.label_inpdf_Click);
@@ -1189,7 +1195,7 @@
             this.label_fg_inzip.Location = new System.Drawing.Point(698, 5);
             this.label_fg_inzip.Name = "label_fg_inzip";
             this.label_fg_inzip.Size = new System.Drawing.Size(50, 20);
-            this.label_fg_inzip.TabIndex = 64;
+            this.label_fg_inzip.TabIndex = 65;
             this.label_fg_inzip.Text = "В ZIP";
             this.label_fg_inzip.AutoSize = false;
             this.label_fg_inzip.Click += new System.EventHandler(this.label_fg_inzip_Click);
@@ -1201,7 +1207,7 @@
             this.label_cardsplayers.Location = new System.Drawing.Point(754, 5);
             this.label_cardsplayers.Name = "label_cardsplayers";
             this.label_cardsplayers.Size = new System.Drawing.Size(128, 20);
-            this.label_cardsplayers.TabIndex = 65;
+            this.label_cardsplayers.TabIndex = 66;
             this.label_cardsplayers.Text = "Карточки игроков";
             this.label_cardsplayers.AutoSize = false;
             this.label_cardsplayers.Click += new System.EventHandler(this.label_cardsplayers_Click);
@@ -1213,7 +1219,7 @@
             this.label_sharevk.Location = new System.Drawing.Point(888, 5);
             this.label_sharevk.Name = "label_sharevk";
             this.label_sharevk.Size = new System.Drawing.Size(72, 20);
-            this.label_sharevk.TabIndex = 66;
+            this.label_sharevk.TabIndex = 67;
             this.label_sharevk.Text = "ВКонтакте";
             this.label_sharevk.AutoSize = false;
             this.label_sharevk.Click += new System.EventHandler(this.label_sharevk_Click);
@@ -1225,7 +1231,7 @@
             this.pictureBox_fgimg.Location = new System.Drawing.Point(10, 75);
             this.pictureBox_fgimg.Name = "pictureBox_fgimg";
             this.pictureBox_fgimg.Size = new System.Drawing.Size(1020, 640);
-            this.pictureBox_fgimg.TabIndex = 67;
+            this.pictureBox_fgimg.TabIndex = 68;
             // 
             // button_win_saveresult
             // 
@@ -1233,7 +1239,7 @@
             this.button_win_saveresult.Location = new System.Drawing.Point(10, 725);
             this.button_win_saveresult.Name = "button_win_saveresult";
             this.button_win_saveresult.Size = new System.Drawing.Size(200, 35);
-            this.button_win_saveresult.TabIndex = 68;
+            this.button_win_saveresult.TabIndex = 69;
             this.button_win_saveresult.Text = "button_win_saveresult";
             this.button_win_saveresult.UseVisualStyleBackColor = false;
             this.button_win_saveresult.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -1245,7 +1251,7 @@
             this.button_win_exit.Location = new System.Drawing.Point(220, 725);
             this.button_win_exit.Name = "button_win_exit";
             this.button_win_exit.Size = new System.Drawing.Size(200, 35);
-            this.button_win_exit.TabIndex = 69;
+            this.button_win_exit.TabIndex = 70;
             this.button_win_exit.Text = "button_win_exit";
             this.button_win_exit.UseVisualStyleBackColor = false;
             this.button_win_exit.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -1274,7 +1280,6 @@
             this.panelGame.Controls.Add(this.panel_gamekind);
             this.panelGame.Controls.Add(this.button_FinishGame);
             this.panelGame.Controls.Add(this.label_toWServ);
-            this.panelGame.Controls.Add(this.label_synchronize_info);
             this.panelGame.Controls.Add(this.buttonClearStats);
             this.panelGame.Controls.Add(this.buttonNewRound);
             this.panelGame.Controls.Add(this.buttonRespawn);
@@ -1287,7 +1292,8 @@
             this.panelGame.Controls.Add(this.splitContainer_tables);
             this.panelGame.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelGame.Name = "panelGame";
-            this.panelGame.TabIndex = 70;
+            this.panelGame.Size = new System.Drawing.Size(1280, 800);
+            this.panelGame.TabIndex = 71;
             // 
             // panel_newevent
             // 
@@ -1297,7 +1303,7 @@
             this.panel_newevent.Location = new System.Drawing.Point(600, 500);
             this.panel_newevent.Name = "panel_newevent";
             this.panel_newevent.Size = new System.Drawing.Size(400, 36);
-            this.panel_newevent.TabIndex = 71;
+            this.panel_newevent.TabIndex = 72;
             this.panel_newevent.Visible = false;
             // 
             // label_newevent
@@ -1305,8 +1311,10 @@
             this.label_newevent.Dock = System.Windows.Forms.DockStyle.Fill;
             this.label_newevent.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.label_newevent.Name = "label_newevent";
-            this.label_newevent.TabIndex = 72;
+            this.label_newevent.Size = new System.Drawing.Size(398, 34);
+            this.label_newevent.TabIndex = 73;
             this.label_newevent.Text = "label_newevent";
+            this.label_newevent.AutoSize = false;
             // 
             // panelShort
             // 
@@ -1315,7 +1323,7 @@
             this.panelShort.Location = new System.Drawing.Point(1256, 3);
             this.panelShort.Name = "panelShort";
             this.panelShort.Size = new System.Drawing.Size(20, 20);
-            this.panelShort.TabIndex = 73;
+            this.panelShort.TabIndex = 74;
             this.panelShort.Paint += new System.Windows.Forms.PaintEventHandler(this.panelShort_Paint);
             // 
             // pictureBoxShort
@@ -1324,7 +1332,8 @@
             this.pictureBoxShort.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pictureBoxShort.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pictureBoxShort.Name = "pictureBoxShort";
-            this.pictureBoxShort.TabIndex = 74;
+            this.pictureBoxShort.Size = new System.Drawing.Size(20, 20);
+            this.pictureBoxShort.TabIndex = 75;
             this.pictureBoxShort.Click += new System.EventHandler(this.pictureBoxShort_Click);
             // 
             // label_minimaze
@@ -1335,7 +1344,7 @@
             this.label_minimaze.Location = new System.Drawing.Point(1186, 3);
             this.label_minimaze.Name = "label_minimaze";
             this.label_minimaze.Size = new System.Drawing.Size(70, 20);
-            this.label_minimaze.TabIndex = 75;
+            this.label_minimaze.TabIndex = 76;
             this.label_minimaze.Text = "_";
             this.label_minimaze.AutoSize = false;
             // 
@@ -1346,7 +1355,7 @@
             this.pictureBoxLabel.Location = new System.Drawing.Point(1065, 30);
             this.pictureBoxLabel.Name = "pictureBoxLabel";
             this.pictureBoxLabel.Size = new System.Drawing.Size(200, 12);
-            this.pictureBoxLabel.TabIndex = 76;
+            this.pictureBoxLabel.TabIndex = 77;
             this.pictureBoxLabel.Click += new System.EventHandler(this.pictureBoxLabel_Click);
             // 
             // labelTranslInfo
@@ -1355,7 +1364,7 @@
             this.labelTranslInfo.Location = new System.Drawing.Point(1050, 45);
             this.labelTranslInfo.Name = "labelTranslInfo";
             this.labelTranslInfo.Size = new System.Drawing.Size(200, 35);
-            this.labelTranslInfo.TabIndex = 77;
+            this.labelTranslInfo.TabIndex = 78;
             this.labelTranslInfo.AutoSize = false;
             // 
             // label_nametype
@@ -1368,7 +1377,7 @@
             this.label_nametype.Location = new System.Drawing.Point(1050, 85);
             this.label_nametype.Name = "label_nametype";
             this.label_nametype.Size = new System.Drawing.Size(200, 35);
-            this.label_nametype.TabIndex = 78;
+            this.label_nametype.TabIndex = 79;
             this.label_nametype.Text = "Тип игры";
             this.label_nametype.AutoSize = false;
             this.label_nametype.Click += new System.EventHandler(this.label_nametype_Click);
@@ -1381,7 +1390,7 @@
             this.buttonFindTranslator.Location = new System.Drawing.Point(1050, 85);
             this.buttonFindTranslator.Name = "buttonFindTranslator";
             this.buttonFindTranslator.Size = new System.Drawing.Size(200, 35);
-            this.buttonFindTranslator.TabIndex = 79;
+            this.buttonFindTranslator.TabIndex = 80;
             this.buttonFindTranslator.Text = "Найти радиобазу";
             this.buttonFindTranslator.UseVisualStyleBackColor = false;
             this.buttonFindTranslator.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -1397,14 +1406,14 @@
             this.panel_PlayerCount.Location = new System.Drawing.Point(1050, 125);
             this.panel_PlayerCount.Name = "panel_PlayerCount";
             this.panel_PlayerCount.Size = new System.Drawing.Size(200, 40);
-            this.panel_PlayerCount.TabIndex = 80;
+            this.panel_PlayerCount.TabIndex = 81;
             // 
             // label_PlayerDopInfo
             // 
             this.label_PlayerDopInfo.Location = new System.Drawing.Point(0, 20);
             this.label_PlayerDopInfo.Name = "label_PlayerDopInfo";
             this.label_PlayerDopInfo.Size = new System.Drawing.Size(200, 20);
-            this.label_PlayerDopInfo.TabIndex = 81;
+            this.label_PlayerDopInfo.TabIndex = 82;
             this.label_PlayerDopInfo.AutoSize = false;
             // 
             // label_PlayerCountNum
@@ -1413,7 +1422,7 @@
             this.label_PlayerCountNum.Location = new System.Drawing.Point(150, 0);
             this.label_PlayerCountNum.Name = "label_PlayerCountNum";
             this.label_PlayerCountNum.Size = new System.Drawing.Size(50, 20);
-            this.label_PlayerCountNum.TabIndex = 82;
+            this.label_PlayerCountNum.TabIndex = 83;
             this.label_PlayerCountNum.Text = "0";
             this.label_PlayerCountNum.AutoSize = false;
             // 
@@ -1422,7 +1431,7 @@
             this.label_playercount.Location = new System.Drawing.Point(0, 0);
             this.label_playercount.Name = "label_playercount";
             this.label_playercount.Size = new System.Drawing.Size(150, 20);
-            this.label_playercount.TabIndex = 83;
+            this.label_playercount.TabIndex = 84;
             this.label_playercount.Text = "Игроков:";
             this.label_playercount.AutoSize = false;
             // 
@@ -1433,7 +1442,7 @@
             this.label_serverinfo.Location = new System.Drawing.Point(1050, 175);
             this.label_serverinfo.Name = "label_serverinfo";
             this.label_serverinfo.Size = new System.Drawing.Size(200, 25);
-            this.label_serverinfo.TabIndex = 84;
+            this.label_serverinfo.TabIndex = 85;
             this.label_serverinfo.AutoSize = false;
             this.label_serverinfo.Visible = false;
             this.label_serverinfo.Click += new System.EventHandler(this.label_serverinfo_Click);
@@ -1444,7 +1453,7 @@
             this.buttonGetStats.Location = new System.Drawing.Point(1050, 205);
             this.buttonGetStats.Name = "buttonGetStats";
             this.buttonGetStats.Size = new System.Drawing.Size(200, 35);
-            this.buttonGetStats.TabIndex = 85;
+            this.buttonGetStats.TabIndex = 86;
             this.buttonGetStats.Text = "Считать статистику";
             this.buttonGetStats.UseVisualStyleBackColor = false;
             this.buttonGetStats.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -1457,7 +1466,7 @@
             this.panel_menuaction.Location = new System.Drawing.Point(1050, 250);
             this.panel_menuaction.Name = "panel_menuaction";
             this.panel_menuaction.Size = new System.Drawing.Size(200, 35);
-            this.panel_menuaction.TabIndex = 86;
+            this.panel_menuaction.TabIndex = 87;
             // 
             // menuStrip_action
             // 
@@ -1469,7 +1478,8 @@
             this.menuStrip_action.ForeColor = System.Drawing.Color.FromArgb(250, 250, 250);
             this.menuStrip_action.Padding = new System.Windows.Forms.Padding(0);
             this.menuStrip_action.Name = "menuStrip_action";
-            this.menuStrip_action.TabIndex = 87;
+            this.menuStrip_action.Size = new System.Drawing.Size(200, 35);
+            this.menuStrip_action.TabIndex = 88;
             // 
             // toolStripMenuItem_action
             // 
@@ -1680,7 +1690,7 @@
             this.button_LightUpList.Location = new System.Drawing.Point(1050, 295);
             this.button_LightUpList.Name = "button_LightUpList";
             this.button_LightUpList.Size = new System.Drawing.Size(200, 35);
-            this.button_LightUpList.TabIndex = 88;
+            this.button_LightUpList.TabIndex = 89;
             this.button_LightUpList.Text = "Подсветить";
             this.button_LightUpList.UseVisualStyleBackColor = false;
             this.button_LightUpList.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -1692,7 +1702,7 @@
             this.buttonGetConfig.Location = new System.Drawing.Point(1050, 340);
             this.buttonGetConfig.Name = "buttonGetConfig";
             this.buttonGetConfig.Size = new System.Drawing.Size(200, 35);
-            this.buttonGetConfig.TabIndex = 89;
+            this.buttonGetConfig.TabIndex = 90;
             this.buttonGetConfig.Text = "Обновить список";
             this.buttonGetConfig.UseVisualStyleBackColor = false;
             this.buttonGetConfig.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -1705,7 +1715,7 @@
             this.panel_menucg.Location = new System.Drawing.Point(1050, 385);
             this.panel_menucg.Name = "panel_menucg";
             this.panel_menucg.Size = new System.Drawing.Size(200, 35);
-            this.panel_menucg.TabIndex = 90;
+            this.panel_menucg.TabIndex = 91;
             // 
             // menuStrip_cg
             // 
@@ -1717,7 +1727,8 @@
             this.menuStrip_cg.ForeColor = System.Drawing.Color.FromArgb(250, 250, 250);
             this.menuStrip_cg.Padding = new System.Windows.Forms.Padding(0);
             this.menuStrip_cg.Name = "menuStrip_cg";
-            this.menuStrip_cg.TabIndex = 91;
+            this.menuStrip_cg.Size = new System.Drawing.Size(200, 35);
+            this.menuStrip_cg.TabIndex = 92;
             // 
             // toolStripMenuItem_showconf
             // 
@@ -1761,7 +1772,7 @@
             this.button_ConfStart.Location = new System.Drawing.Point(1050, 385);
             this.button_ConfStart.Name = "button_ConfStart";
             this.button_ConfStart.Size = new System.Drawing.Size(200, 35);
-            this.button_ConfStart.TabIndex = 92;
+            this.button_ConfStart.TabIndex = 93;
             this.button_ConfStart.Text = "Настройка старта";
             this.button_ConfStart.UseVisualStyleBackColor = false;
             this.button_ConfStart.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -1773,7 +1784,7 @@
             this.button_SaveLog.Location = new System.Drawing.Point(1050, 430);
             this.button_SaveLog.Name = "button_SaveLog";
             this.button_SaveLog.Size = new System.Drawing.Size(200, 35);
-            this.button_SaveLog.TabIndex = 93;
+            this.button_SaveLog.TabIndex = 94;
             this.button_SaveLog.Text = "Сохранить отчёт";
             this.button_SaveLog.UseVisualStyleBackColor = false;
             this.button_SaveLog.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -1785,7 +1796,7 @@
             this.buttonExitMenu.Location = new System.Drawing.Point(1050, 475);
             this.buttonExitMenu.Name = "buttonExitMenu";
             this.buttonExitMenu.Size = new System.Drawing.Size(200, 35);
-            this.buttonExitMenu.TabIndex = 94;
+            this.buttonExitMenu.TabIndex = 95;
             this.buttonExitMenu.Text = "Выход в меню";
             this.buttonExitMenu.UseVisualStyleBackColor = false;
             this.buttonExitMenu.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -1799,7 +1810,7 @@
             this.panel_setting.Location = new System.Drawing.Point(1050, 520);
             this.panel_setting.Name = "panel_setting";
             this.panel_setting.Size = new System.Drawing.Size(200, 35);
-            this.panel_setting.TabIndex = 95;
+            this.panel_setting.TabIndex = 96;
             // 
             // menuStrip_setting
             // 
@@ -1811,7 +1822,8 @@
             this.menuStrip_setting.ForeColor = System.Drawing.Color.FromArgb(250, 250, 250);
             this.menuStrip_setting.Padding = new System.Windows.Forms.Padding(0);
             this.menuStrip_setting.Name = "menuStrip_setting";
-            this.menuStrip_setting.TabIndex = 96;
+            this.menuStrip_setting.Size = new System.Drawing.Size(200, 35);
+            this.menuStrip_setting.TabIndex = 97;
             // 
             // NSettingToolStripMenuItem
             // 
@@ -2058,7 +2070,7 @@
             this.menuStrip_config.Location = new System.Drawing.Point(0, 0);
             this.menuStrip_config.Name = "menuStrip_config";
             this.menuStrip_config.Size = new System.Drawing.Size(200, 24);
-            this.menuStrip_config.TabIndex = 97;
+            this.menuStrip_config.TabIndex = 98;
             this.menuStrip_config.Visible = false;
             // 
             // SettingDisplayToolStripMenuItem
@@ -2189,7 +2201,7 @@
             this.panel_gamekind.Location = new System.Drawing.Point(1050, 560);
             this.panel_gamekind.Name = "panel_gamekind";
             this.panel_gamekind.Size = new System.Drawing.Size(200, 50);
-            this.panel_gamekind.TabIndex = 98;
+            this.panel_gamekind.TabIndex = 99;
             // 
             // comboBox_gamekind
             // 
@@ -2201,7 +2213,7 @@
             this.comboBox_gamekind.Location = new System.Drawing.Point(0, 25);
             this.comboBox_gamekind.Name = "comboBox_gamekind";
             this.comboBox_gamekind.Size = new System.Drawing.Size(200, 24);
-            this.comboBox_gamekind.TabIndex = 99;
+            this.comboBox_gamekind.TabIndex = 100;
             this.comboBox_gamekind.Visible = false;
             this.comboBox_gamekind.SelectedIndexChanged += new System.EventHandler(this.comboBox_gamekind_SelectedIndexChanged);
             // 
@@ -2213,7 +2225,7 @@
             this.label_tempgamechange.Location = new System.Drawing.Point(0, 25);
             this.label_tempgamechange.Name = "label_tempgamechange";
             this.label_tempgamechange.Size = new System.Drawing.Size(200, 25);
-            this.label_tempgamechange.TabIndex = 100;
+            this.label_tempgamechange.TabIndex = 101;
             this.label_tempgamechange.Text = "Сменить шаблон игры";
             this.label_tempgamechange.AutoSize = false;
             this.label_tempgamechange.Click += new System.EventHandler(this.label_tempgamechange_Click);
@@ -2224,7 +2236,7 @@
             this.label_tempgame.Location = new System.Drawing.Point(0, 0);
             this.label_tempgame.Name = "label_tempgame";
             this.label_tempgame.Size = new System.Drawing.Size(200, 25);
-            this.label_tempgame.TabIndex = 101;
+            this.label_tempgame.TabIndex = 102;
             this.label_tempgame.AutoSize = false;
             // 
             // button_FinishGame
@@ -2233,7 +2245,7 @@
             this.button_FinishGame.Location = new System.Drawing.Point(1050, 620);
             this.button_FinishGame.Name = "button_FinishGame";
             this.button_FinishGame.Size = new System.Drawing.Size(200, 35);
-            this.button_FinishGame.TabIndex = 102;
+            this.button_FinishGame.TabIndex = 103;
             this.button_FinishGame.Text = "Закончить игру";
             this.button_FinishGame.UseVisualStyleBackColor = false;
             this.button_FinishGame.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -2247,20 +2259,11 @@
             this.label_toWServ.Location = new System.Drawing.Point(1050, 660);
             this.label_toWServ.Name = "label_toWServ";
             this.label_toWServ.Size = new System.Drawing.Size(200, 20);
-            this.label_toWServ.TabIndex = 103;
+            this.label_toWServ.TabIndex = 104;
             this.label_toWServ.Text = "Выгрузить статистику на сервер";
             this.label_toWServ.AutoSize = false;
             this.label_toWServ.Visible = false;
             this.label_toWServ.Click += new System.EventHandler(this.label_toWServ_Click);
-            // 
-            // label_synchronize_info
-            // 
-            this.label_synchronize_info.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label_synchronize_info.Location = new System.Drawing.Point(1050, 680);
-            this.label_synchronize_info.Name = "label_synchronize_info";
-            this.label_synchronize_info.Size = new System.Drawing.Size(200, 20);
-            this.label_synchronize_info.TabIndex = 104;
-            this.label_synchronize_info.AutoSize = false;
             // 
             // buttonClearStats
             // 
@@ -2457,6 +2460,7 @@
             this.pictureBoxSound.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pictureBoxSound.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.pictureBoxSound.Name = "pictureBoxSound";
+            this.pictureBoxSound.Size = new System.Drawing.Size(22, 20);
             this.pictureBoxSound.TabIndex = 122;
             // 
             // panelStatus
@@ -2548,7 +2552,6 @@
             this.dataGridView_Game.MultiSelect = false;
             this.dataGridView_Game.ReadOnly = false;
             this.dataGridView_Game.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.dataGridView_Game.ContextMenuStrip = this.contextMenuStrip;
             this.dataGridView_Game.EnableHeadersVisualStyles = false;
             this.dataGridView_Game.ColumnHeadersDefaultCellStyle.BackColor = System.Drawing.Color.FromArgb(82, 125, 170);
             this.dataGridView_Game.ColumnHeadersDefaultCellStyle.ForeColor = System.Drawing.Color.White;
@@ -2573,6 +2576,7 @@
             this.dataGridView_Game.DataMember = "TablePayers";
             this.dataGridView_Game.DataSource = this.dataSetGame;
             this.dataGridView_Game.Name = "dataGridView_Game";
+            this.dataGridView_Game.Size = new System.Drawing.Size(1018, 560);
             this.dataGridView_Game.TabIndex = 130;
             this.dataGridView_Game.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_Game_CellDoubleClick);
             this.dataGridView_Game.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView_Game_CellMouseClick);
@@ -2598,6 +2602,7 @@
             this.dataGridView_Events.DataMember = "Events";
             this.dataGridView_Events.DataSource = this.dataSetEvents;
             this.dataGridView_Events.Name = "dataGridView_Events";
+            this.dataGridView_Events.Size = new System.Drawing.Size(1018, 215);
             this.dataGridView_Events.TabIndex = 131;
             // 
             // id_player
@@ -3201,22 +3206,16 @@
             this.Resize += new System.EventHandler(this.GameForm_Resize);
             this.ResizeEnd += new System.EventHandler(this.GameForm_ResizeEnd);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_loadfromserv)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.dataTable1)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.dataSet_players)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_playersDB)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDown_minutegame)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_loader)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_fgimg)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox_logoclub)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.Events)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.dataSetEvents)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_Events)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLabel)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_Game)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxSound)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxShort)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.TablePayers)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.dataSetGame)).EndInit();
             this.splitContainer_tables.Panel1.ResumeLayout(false);
             this.splitContainer_tables.Panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer_tables)).EndInit();
