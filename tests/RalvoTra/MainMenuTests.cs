@@ -1,0 +1,391 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Classes;
+using RalvoTra;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Runs one of RalvoTra's forms (Show, so its Load runs) on one UI thread shared by these tests
+    /// (Mono does not end a second message loop's thread), answers the modal windows it opens
+    /// (message boxes) from a UI timer and keeps their captions.
+    /// </summary>
+    public sealed class MenuFormHost<T> : IDisposable where T : Form
+    {
+        const BindingFlags F = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        public T Form;
+        public DialogResult Answer = DialogResult.Yes;
+        public readonly List<string> Dialogs = new List<string>();
+
+        public MenuFormHost(Func<T> create)
+        {
+            MenuUi.Current = f => { lock (Dialogs) Dialogs.Add(f.Text); f.DialogResult = Answer; };
+            Do(() => { Form = create(); Form.Show(); });
+        }
+
+        public TR Do<TR>(Func<TR> f) { return (TR)MenuUi.Invoker.Invoke(f); }
+        public void Do(Action a) { MenuUi.Invoker.Invoke(a); }
+        public TR Get<TR>(string name) { return (TR)typeof(T).GetField(name, F).GetValue(Form); }
+        /// <summary>Runs one of the form's own event handlers on the UI thread.</summary>
+        public void Handler(string name)
+        {
+            MethodInfo m = typeof(T).GetMethod(name, F);
+            Do(() => m.Invoke(Form, new object[] { Form, EventArgs.Empty }));
+        }
+
+        public void Dispose()
+        {
+            try { Do(() => { if (Form != null && !Form.IsDisposed) Form.Close(); }); }
+            catch (Exception) { }
+            MenuUi.Current = null;
+        }
+    }
+
+    static class MenuUi
+    {
+        public static Action<Form> Current;
+        static Control invoker;
+        public static Control Invoker
+        {
+            get
+            {
+                lock (typeof(MenuUi))
+                {
+                    if (invoker != null) return invoker;
+                    var ready = new ManualResetEvent(false);
+                    var ui = new Thread(() =>
+                    {
+                        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                        timer.Tick += (s, e) =>
+                        {
+                            Action<Form> answer = Current;
+                            if (answer == null) return;
+                            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                                if (f.Visible && f.Modal)
+                                    answer(f);
+                        };
+                        timer.Start();
+                        invoker = new Control();
+                        IntPtr handle = invoker.Handle;
+                        ready.Set();
+                        Application.Run();
+                    });
+                    ui.IsBackground = true;
+                    ui.SetApartmentState(ApartmentState.STA);
+                    ui.Start();
+                    ready.WaitOne();
+                    return invoker;
+                }
+            }
+        }
+    }
+
+    /// <summary>Keeps a data file of the program and puts it back after the test.</summary>
+    public sealed class KeptFile : IDisposable
+    {
+        readonly string path;
+        readonly byte[] saved;
+        public KeptFile(params string[] relative)
+        {
+            path = Path.Combine(new[] { Application.StartupPath }.Concat(relative).ToArray());
+            saved = File.Exists(path) ? File.ReadAllBytes(path) : null;
+        }
+        public void Dispose()
+        {
+            if (saved != null) File.WriteAllBytes(path, saved);
+            else if (File.Exists(path)) File.Delete(path);
+        }
+    }
+
+    /// <summary>
+    /// The team manager (ManagerPlayers) on conf\commands.dat: its name rules and what it writes back.
+    /// </summary>
+    [Collection("conf")]
+    public class ManagerPlayersTests
+    {
+        static readonly Encoding Cp1251 = Encoding.GetEncoding(1251);
+        static string DatPath { get { return Path.Combine(Application.StartupPath, "conf", "commands.dat"); } }
+
+        static string[] Run(string[] dat, Action<MenuFormHost<ManagerPlayers>> body, out List<string> dialogs)
+        {
+            using (new KeptFile("conf", "commands.dat"))
+            {
+                File.WriteAllLines(DatPath, dat, Cp1251);
+                using (var h = new MenuFormHost<ManagerPlayers>(() => new ManagerPlayers()))
+                {
+                    body(h);
+                    dialogs = h.Dialogs.ToList();
+                }
+                return File.ReadAllLines(DatPath, Cp1251);
+            }
+        }
+
+        static void SelectTeam(MenuFormHost<ManagerPlayers> h, string name)
+        {
+            h.Do(() =>
+            {
+                var lv = h.Get<ListView>("listViewCommands");
+                lv.SelectedItems.Clear();
+                lv.Items.Cast<ListViewItem>().First(i => ((GameCommand)i.Tag).name == name).Selected = true;
+            });
+            h.Handler("listViewCommands_SelectedIndexChanged");
+        }
+
+        static void Type(MenuFormHost<ManagerPlayers> h, string box, string text)
+        {
+            h.Do(() => h.Get<TextBox>(box).Text = text);
+        }
+
+        [Fact]
+        public void AddTeamRefusesBlankDuplicateAndBuiltInNamesAndSavesANewOne()
+        {
+            List<string> dialogs;
+            string[] after = Run(new[] { "!Command!:Волки", "Gamer:Алексей" }, h =>
+            {
+                foreach (string name in new[] { "   ", "Волки", "Красные", "Медведи" })
+                {
+                    Type(h, "textBox_AddCommand", name);
+                    h.Handler("button_addCommand_Click");
+                }
+                Assert.Equal(new[] { "Волки", "Медведи" },
+                    h.Do(() => h.Get<ListView>("listViewCommands").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
+            }, out dialogs);
+            // the duplicate and the built-in name are refused with a message, the blank name silently
+            Assert.Equal(2, dialogs.Count);
+            Assert.Equal(new[] { "!Command!:Волки", "Gamer:Алексей", "!Command!:Медведи" }, after);
+        }
+
+        [Fact]
+        public void PlayerNamesAreUniqueAcrossTeams()
+        {
+            List<string> dialogs;
+            string[] after = Run(new[] { "!Command!:Волки", "Gamer:Алексей", "!Command!:Медведи" }, h =>
+            {
+                SelectTeam(h, "Медведи");
+                Type(h, "textBox_AddGamer", "Алексей");
+                h.Handler("button_AddGamer_Click");
+                Type(h, "textBox_AddGamer", "Борис");
+                h.Handler("button_AddGamer_Click");
+                Assert.Equal(new[] { "Борис" },
+                    h.Do(() => h.Get<ListView>("listView_Gamers").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
+            }, out dialogs);
+            Assert.Single(dialogs);
+            Assert.Equal(new[] { "!Command!:Волки", "Gamer:Алексей", "!Command!:Медведи", "Gamer:Борис" }, after);
+        }
+
+        [Fact]
+        public void DeletingATeamMovesItsPlayersToTheNoTeamBucketAndDeletingTheBucketDropsThem()
+        {
+            List<string> dialogs;
+            string[] after = Run(new[] { "!Command!:Волки", "Gamer:Алексей", "Gamer:Борис", "!Command!:Медведи", "Gamer:Вера" }, h =>
+            {
+                SelectTeam(h, "Волки");
+                h.Handler("DeleteCommandToolStripMenuItem_Click");
+                string[] kept = File.ReadAllLines(DatPath, Cp1251);
+                // the bucket is made with the localized label and the marker the code looks for
+                Assert.Equal(new[] { "!Command!:Медведи", "Gamer:Вера", "!Command!:-без команды (no-commands)-", "Gamer:Алексей", "Gamer:Борис" }, kept);
+                SelectTeam(h, "-без команды (no-commands)-");
+                h.Handler("DeleteCommandToolStripMenuItem_Click");
+            }, out dialogs);
+            Assert.Equal(2, dialogs.Count);
+            Assert.Equal(new[] { "!Command!:Медведи", "Gamer:Вера" }, after);
+        }
+
+        [Fact]
+        public void DeletingAPlayerRemovesOnlyThatPlayer()
+        {
+            List<string> dialogs;
+            string[] after = Run(new[] { "!Command!:Волки", "Gamer:Алексей", "Gamer:Борис" }, h =>
+            {
+                SelectTeam(h, "Волки");
+                h.Do(() => h.Get<ListView>("listView_Gamers").Items[0].Selected = true);
+                h.Handler("DeleteGamerToolStripMenuItem_Click");
+            }, out dialogs);
+            Assert.Equal(new[] { "!Command!:Волки", "Gamer:Борис" }, after);
+        }
+
+        [Fact]
+        public void CommandsDatRoundTripKeepsTeamsPlayersAndCyrillicAndRejectsAPlayerBeforeAnyTeam()
+        {
+            using (new KeptFile("conf", "commands.dat"))
+            {
+                string[] dat = { "!Command!:Волки", "Gamer:Алексей", "Gamer:Ёж", "!Command!:-no team (no-commands)-", "Gamer:Вера" };
+                File.WriteAllLines(DatPath, dat, Cp1251);
+                ManagerPlayers mp = null;
+                var t = new Thread(() =>
+                {
+                    mp = new ManagerPlayers();
+                    mp.WriteConfPlayers();
+                    mp.Dispose();
+                });
+                t.SetApartmentState(ApartmentState.STA);
+                t.Start();
+                t.Join();
+                // the bucket comes back under the label of the current language (ru)
+                Assert.Equal(new[] { "!Command!:Волки", "Gamer:Алексей", "Gamer:Ёж", "!Command!:-без команды (no-commands)-", "Gamer:Вера" },
+                    File.ReadAllLines(DatPath, Cp1251));
+
+                File.WriteAllLines(DatPath, new[] { "Gamer:Вера", "!Command!:Волки" }, Cp1251);
+                Assert.Null(mp.GetMasCommandsFromFile(1));
+            }
+        }
+    }
+
+    /// <summary>
+    /// The settings window's handling of ShowDetailNVS (a "name=value;..." list of which only
+    /// hits_injs is the window's): read into checkBox_hits_injs, written back in place on save.
+    /// </summary>
+    [Collection("conf")]
+    public class SettingTests
+    {
+        static string Conf(string key) { return new Configuration().MasConfig[key] as string; }
+
+        static MenuFormHost<Setting> Open(string showDetailNVS)
+        {
+            new Configuration().WriteConfParam("ShowDetailNVS", showDetailNVS);
+            return new MenuFormHost<Setting>(() => new Setting());
+        }
+
+        [Fact]
+        public void LoadTicksHitsInjsFromTheListAndSaveRewritesOnlyThatPair()
+        {
+            using (new KeptFile("conf", "conf.ini"))
+            {
+                using (var h = Open("a=1;hits_injs=1;b=2"))
+                {
+                    Assert.True(h.Do(() => h.Get<CheckBox>("checkBox_hits_injs").Checked));
+                    h.Do(() => h.Get<CheckBox>("checkBox_hits_injs").Checked = false);
+                    h.Handler("button_save_Click");
+                }
+                Assert.Equal("a=1;hits_injs=0;b=2", Conf("ShowDetailNVS"));
+                Assert.Equal("ru", Conf("Language"));
+            }
+        }
+
+        [Fact]
+        public void ListWithoutHitsInjsLeavesTheBoxUncheckedAndUnchangedSaveKeepsTheList()
+        {
+            using (new KeptFile("conf", "conf.ini"))
+            {
+                using (var h = Open("a=1;b=2"))
+                {
+                    Assert.False(h.Do(() => h.Get<CheckBox>("checkBox_hits_injs").Checked));
+                    h.Handler("button_save_Click");
+                }
+                Assert.Equal("a=1;b=2", Conf("ShowDetailNVS"));
+            }
+        }
+
+        [Fact]
+        public void CancelWritesNothing()
+        {
+            using (new KeptFile("conf", "conf.ini"))
+            {
+                using (var h = Open("hits_injs=0"))
+                {
+                    h.Do(() => h.Get<CheckBox>("checkBox_hits_injs").Checked = true);
+                    h.Handler("button_cancel_Click");
+                }
+                Assert.Equal("hits_injs=0", Conf("ShowDetailNVS"));
+            }
+        }
+    }
+
+    /// <summary>
+    /// Main's update check (UpdateSoftware) against the HTTP stand-in (stubs/WebServer), reached as
+    /// the hard-coded host is reached at run time: through a proxy at 127.0.0.1.
+    /// </summary>
+    [Collection("conf")]
+    public class UpdateCheckTests
+    {
+        const BindingFlags F = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        static string Script()
+        {
+            for (var d = new DirectoryInfo(Application.StartupPath); d != null; d = d.Parent)
+            {
+                string p = Path.Combine(d.FullName, "stubs", "WebServer", "webserver.py");
+                if (File.Exists(p)) return p;
+            }
+            throw new FileNotFoundException("stubs/WebServer/webserver.py");
+        }
+
+        /// <summary>Runs UpdateSoftware on a Main that is not built (the check uses no control) with the stand-in announcing version.</summary>
+        static object Check(string version, int port, out int requests)
+        {
+            string data = Path.Combine(Path.GetTempPath(), "updcheck-" + port);
+            if (Directory.Exists(data)) Directory.Delete(data, true);
+            var p = Process.Start(new ProcessStartInfo("python3", "\"" + Script() + "\" --port " + port + " --data \"" + data + "\" --version " + version) { UseShellExecute = false });
+            IWebProxy oldProxy = WebRequest.DefaultWebProxy;
+            try
+            {
+                for (int i = 0; i < 50; i++)
+                {
+                    try { using (new System.Net.Sockets.TcpClient("127.0.0.1", port)) break; }
+                    catch (Exception) { Thread.Sleep(100); }
+                }
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+                object main = FormatterServices.GetUninitializedObject(typeof(Main));
+                typeof(Main).GetMethod("UpdateSoftware", F).Invoke(main, null);
+                string log = Path.Combine(data, "requests.jsonl");
+                requests = File.Exists(log) ? File.ReadAllLines(log).Count(l => l.Contains("updcheck")) : 0;
+                return main;
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = oldProxy;
+                try { p.Kill(); } catch (Exception) { }
+                p.WaitForExit(5000);
+            }
+        }
+
+        static int Shown(object main) { return (int)typeof(Main).GetField("is_show_nv", F).GetValue(main); }
+
+        [Fact]
+        public void NewerVersionIsAnnouncedAndTheNextCheckWaitsThreeDays()
+        {
+            using (new KeptFile("conf", "swti", "updinfo.bin"))
+            {
+                File.Delete(Path.Combine(Application.StartupPath, "conf", "swti", "updinfo.bin"));
+                int requests;
+                object main = Check("2.80", 8795, out requests);
+                Assert.Equal(1, requests);
+                Assert.Equal(1, Shown(main));
+                Assert.Equal("2.80", typeof(Main).GetField("newversion_title", F).GetValue(main));
+                Assert.StartsWith("http://", (string)typeof(Main).GetField("newversion_link", F).GetValue(main));
+
+                // updinfo.bin now holds the time of this check: no request within three days
+                main = Check("2.81", 8796, out requests);
+                Assert.Equal(0, requests);
+                Assert.Equal(-1, Shown(main));
+            }
+        }
+
+        [Fact]
+        public void SameOrOlderVersionIsNotAnnounced()
+        {
+            using (new KeptFile("conf", "swti", "updinfo.bin"))
+            {
+                foreach (string version in new[] { "2.79", "2.78" })
+                {
+                    File.Delete(Path.Combine(Application.StartupPath, "conf", "swti", "updinfo.bin"));
+                    int requests;
+                    object main = Check(version, 8797, out requests);
+                    Assert.Equal(1, requests);
+                    Assert.Equal(-1, Shown(main));
+                }
+            }
+        }
+    }
+}
