@@ -389,3 +389,99 @@ namespace Tests
         }
     }
 }
+
+namespace Tests
+{
+    /// <summary>
+    /// The main menu's jobs through its own handlers, the menu open on the shared UI thread; the radio
+    /// base is the stand-in on COM47 (/dev/ttyUSB47), found by the menu's own port scan.
+    /// </summary>
+    [Collection("conf")]
+    public class MainMenuJobsTests
+    {
+        static string Conf(string key) { return new Configuration().MasConfig[key] as string; }
+
+        static void WithMenu(Action<MenuFormHost<Main>> body)
+        {
+            using (new KeptFile("conf", "conf.ini"))
+            using (var h = new MenuFormHost<Main>(() => new Main()))
+                body(h);
+        }
+
+        [Fact]
+        public void MenuOpensInRussianAndTheFlagsSwitchTextsImagesAndTheStoredLanguage()
+        {
+            WithMenu(h =>
+            {
+                Assert.Equal("Поиск радиобазы", h.Do(() => h.Get<ToolStripMenuItem>("FindBaseToolStripMenuItem").Text));
+                Assert.Equal(1.0, h.Do(() => h.Form.Opacity));
+                var expected = new Dictionary<string, string> { { "en", "Find radio base" }, { "es", "Buscar radiobase" }, { "ko", "Radio beiseu chatgi" }, { "ru", "Поиск радиобазы" } };
+                foreach (var lang in expected)
+                {
+                    object before = h.Do(() => h.Get<Label>("labelConfig").Image);
+                    h.Handler("label_" + lang.Key + "_Click");
+                    Assert.Equal(lang.Key, Conf("Language"));
+                    Assert.Equal(lang.Value, h.Do(() => h.Get<ToolStripMenuItem>("FindBaseToolStripMenuItem").Text));
+                    Assert.NotSame(before, h.Do(() => h.Get<Label>("labelConfig").Image));
+                }
+            });
+        }
+
+        [Fact]
+        public void OneOrSeveralBasesIsStoredForTheGameWindow()
+        {
+            WithMenu(h =>
+            {
+                h.Handler("ToolStripMenuItem_ManyTranslator_Click");
+                Assert.Equal("1", Conf("manytranslator"));
+                h.Handler("ToolStripMenuItem_OneTranslator_Click");
+                Assert.Equal("0", Conf("manytranslator"));
+            });
+        }
+
+        [Fact]
+        public void FindsTheBaseChangesItsBandAndRevivesThePlayers()
+        {
+            using (var rb = RadioBase.Start(47, "base name=LSD-RM8 band=2 id=1\ngun 0x123456 id=1 team=0\nheadband 0x700001 id=1"))
+                WithMenu(h =>
+                {
+                    h.Handler("FindBaseToolStripMenuItem_Click");
+                    Assert.NotNull(h.Get<TranslatorInfo>("MyTranslator"));
+                    Assert.Equal(2, h.Do(() => h.Get<ToolStripComboBox>("toolStripComboBox_freqbase").SelectedIndex));
+                    Assert.True(h.Do(() => h.Get<ToolStripMenuItem>("ToolStripMenuItem_Respawn").Enabled));
+
+                    // picking band 4 in the menu: confirmed (Yes), sent, read back, reported
+                    h.Handler("toolStripComboBox_freqbase_Click");
+                    h.Do(() => h.Get<ToolStripComboBox>("toolStripComboBox_freqbase").SelectedIndex = 4);
+                    Assert.Equal(4, rb.BaseField("band"));
+                    Assert.Equal(2, h.Dialogs.Count);
+
+                    int sent = rb.Received().Length;
+                    h.Handler("ToolStripMenuItem_Respawn_Click");
+                    h.Handler("RespawnAdmToolStripMenuItem_Click");
+                    Assert.True(rb.Received().Length >= sent + 2);
+                });
+        }
+
+        [Fact]
+        public void SettingsAndTeamManagerOpenAsDialogsFromTheMenu()
+        {
+            WithMenu(h =>
+            {
+                h.Handler("pictureBox_setting_Click");
+                h.Handler("labelComandManager_Click");
+                Assert.Equal(new[] { "Настройки программы", "Менеджер игроков" }, h.Dialogs.ToArray());
+            });
+        }
+
+        [Fact]
+        public void ExitClosesTheMenu()
+        {
+            WithMenu(h =>
+            {
+                h.Handler("labelExitI_Click");
+                Assert.True(h.Do(() => h.Form.IsDisposed));
+            });
+        }
+    }
+}
