@@ -14,9 +14,22 @@ namespace RalvoTra
     {
         #region Картинки итогов игры (1280x800, подвал - BottomGen)
 
+        /// <summary>
+        /// Шрифт картинок (include\font-img.ttf); установленный в системе шрифт того же имени -
+        /// в первую очередь (libgdiplus не рисует шрифты PrivateFontCollection)
+        /// </summary>
         private FontFamily FamilyFG(PrivateFontCollection pfc)
         {
-            return pfc.Families.Length > 0 ? pfc.Families[0] : FontFamily.GenericSansSerif;
+            if (pfc.Families.Length == 0)
+                return FontFamily.GenericSansSerif;
+            try
+            {
+                return new FontFamily(pfc.Families[0].Name);
+            }
+            catch (ArgumentException)
+            {
+                return pfc.Families[0];
+            }
         }
 
         /// <summary>
