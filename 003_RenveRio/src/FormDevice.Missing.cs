@@ -166,7 +166,7 @@ namespace RenveRio
                 toolStripComboBox_IDradiobase.SelectedIndex = MyTranslator.IdBase;
             }
             IsWork = false;
-            UpdateTheListOfDevices();
+            timerOpros_Tick(timerOpros, EventArgs.Empty);
         }
 
         /// <summary>
@@ -212,7 +212,9 @@ namespace RenveRio
         /// </summary>
         public void UpdateTheListOfDevices()
         {
-            timerOpros_Tick(timerOpros, EventArgs.Empty);
+            // Опрос идёт после возврата из обработчика, который его вызвал: под Mono ToolStripComboBox,
+            // изменённый внутри своего же SelectedIndexChanged, поднимает событие ещё раз со старым индексом
+            BeginInvoke(new Action(() => timerOpros_Tick(timerOpros, EventArgs.Empty)));
         }
 
         /// <summary>
@@ -441,12 +443,12 @@ namespace RenveRio
 
         private void button_RefreshDevices_Click(object sender, EventArgs e)
         {
-            UpdateTheListOfDevices();
+            timerOpros_Tick(timerOpros, EventArgs.Empty);
         }
 
         private void toolStripMenuItemRefresh_Click(object sender, EventArgs e)
         {
-            UpdateTheListOfDevices();
+            timerOpros_Tick(timerOpros, EventArgs.Empty);
         }
 
         /// <summary>

@@ -25,6 +25,7 @@ namespace Tests
         public readonly List<string> Dialogs = new List<string>();
         public readonly Queue<string> Answers = new Queue<string>();
         readonly Thread ui;
+        Control invoker;
         Exception failure;
 
         public FormDeviceHost(int com, string club, ArrayList several)
@@ -38,6 +39,9 @@ namespace Tests
                     var timer = new System.Windows.Forms.Timer { Interval = 150 };
                     timer.Tick += (s, e) => AnswerDialogs();
                     timer.Start();
+                    invoker = new Control();
+                    invoker.CreateControl();
+                    var h = invoker.Handle;
                     Form = new FormDevice(several);
                     Form.Show();
                 }
@@ -94,7 +98,7 @@ namespace Tests
         public void Ui(Action a)
         {
             Exception e = null;
-            Form.Invoke(new Action(() => { try { a(); } catch (Exception x) { e = x; } }));
+            invoker.Invoke(new Action(() => { try { a(); } catch (Exception x) { e = x; } }));
             if (e != null) throw new Exception("on the UI thread", e);
         }
 
@@ -118,6 +122,16 @@ namespace Tests
         }
 
         public void Click(string handler) { Call(handler); }
+
+        /// <summary>Waits until a device poll the form queued has run.</summary>
+        public void WaitIdle()
+        {
+            for (int i = 0; i < 300; i++)
+            {
+                if (!Ui(() => Get<bool>("IsWork"))) return;
+                Thread.Sleep(200);
+            }
+        }
 
         public T Get<T>(string field)
         {
@@ -153,8 +167,8 @@ namespace Tests
         {
             try
             {
-                if (Form != null && !Form.IsDisposed)
-                    Form.Invoke(new Action(() => { Form.Close(); Application.ExitThread(); }));
+                if (invoker != null)
+                    invoker.Invoke(new Action(() => { if (!Form.IsDisposed) Form.Close(); Application.ExitThread(); }));
             }
             catch (Exception) { }
             ui.Join(5000);
@@ -505,6 +519,108 @@ namespace Tests
                 Assert.True(seen.Add(string.Join(",", order)));
             }
             Assert.Equal(new[] { 3, 2, 1, 0 }, (int[])f.Call("ConvertPriority", 99));
+        }
+    }
+
+    public class FormDeviceBandFixture : FormDeviceHost
+    {
+        public FormDeviceBandFixture() : base(48,
+            "base name=LSD-RM8 band=0 id=5\n" +
+            "gun 0x200001 id=1 team=0 fw=52\n" +
+            "headband 0x700011 id=1 fwp=4\n" +
+            "gun 0x200004 id=4 team=0 fw=52\n", null) { }
+    }
+
+    [Collection("FormDevice")]
+    public class FormDeviceBandTests : IClassFixture<FormDeviceBandFixture>
+    {
+        readonly FormDeviceBandFixture f;
+
+        public FormDeviceBandTests(FormDeviceBandFixture f)
+        {
+            this.f = f;
+            f.Dialogs.Clear();
+            f.Answers.Clear();
+        }
+
+        [Fact]
+        public void ACheckedGunMovesToAnotherBandAndLeavesTheList()
+        {
+            f.Ui(() =>
+            {
+                foreach (ListViewItem i in f.List.Items) i.Checked = (i.Tag as DeviceInfo).Serial == 0x200004;
+            });
+            f.Click("toolStripComboBox_FrequencyBand_Click");
+            f.Ui(() => f.Get<ToolStripComboBox>("toolStripComboBox_FrequencyBand").SelectedIndex = 3);
+            f.WaitIdle();
+            Assert.Equal(3, f.Base.Field(0x200004, "band"));
+            Assert.Equal(0, f.Base.Field(0x200001, "band"));
+            Assert.Equal(new[] { 0x200001, 0x700011 }, f.Listed.Select(d => d.Serial).ToArray());
+            Assert.Equal(2, f.Dialogs.Count);
+            Assert.Empty(f.Errors);
+        }
+
+        [Fact]
+        public void TheBaseBandAndTheBaseIdAreChanged()
+        {
+            var conf = f.Get<Configuration>("config_g");
+            conf.MasConfig["is_SearchForDevicesAfterChangingDR"] = "0";
+            try
+            {
+                f.Click("toolStripComboBox_FrequencyBandBase_Click");
+                f.Ui(() => f.Get<ToolStripComboBox>("toolStripComboBox_FrequencyBandBase").SelectedIndex = 2);
+                Assert.Equal(2, f.Base.BaseField("band"));
+                f.Click("toolStripComboBox_FrequencyBandBase_Click");
+                f.Ui(() => f.Get<ToolStripComboBox>("toolStripComboBox_FrequencyBandBase").SelectedIndex = 0);
+                Assert.Equal(0, f.Base.BaseField("band"));
+
+                f.Click("toolStripComboBox_IDradiobase_Click");
+                f.Ui(() => f.Get<ToolStripComboBox>("toolStripComboBox_IDradiobase").SelectedIndex = 9);
+                Assert.Equal(9, f.Base.BaseField("id"));
+                Assert.Equal(9, f.Get<TranslatorInfo>("MyTranslator").IdBase);
+                Assert.Empty(f.Errors);
+            }
+            finally { conf.MasConfig["is_SearchForDevicesAfterChangingDR"] = "1"; }
+        }
+    }
+
+    [Collection("FormDevice")]
+    public class FormDeviceOpenCloseTests
+    {
+        const string Club =
+            "base name=LSD-RM8 band=0 id=5\n" +
+            "gun 0x300001 id=1 team=2 fw=52\n" +
+            "headband 0x700021 id=1 fwp=4\n" +
+            "gun 0x300002 id=2 team=0 fw=52\n";
+
+        [Fact]
+        public void APlayersDevicesAloneAreShownInIndividualMode()
+        {
+            var gun = new DeviceInfo { Serial = 0x300001 };
+            var headband = new DeviceInfo { Serial = 0x700021 };
+            using (var f = new FormDeviceHost(49, Club, new ArrayList { gun, headband }))
+            {
+                var listed = f.Listed;
+                Assert.Equal(new[] { 0x300001, 0x700021 }, listed.Select(d => d.Serial).ToArray());
+                Assert.Same(gun, listed[0]);
+                Assert.Same(headband, gun.Povjazka);
+                Assert.Equal(2, gun.Id_Team);
+                f.Select(0x300001);
+                Assert.False(f.Ui(() => f.Get<TextBox>("textBoxID").Enabled));
+            }
+        }
+
+        [Fact]
+        public void ClosingTheWindowClosesThePort()
+        {
+            using (var f = new FormDeviceHost(50, Club, null))
+            {
+                var translator = f.Get<TranslatorInfo>("MyTranslator");
+                Assert.True(translator.ComPort.IsOpen);
+                f.Click("labelExit_Click");
+                Assert.True(f.Form.IsDisposed);
+                Assert.False(translator.ComPort.IsOpen);
+            }
         }
     }
 }
