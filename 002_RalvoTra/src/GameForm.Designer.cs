@@ -1240,7 +1240,7 @@
             this.button_win_saveresult.Name = "button_win_saveresult";
             this.button_win_saveresult.Size = new System.Drawing.Size(200, 35);
             this.button_win_saveresult.TabIndex = 69;
-            this.button_win_saveresult.Text = "button_win_saveresult";
+            this.button_win_saveresult.Text = "Сохранить отчёт";
             this.button_win_saveresult.UseVisualStyleBackColor = false;
             this.button_win_saveresult.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.button_win_saveresult.Click += new System.EventHandler(this.button_win_saveresult_Click);
@@ -1252,7 +1252,7 @@
             this.button_win_exit.Name = "button_win_exit";
             this.button_win_exit.Size = new System.Drawing.Size(200, 35);
             this.button_win_exit.TabIndex = 70;
-            this.button_win_exit.Text = "button_win_exit";
+            this.button_win_exit.Text = "Выход в меню";
             this.button_win_exit.UseVisualStyleBackColor = false;
             this.button_win_exit.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.button_win_exit.Click += new System.EventHandler(this.button_win_exit_Click);
@@ -1313,7 +1313,6 @@
             this.label_newevent.Name = "label_newevent";
             this.label_newevent.Size = new System.Drawing.Size(398, 34);
             this.label_newevent.TabIndex = 73;
-            this.label_newevent.Text = "label_newevent";
             this.label_newevent.AutoSize = false;
             // 
             // panelShort
@@ -2579,6 +2578,7 @@
             this.dataGridView_Game.Size = new System.Drawing.Size(1018, 560);
             this.dataGridView_Game.TabIndex = 130;
             this.dataGridView_Game.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_Game_CellDoubleClick);
+            this.dataGridView_Game.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView_Game_ColumnHeaderMouseClick);
             this.dataGridView_Game.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView_Game_CellMouseClick);
             this.dataGridView_Game.MouseClick += new System.Windows.Forms.MouseEventHandler(this.dataGridView_Game_MouseClick);
             // 
@@ -2828,7 +2828,6 @@
             // 
             this.toolStripTextBox_vr.Name = "toolStripTextBox_vr";
             this.toolStripTextBox_vr.Size = new System.Drawing.Size(200, 23);
-            this.toolStripTextBox_vr.Text = "toolStripTextBox vr";
             this.toolStripTextBox_vr.KeyUp += new System.Windows.Forms.KeyEventHandler(this.toolStripTextBox_vr_KeyUp);
             this.toolStripTextBox_vr.TextChanged += new System.EventHandler(this.toolStripTextBox_vr_TextChanged);
             // 

@@ -4,51 +4,53 @@ using System.Windows.Forms;
 namespace RalvoTra
 {
     /// <summary>
-    /// Отрисовка меню игрового окна: меню сохраняют свой тёмно-синий цвет
-    /// при наведении и выборе пункта (вместо стандартной подсветки)
+    /// Отрисовка меню игрового окна (menuStrip_action, menuStrip_setting, menuStrip_cg):
+    /// полоса меню и её пункты сохраняют свой тёмно-синий цвет (BackColor полосы)
+    /// и светлый текст при наведении и выборе; выпадающие списки рисуются как обычно
     /// </summary>
     public class MyRenderer : ToolStripProfessionalRenderer
     {
-        public MyRenderer() : base(new MyColors()) { }
+        protected override void OnRenderToolStripBackground(ToolStripRenderEventArgs e)
+        {
+            if (e.ToolStrip is MenuStrip)
+            {
+                using (SolidBrush b = new SolidBrush(e.ToolStrip.BackColor))
+                    e.Graphics.FillRectangle(b, e.AffectedBounds);
+                return;
+            }
+            base.OnRenderToolStripBackground(e);
+        }
+
+        protected override void OnRenderToolStripBorder(ToolStripRenderEventArgs e)
+        {
+            if (e.ToolStrip is MenuStrip)
+                return;
+            base.OnRenderToolStripBorder(e);
+        }
+
+        protected override void OnRenderMenuItemBackground(ToolStripItemRenderEventArgs e)
+        {
+            if (e.Item.Owner is MenuStrip)
+            {
+                Rectangle r = new Rectangle(Point.Empty, e.Item.Size);
+                using (SolidBrush b = new SolidBrush(e.Item.Owner.BackColor))
+                    e.Graphics.FillRectangle(b, r);
+                // при наведении и выборе - только тонкая светлая рамка
+                if (e.Item.Selected || e.Item.Pressed)
+                {
+                    using (Pen p = new Pen(e.Item.Owner.ForeColor))
+                        e.Graphics.DrawRectangle(p, 0, 0, r.Width - 1, r.Height - 1);
+                }
+                return;
+            }
+            base.OnRenderMenuItemBackground(e);
+        }
 
         protected override void OnRenderItemText(ToolStripItemTextRenderEventArgs e)
         {
-            // светлый текст на тёмно-синем и в полосе меню, и в выпадающих списках
-            e.TextColor = e.Item.Enabled ? Color.FromArgb(250, 250, 250) : Color.FromArgb(160, 170, 185);
+            if (e.Item.Owner is MenuStrip)
+                e.TextColor = e.Item.Enabled ? e.Item.Owner.ForeColor : Color.FromArgb(160, 170, 185);
             base.OnRenderItemText(e);
-        }
-
-        protected override void OnRenderArrow(ToolStripArrowRenderEventArgs e)
-        {
-            e.ArrowColor = Color.FromArgb(250, 250, 250);
-            base.OnRenderArrow(e);
-        }
-
-        class MyColors : ProfessionalColorTable
-        {
-            static readonly Color blue = Color.FromArgb(38, 82, 128);
-            static readonly Color blueLight = Color.FromArgb(87, 131, 177);
-            static readonly Color border = Color.FromArgb(82, 125, 170);
-
-            public override Color MenuItemSelected { get { return blueLight; } }
-            public override Color MenuItemSelectedGradientBegin { get { return blueLight; } }
-            public override Color MenuItemSelectedGradientEnd { get { return blueLight; } }
-            public override Color MenuItemPressedGradientBegin { get { return blue; } }
-            public override Color MenuItemPressedGradientMiddle { get { return blue; } }
-            public override Color MenuItemPressedGradientEnd { get { return blue; } }
-            public override Color MenuItemBorder { get { return border; } }
-            public override Color MenuBorder { get { return border; } }
-            public override Color ToolStripDropDownBackground { get { return blue; } }
-            public override Color ImageMarginGradientBegin { get { return blue; } }
-            public override Color ImageMarginGradientMiddle { get { return blue; } }
-            public override Color ImageMarginGradientEnd { get { return blue; } }
-            public override Color MenuStripGradientBegin { get { return blue; } }
-            public override Color MenuStripGradientEnd { get { return blue; } }
-            public override Color SeparatorDark { get { return border; } }
-            public override Color SeparatorLight { get { return blueLight; } }
-            public override Color CheckBackground { get { return blueLight; } }
-            public override Color CheckSelectedBackground { get { return blueLight; } }
-            public override Color CheckPressedBackground { get { return blueLight; } }
         }
     }
 }
