@@ -1576,14 +1576,16 @@
             // UpdListAllToolStripMenuItem
             // 
             this.UpdListAllToolStripMenuItem.Name = "UpdListAllToolStripMenuItem";
+            this.UpdListAllToolStripMenuItem.Visible = false;
             this.UpdListAllToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
-            this.UpdListAllToolStripMenuItem.Text = "UpdListAll";
+            this.UpdListAllToolStripMenuItem.Text = "Обновить список";
             // 
             // UpdListAddPlayersToolStripMenuItem
             // 
             this.UpdListAddPlayersToolStripMenuItem.Name = "UpdListAddPlayersToolStripMenuItem";
+            this.UpdListAddPlayersToolStripMenuItem.Visible = false;
             this.UpdListAddPlayersToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
-            this.UpdListAddPlayersToolStripMenuItem.Text = "UpdListAddPlayers";
+            this.UpdListAddPlayersToolStripMenuItem.Text = "Добавить новых игроков";
             // 
             // RecoverPlayerNamesToolStripMenuItem
             // 
@@ -1673,7 +1675,7 @@
             // 
             this.NewStartGameToolStripMenuItem.Name = "NewStartGameToolStripMenuItem";
             this.NewStartGameToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
-            this.NewStartGameToolStripMenuItem.Text = "NewStartGame";
+            this.NewStartGameToolStripMenuItem.Text = "Новый интерфейс игры";
             this.NewStartGameToolStripMenuItem.Click += new System.EventHandler(this.NewStartGameToolStripMenuItem_Click);
             // 
             // FiscaleLogToolStripMenuItem
@@ -1762,8 +1764,9 @@
             // GetConfiguratorToolStripMenuItem
             // 
             this.GetConfiguratorToolStripMenuItem.Name = "GetConfiguratorToolStripMenuItem";
+            this.GetConfiguratorToolStripMenuItem.Visible = false;
             this.GetConfiguratorToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
-            this.GetConfiguratorToolStripMenuItem.Text = "GetConfigurator";
+            this.GetConfiguratorToolStripMenuItem.Text = "Конфигуратор";
             // 
             // button_ConfStart
             // 
@@ -2578,8 +2581,8 @@
             this.dataGridView_Game.Size = new System.Drawing.Size(1018, 560);
             this.dataGridView_Game.TabIndex = 130;
             this.dataGridView_Game.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_Game_CellDoubleClick);
-            this.dataGridView_Game.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView_Game_ColumnHeaderMouseClick);
             this.dataGridView_Game.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView_Game_CellMouseClick);
+            this.dataGridView_Game.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView_Game_ColumnHeaderMouseClick);
             this.dataGridView_Game.MouseClick += new System.Windows.Forms.MouseEventHandler(this.dataGridView_Game_MouseClick);
             // 
             // dataGridView_Events
