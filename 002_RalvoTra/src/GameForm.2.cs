@@ -179,6 +179,7 @@ namespace RalvoTra
 
                 panel_gamenewstyle.Width = this.Width;
                 panel_gamenewstyle.Height = 0;
+                panel_gamenewstyle.Visible = false;
                 this.DoubleBuffered = true;
 
                 DSGame = DateTime.Now;

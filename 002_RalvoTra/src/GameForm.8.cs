@@ -222,7 +222,7 @@ namespace RalvoTra
             {
                 for (int i = 0; i < MasBlinking.Count; i++)
                 {
-                    Blinking TmpBlink = (MasBlinking[i] as Blinking);
+                    Blinking TmpBlink = (MasBlinking.GetByIndex(i) as Blinking);
                     if (TmpBlink.IndexRow == row)
                     {
                         if (color == 0)

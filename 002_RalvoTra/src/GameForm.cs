@@ -145,7 +145,7 @@ namespace RalvoTra
 		int timer_minutes = 0;
 
 		// рассчётное время игры (в секундах)
-		double timer_real_second = 1000;
+		double timer_real_second = 0;
 
 		// последнее время обновления
 		System.DateTime last_timer_episode = DateTime.UtcNow;
