@@ -408,6 +408,7 @@ namespace RalvoTra
                 is_TrueExit = 1;
                 ExitForm CurrExitForm = new ExitForm();
                 DialogResult result = CurrExitForm.ShowDialog();
+                if (result != DialogResult.Yes && result != DialogResult.OK) is_TrueExit = 0;
 
                 if (type_work == 1)
                 {

@@ -2582,6 +2582,7 @@
             this.dataGridView_Game.TabIndex = 130;
             this.dataGridView_Game.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_Game_CellDoubleClick);
             this.dataGridView_Game.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView_Game_CellMouseClick);
+            this.dataGridView_Game.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridView_Game_ColumnHeaderMouseClick);
             this.dataGridView_Game.MouseClick += new System.Windows.Forms.MouseEventHandler(this.dataGridView_Game_MouseClick);
             // 
             // dataGridView_Events
