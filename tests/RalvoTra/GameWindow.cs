@@ -30,12 +30,22 @@ namespace Tests
         public GameForm Form;
         public DialogResult Answer = DialogResult.OK;
         public readonly List<string> Dialogs = new List<string>();
+        /// <summary>Full path typed into the next file dialog (then its accept button is pressed).</summary>
+        public string FileAnswer;
         readonly int errorsAtStart;
 
         public GameWindow(bool continueGame = false)
         {
             errorsAtStart = ErrorLines().Length;
-            MenuUi.Current = f => { lock (Dialogs) Dialogs.Add(f.Text); f.DialogResult = Answer; };
+            MenuUi.Current = f =>
+            {
+                lock (Dialogs) Dialogs.Add(f.Text);
+                var name = FileAnswer == null ? null : All(f).OfType<ComboBox>().FirstOrDefault(c => c.Text.Contains(".") && !c.Text.Contains("*"));
+                if (name == null || f.AcceptButton == null) { f.DialogResult = Answer; return; }
+                name.Text = FileAnswer;
+                FileAnswer = null;
+                f.AcceptButton.PerformClick();
+            };
             Invoke(() =>
             {
                 Main = new Main();
@@ -50,6 +60,8 @@ namespace Tests
                 loading.Close();
             });
         }
+
+        static IEnumerable<Control> All(Control c) { return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x))); }
 
         public void Invoke(Action a) { MenuUi.Invoker.Invoke(a); }
         public void Invoke(Action<GameForm> a) { MenuUi.Invoker.Invoke(new Action(() => a(Form))); }
