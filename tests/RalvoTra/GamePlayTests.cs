@@ -151,6 +151,16 @@ namespace Tests
         }
 
         [Fact]
+        public void Job04b_ZombieEventMovesThePlayerToTheZombies()
+        {
+            s.Base.AddEvents("event 2 217 3");
+            Func<string[]> events = () => W.Invoke(g => W.Get<List<GameEvent>>("AllEventsCalc").Select(e => e.Message).ToArray());
+            Assert.True(W.WaitFor(g => events().Contains("Игрок 2 стал зомби")), string.Join("\n", events()));
+            Assert.True(W.WaitFor(g => Column(W, "NameOrCommand").Contains("ЗОМБИ")), string.Join("|", Column(W, "NameOrCommand")));
+            Assert.Equal(new[] { "ЛЮДИ", "1", "СИНИЕ", "3", "ЗОМБИ", "2" }, Column(W, "NameOrCommand"));
+        }
+
+        [Fact]
         public void Job05_ClockCountsDownAndEndsTheRound()
         {
             Func<string> timer = () => W.Invoke(g => W.Get<Label>("labelTimer").Text);
@@ -201,9 +211,8 @@ namespace Tests
             File.Delete(file);
             var doc = new System.Xml.XmlDocument();
             doc.LoadXml(xml);
-            Assert.Equal("КРАСНЫЕ", doc.SelectSingleNode("//team[@ID='0']/name").InnerText);
-            Assert.Equal("1", doc.SelectSingleNode("//team[@ID='0']/points").InnerText);
-            Assert.Equal("1", doc.SelectSingleNode("//playerslist[@ID='0']/player[name='1']/points").InnerText);
+            Assert.Equal("СИНИЕ", doc.SelectSingleNode("//team[@ID='1']/name").InnerText);
+            Assert.Equal("1", doc.SelectSingleNode("//player[name='1']/points").InnerText);
         }
 
         [Fact]

@@ -1,0 +1,134 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Classes;
+using RalvoTra;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Frag and hit accounting of the game window (team kills, multi-gamer partners) and the auto-frag
+    /// rules of the game templates (conf\templates_games\templates\1.txt: KILLFRIEND:-1, KTZ:1),
+    /// on a game window that is built but not shown.
+    /// </summary>
+    public class GameAccountingTests
+    {
+        const BindingFlags F = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        static void OnSta(Action<GameForm> body)
+        {
+            Exception failure = null;
+            var t = new Thread(() =>
+            {
+                try { body(new GameForm(new Main(), 1, new Panel())); }
+                catch (Exception e) { failure = e; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            Assert.True(t.Join(120000), "game window did not answer");
+            if (failure != null) throw new Exception("accounting test failed", failure);
+        }
+
+        static void Set(GameForm g, string name, object v) { typeof(GameForm).GetField(name, F).SetValue(g, v); }
+        static object Call(GameForm g, string name, params object[] args)
+        {
+            return typeof(GameForm).GetMethods(F).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(g, args);
+        }
+        static PlayerInfo Player(int id, int team, int group = 0, int active = 1)
+        {
+            var p = new PlayerInfo { Name = "P" + id, id_in_stat = id, State = 1 };
+            p.Device.Id = id; p.Device.Serial = 0x100000 + id; p.Device.Id_Team = team;
+            p.Device.is_ActiveInStat = active; p.Device.GroupForMultiGamer = group;
+            return p;
+        }
+        static void Teams(GameForm g, params PlayerInfo[] players)
+        {
+            var mt = (ArrayList)typeof(GameForm).GetField("MassTeams", F).GetValue(g);
+            mt.Clear();
+            foreach (var grp in players.GroupBy(p => p.Device.Id_Team))
+            {
+                var t = new TeamInfo { Id_team = grp.Key, TeamName = "T" + grp.Key, IsActive = true };
+                t.MassPlayers.AddRange(grp.ToArray());
+                mt.Add(t);
+            }
+        }
+        /// <summary>Victim's device as a killing hit from the shooter leaves it.</summary>
+        static void Killed(PlayerInfo victim, PlayerInfo shooter)
+        {
+            victim.Device.HitsToDeath = 3; victim.Device.Hits = 3;
+            victim.Device.Id_Killer = shooter.Device.Id; victim.Device.idteam_killer = shooter.Device.Id_Team;
+        }
+
+        [Fact]
+        public void TeamKillIsAFragUnlessTeammateKillsCostOne()
+        {
+            OnSta(g =>
+            {
+                var a = Player(1, 0); var b = Player(2, 0); var c = Player(3, 1);
+                Teams(g, a, b, c);
+                Set(g, "is_FragsMinusForKillBrothers", 0);
+                Killed(b, a);
+                Call(g, "UpdatePlayersFrags", b, a);
+                Assert.Equal(1, a.Frags);
+
+                Set(g, "is_FragsMinusForKillBrothers", 1);
+                Call(g, "UpdatePlayersFrags", b, a);
+                Assert.Equal(0, a.Frags);
+                Assert.Equal(1, a.Kills);
+                Killed(c, a);
+                Call(g, "UpdatePlayersFrags", c, a);
+                Assert.Equal(1, a.Frags);
+                Assert.Equal(2, a.Kills);
+            });
+        }
+
+        [Fact]
+        public void PartnerDeviceOfAMultiGamerCreditsTheShownPlayer()
+        {
+            OnSta(g =>
+            {
+                var shown = Player(1, 0, group: 5);
+                var partner = Player(4, 0, group: 5, active: 0);
+                var c = Player(3, 1);
+                Teams(g, shown, partner, c);
+                Killed(c, partner);
+                Call(g, "CalculateHitGamers", c, 1, 1, new GameEvent());
+                Call(g, "UpdatePlayersFrags", c, partner);
+                Assert.Equal(1, shown.Hit);
+                Assert.Equal(1, shown.Frags);
+                Assert.Equal(0, partner.Hit + partner.Frags);
+            });
+        }
+
+        [Fact]
+        public void PointsTemplateTakesAPointForATeammateAndGivesOneForACapturedPoint()
+        {
+            OnSta(g =>
+            {
+                Set(g, "currtempgame", "1");
+                Call(g, "ParseRulesAutoFrags");
+                var a = Player(1, 0); var b = Player(2, 0); var c = Player(3, 1);
+                Teams(g, a, b, c);
+                var events = (List<GameEvent>)typeof(GameForm).GetField("AllEventsCalc", F).GetValue(g);
+
+                Call(g, "ProcessFragOperation", "death", b, a.Device.Id, a.Device.Id_Team);
+                Assert.Equal(-1, a.Frags);
+                Call(g, "ProcessFragOperation", "death", c, a.Device.Id, a.Device.Id_Team);
+                Assert.Equal(-1, a.Frags);
+                Call(g, "ProcessFragOperation", "ct_1", c, -1, -1);
+                Assert.Equal(1, c.Frags);
+                Assert.Equal(new[] { "KILLFRIEND", "KILL", "KTZ" }, events.Where(e => e.TypeEvent == 11).Select(e => e.dop).ToArray());
+
+                Set(g, "currtempgame", "0");
+                Call(g, "ParseRulesAutoFrags");
+                Call(g, "ProcessFragOperation", "death", b, a.Device.Id, a.Device.Id_Team);
+                Assert.Equal(-1, a.Frags);
+            });
+        }
+    }
+}
