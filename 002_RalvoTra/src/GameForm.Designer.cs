@@ -512,6 +512,7 @@
             this.webControl_NGS.Name = "webControl_NGS";
             this.webControl_NGS.Size = new System.Drawing.Size(1280, 0);
             this.webControl_NGS.TabIndex = 2;
+            this.webControl_NGS.LoadingFrameComplete += new Awesomium.Core.FrameEventHandler(this.webControl_NGS_LoadingFrameComplete);
             // 
             // panel_playerchange
             // 
