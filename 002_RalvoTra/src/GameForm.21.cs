@@ -528,6 +528,7 @@ namespace RalvoTra
                         {
                             EventArgs e = new EventArgs();
                             buttonGetStats_Click(null, e);
+                            for (int iw = 0; iw < 100 && !this.Run; iw++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(100); } // игра запускается в потоке
                         }
                         if (Run)
                         {
@@ -726,6 +727,7 @@ namespace RalvoTra
                         {
                             EventArgs e1 = new EventArgs();
                             buttonGetStats_Click(null, e1);
+                            for (int iw = 0; iw < 100 && !this.Run; iw++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(100); } // игра запускается в потоке
                         }
                         if (Run)
                         {
