@@ -112,40 +112,43 @@ namespace Tests
             using (Conf("ServerStat 1", "UrlStatServer " + web.Url))
             using (new KeptFile("conf", "swti", "ipo.bin"))
             using (var rb = RadioBase.Start(71, Club))
-            using (var w = new GameWindow())
             {
-                // act=0 at the window's start: hash of wifi-pass.txt, device parameter types; idu and game code kept
-                Assert.Single(Records(web, "act0", "\"hash\": \"" + Md5("admin") + "\"", "HitsToDeath", "\"isstartgame\": \"0\""));
-                var iwf = w.Get<InteractionWithServers>("IWF_g");
-                Assert.Equal(1, iwf.uniq_id_game);
-                Assert.Equal("101", iwf.id_game);
-                Assert.Equal(1000, new WebStId().GetId(Path.Combine(Swti, "ipo.bin")));
+                File.Delete(Path.Combine(Swti, "ipo.bin"));
+                using (var w = new GameWindow())
+                {
+                    // act=0 at the window's start: hash of wifi-pass.txt, device parameter types; idu and game code kept
+                    Assert.Single(Records(web, "act0", "\"hash\": \"" + Md5("admin") + "\"", "HitsToDeath", "\"isstartgame\": \"0\""));
+                    var iwf = w.Get<InteractionWithServers>("IWF_g");
+                    Assert.Equal(1, iwf.uniq_id_game);
+                    Assert.Equal("101", iwf.id_game);
+                    Assert.Equal(1000, new WebStId().GetId(Path.Combine(Swti, "ipo.bin")));
 
-                // 0: respawn all
-                int sent = rb.Received().Length;
-                string tc = Command(web, "0", "");
-                Assert.True(Until(() => Records(web, "act3", "\"resp\": \"1\", \"tc\": \"" + tc + "\"").Length == 1), web.Log());
-                Assert.Contains(rb.Received().Skip(sent), f => f.StartsWith("59"));
+                    // 0: respawn all
+                    int sent = rb.Received().Length;
+                    string tc = Command(web, "0", "");
+                    Assert.True(Until(() => Records(web, "act3", "\"resp\": \"1\", \"tc\": \"" + tc + "\"").Length == 1), web.Log());
+                    Assert.Contains(rb.Received().Skip(sent), f => f.StartsWith("59"));
 
-                // 4: read a device's configuration
-                tc = Command(web, "4", "1");
-                Assert.True(Until(() => Records(web, "act3", "\"resp\": \"1\", \"tc\": \"" + tc + "\"").Length == 1), web.Log());
-                Assert.Single(Records(web, "act5", "\\\"HitsToDeath\\\":10,", "\\\"Serial\\\":1193046,", "\"tc\": \"" + tc + "\""));
+                    // 4: read a device's configuration
+                    tc = Command(web, "4", "1");
+                    Assert.True(Until(() => Records(web, "act3", "\"resp\": \"1\", \"tc\": \"" + tc + "\"").Length == 1), web.Log());
+                    Assert.Single(Records(web, "act5", "\\\"HitsToDeath\\\":10,", "\\\"Serial\\\":1193046,", "\"tc\": \"" + tc + "\""));
 
-                // 5: write it ("id|Field:value,...|team or -1")
-                tc = Command(web, "5", "1|HitsToDeath:5|-1");
-                Assert.True(Until(() => Records(web, "act3", "\"resp\": \"1\", \"tc\": \"" + tc + "\"").Length == 1), web.Log());
-                Assert.Equal(5, rb.Field(0x123456, "hitstodeath"));
+                    // 5: write it ("id|Field:value,...|team or -1")
+                    tc = Command(web, "5", "1|HitsToDeath:5|-1");
+                    Assert.True(Until(() => Records(web, "act3", "\"resp\": \"1\", \"tc\": \"" + tc + "\"").Length == 1), web.Log());
+                    Assert.Equal(5, rb.Field(0x123456, "hitstodeath"));
 
-                // 2: start the game, state and answer posted
-                tc = Command(web, "2", "");
-                Assert.True(Until(() => Records(web, "act3", "\"tc\": \"" + tc + "\"").Length == 1), web.Log());
-                Assert.True(w.Get<bool>("Run"));
-                Assert.Single(Records(web, "act4", "\"state\": \"1\", \"tc\": \"" + tc + "\""));
-                Assert.Single(Records(web, "act3", "\"resp\": \"1\", \"tc\": \"" + tc + "\""));
-                // players' data pushed on the poll (act=1)
-                Assert.NotEmpty(Records(web, "act1", "\"idu\": \"1\"", "Красные"));
-                StopGame(w);
+                    // 2: start the game, state and answer posted
+                    tc = Command(web, "2", "");
+                    Assert.True(Until(() => Records(web, "act3", "\"tc\": \"" + tc + "\"").Length == 1), web.Log());
+                    Assert.True(w.Get<bool>("Run"));
+                    Assert.Single(Records(web, "act4", "\"state\": \"1\", \"tc\": \"" + tc + "\""));
+                    Assert.Single(Records(web, "act3", "\"resp\": \"1\", \"tc\": \"" + tc + "\""));
+                    // players' data pushed on the poll (act=1)
+                    Assert.NotEmpty(Records(web, "act1", "\"idu\": \"1\"", "Красные"));
+                    StopGame(w);
+                }
             }
         }
 
@@ -341,6 +344,34 @@ namespace Tests
                     click("button_close_Click");
                     ui(() => { main.Dispose(); return null; });
                 }
+            }
+        }
+
+        /// <summary>
+        /// UpdateCheckTests cover the check (UpdateSoftware) on a Main that is not built; here the menu
+        /// is opened and its notice thread fills and shows the notice panel.
+        /// </summary>
+        [Fact]
+        public void MainMenuShowsTheNoticeOfANewerVersion()
+        {
+            using (var web = new WebServerStub())
+            using (new KeptFile("conf", "swti", "updinfo.bin"))
+            {
+                File.Delete(Path.Combine(Swti, "updinfo.bin"));
+                IWebProxy old = WebRequest.DefaultWebProxy;
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + web.Port);
+                try
+                {
+                    using (var h = new MenuFormHost<Main>(() => new Main()))
+                    {
+                        Assert.True(Until(() => h.Do(() => h.Get<Panel>("panel_newversion").Visible)));
+                        Assert.Equal("Новая версия ПО 2.80", h.Do(() => h.Get<Label>("label_newversion").Text));
+                        Assert.Equal("Новая версия программы", h.Do(() => h.Get<Label>("label_infoversion").Text));
+                        Assert.Equal("Скачать", h.Do(() => h.Get<Button>("button_download").Text));
+                        Assert.Single(Records(web, "updcheck", "\"host\": \"updates.example\""));
+                    }
+                }
+                finally { WebRequest.DefaultWebProxy = old; }
             }
         }
     }
