@@ -174,7 +174,8 @@ namespace Tests
         {
             GameMenu.Select(W, 0, true);
             GameMenu.Choose(W, "toolStripComboBox_GameCommands", 0);
-            Assert.Equal("ВОЛКИ", GameMenu.Rows(W)[0]);
+            Assert.Contains("ВОЛКИ", GameMenu.Rows(W));
+            Assert.Equal("Волки", W.Invoke(g => GameMenu.Field<ArrayList>(g, "MassTeams").Cast<TeamInfo>().Single(t => t.Id_team == 0).TeamName));
             Assert.Equal(new[] { "Алексей", "Борис" }, W.Invoke(g => GameMenu.Field<ToolStripComboBox>(g, "toolStripComboBox_Gamers").Items.Cast<object>().Select(o => o.ToString()).ToArray()));
 
             GameMenu.Select(W, 3);
@@ -370,17 +371,22 @@ namespace Tests
             Assert.NotNull(fd);
             var list = (ListView)typeof(RenveRio.FormDevice).GetField("listViewManager", GameWindow.F).GetValue(fd);
             Assert.True(W.WaitFor(g => list.Items.Count == 2, 30000), "device list: " + W.Invoke(g => list.Items.Count));
+            Assert.Equal(new[] { GameMenuClub.S1, GameMenuClub.H1 },
+                W.Invoke(g => list.Items.Cast<ListViewItem>().Select(i => ((DeviceInfo)i.Tag).Serial).OrderBy(x => x).ToArray()));
             W.Invoke(g => fd.Close());
             Assert.True(W.WaitFor(g => GameMenu.Field<Button>(g, "buttonGetStats").Enabled, 20000));
             Assert.True(W.Invoke(g => GameMenu.Field<TranslatorInfo>(g, "MyTranslator").ComPort.IsOpen));
         }
 
         [Fact]
-        public void OptionalDevicesWindowOpensFromTheGameAndTheGameFindsTheBaseAgain()
+        public void OptionalDevicesWindowOpensFromTheGameWithTheBasesOptionalDevicesAndTheGameFindsTheBaseAgain()
         {
             W.Click("ConfDopToolStripMenuItem");
             var f = GameMenu.WaitForm<RenveRio.ConfOptionDeviceForm>(W);
             Assert.NotNull(f);
+            var list = (ListView)typeof(RenveRio.ConfOptionDeviceForm).GetField("listViewManager", GameWindow.F).GetValue(f);
+            Assert.True(W.WaitFor(g => list.Items.Count > 0, 30000));
+            Assert.Equal(new[] { GameMenuClub.M1 }, W.Invoke(g => list.Items.Cast<ListViewItem>().Select(i => ((OptionDeviceInfo)i.Tag).Serial).ToArray()));
             W.Invoke(g => f.Close());
             Assert.True(W.WaitFor(g => GameMenu.Field<Button>(g, "buttonGetStats").Enabled, 20000));
             Assert.True(W.Invoke(g => GameMenu.Field<TranslatorInfo>(g, "MyTranslator").ComPort.IsOpen));
