@@ -79,7 +79,9 @@ namespace Tests
                         invoker = new Control();
                         IntPtr handle = invoker.Handle;
                         ready.Set();
-                        Application.Run();
+                        // Mono's X11 driver can throw from its own message queue while forms live on several
+                        // threads; the loop goes on, as it does on Windows
+                        UiLoop.Run();
                     });
                     ui.IsBackground = true;
                     ui.SetApartmentState(ApartmentState.STA);

@@ -49,7 +49,9 @@ namespace Tests
                 }
                 catch (Exception e) { error = e; }
                 ready.Set();
-                if (error == null) Application.Run();
+                // Mono's X11 driver can throw from its own message queue while forms live on several
+                // threads; the loop goes on, as it does on Windows
+                if (error == null) UiLoop.Run();
             });
             ui.IsBackground = true;
             ui.SetApartmentState(ApartmentState.STA);

@@ -47,7 +47,9 @@ namespace Tests
                 }
                 catch (Exception e) { failure = e; }
                 ready.Set();
-                if (failure == null) Application.Run();
+                // Mono's X11 driver can throw from its own message queue while forms live on several
+                // threads; the loop goes on, as it does on Windows
+                if (failure == null) UiLoop.Run();
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
