@@ -42,5 +42,13 @@ namespace Classes
                 el_.AddError("Ошибка LoadConf", "", errst.Message+" "+err);
             }
         }
+
+        //текст по ключу или, если язык не загружен или ключа нет, переданный текст
+        public string GetOr(string key, string text)
+        {
+            if (trueload == 1 && LanguageBase[key] != null)
+                return LanguageBase[key] as string;
+            return text;
+        }
     }
 }

@@ -20,13 +20,6 @@ namespace RalvoTra
             InitializeComponent();
         }
 
-        private string LangOr(string key, string text)
-        {
-            if (LangConf.trueload == 1 && LangConf.LanguageBase[key] != null)
-                return LangConf.LanguageBase[key] as string;
-            return text;
-        }
-
         private void InitializeComponent()
         {
             label_exitquestion = new Label();
@@ -38,21 +31,21 @@ namespace RalvoTra
             label_exitquestion.Location = new Point(12, 12);
             label_exitquestion.Size = new Size(396, 40);
             label_exitquestion.TextAlign = ContentAlignment.MiddleCenter;
-            label_exitquestion.Text = LangOr("ExitForm_question", "Выйти из режима игры?");
+            label_exitquestion.Text = LangConf.GetOr("ExitForm_question", "Выйти из режима игры?");
 
             button_mainmenu.Location = new Point(12, 64);
             button_mainmenu.Size = new Size(128, 32);
-            button_mainmenu.Text = LangOr("ExitForm_mainmenu", "В главное меню");
+            button_mainmenu.Text = LangConf.GetOr("ExitForm_mainmenu", "В главное меню");
             button_mainmenu.DialogResult = DialogResult.Yes;
 
             button_exitprogram.Location = new Point(146, 64);
             button_exitprogram.Size = new Size(128, 32);
-            button_exitprogram.Text = LangOr("ExitForm_exit", "Выход из программы");
+            button_exitprogram.Text = LangConf.GetOr("ExitForm_exit", "Выход из программы");
             button_exitprogram.DialogResult = DialogResult.OK;
 
             button_cancel.Location = new Point(280, 64);
             button_cancel.Size = new Size(128, 32);
-            button_cancel.Text = LangOr("ExitForm_cancel", "Отмена");
+            button_cancel.Text = LangConf.GetOr("ExitForm_cancel", "Отмена");
             button_cancel.DialogResult = DialogResult.Cancel;
 
             ClientSize = new Size(420, 108);
@@ -67,7 +60,7 @@ namespace RalvoTra
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterScreen;
-            Text = LangOr("ExitForm_caption", "Выход");
+            Text = LangConf.GetOr("ExitForm_caption", "Выход");
             ResumeLayout(false);
         }
     }

@@ -35,16 +35,9 @@ namespace RalvoTra
             Controls.Add(label_total);
             ClientSize = new Size(640, 480);
             StartPosition = FormStartPosition.CenterScreen;
-            Text = LangOr("FiscaleLogToolStripMenuItem", "Журнал игр");
+            Text = LangConf.GetOr("FiscaleLogToolStripMenuItem", "Журнал игр");
             ResumeLayout(false);
             LoadFiscaleLog();
-        }
-
-        private string LangOr(string key, string text)
-        {
-            if (LangConf.trueload == 1 && LangConf.LanguageBase[key] != null)
-                return LangConf.LanguageBase[key] as string;
-            return text;
         }
 
         public void LoadFiscaleLog()
@@ -52,10 +45,10 @@ namespace RalvoTra
             try
             {
                 dataGridView_fl.Columns.Clear();
-                dataGridView_fl.Columns.Add("date_game", LangOr("FiscaleLog1", "Дата игры"));
-                dataGridView_fl.Columns.Add("game_duration", LangOr("FiscaleLog2", "Время игры, мин"));
-                dataGridView_fl.Columns.Add("events", LangOr("FiscaleLog3", "Игровых событий"));
-                dataGridView_fl.Columns.Add("players", LangOr("FiscaleLog4", "Игроков"));
+                dataGridView_fl.Columns.Add("date_game", LangConf.GetOr("FiscaleLog1", "Дата игры"));
+                dataGridView_fl.Columns.Add("game_duration", LangConf.GetOr("FiscaleLog2", "Время игры, мин"));
+                dataGridView_fl.Columns.Add("events", LangConf.GetOr("FiscaleLog3", "Игровых событий"));
+                dataGridView_fl.Columns.Add("players", LangConf.GetOr("FiscaleLog4", "Игроков"));
                 FiscaleLog fl = new FiscaleLog(Application.StartupPath);
                 int minutes = 0, events = 0, players = 0;
                 for (int i = 0; i < fl.flm.Count; i++)
@@ -66,10 +59,10 @@ namespace RalvoTra
                     events += el.total_number_of_game_events;
                     players += el.total_number_of_players;
                 }
-                label_total.Text = LangOr("FiscaleLog5", "Всего игр") + ": " + fl.flm.Count + "; "
-                    + LangOr("FiscaleLog2", "Время игры, мин") + ": " + minutes + "; "
-                    + LangOr("FiscaleLog3", "Игровых событий") + ": " + events + "; "
-                    + LangOr("FiscaleLog4", "Игроков") + ": " + players;
+                label_total.Text = LangConf.GetOr("FiscaleLog5", "Всего игр") + ": " + fl.flm.Count + "; "
+                    + LangConf.GetOr("FiscaleLog2", "Время игры, мин") + ": " + minutes + "; "
+                    + LangConf.GetOr("FiscaleLog3", "Игровых событий") + ": " + events + "; "
+                    + LangConf.GetOr("FiscaleLog4", "Игроков") + ": " + players;
             }
             catch (Exception ex)
             {

@@ -35,40 +35,10 @@ namespace RalvoTra
 
         #region Порты и устройства
 
+        //порты, как их находит главное меню
         private int[] GetComPorts()
         {
-            ArrayList tArr = new ArrayList();
-            SerialPort port;
-            int[] com_ret = new int[0];
-            try
-            {
-                foreach (string tszPort in SerialPort.GetPortNames())
-                {
-                    try
-                    {
-                        port = new SerialPort(tszPort);
-                        int nomCom = Convert.ToInt32(tszPort.Replace("COM", "").Replace("/dev/ttyUSB", ""));
-                        tArr.Add(nomCom);
-                        port.Open();
-                        if (port.IsOpen)
-                        {
-                            port.Close();
-                        }
-                    }
-                    catch (Exception)
-                    {
-                    }
-                }
-                com_ret = new int[tArr.Count];
-                for (int i = 0; i < tArr.Count; i++)
-                {
-                    com_ret[i] = Convert.ToInt32(tArr[i]);
-                }
-            }
-            catch (Exception)
-            {
-            }
-            return com_ret;
+            return MainForm.GetComPorts() ?? new int[0];
         }
 
         /// <summary>
@@ -307,9 +277,7 @@ namespace RalvoTra
 
         private string LangOr(string key, string text)
         {
-            if (LangConf != null && LangConf.trueload == 1 && LangConf.LanguageBase[key] != null)
-                return LangConf.LanguageBase[key] as string;
-            return text;
+            return LangConf != null ? LangConf.GetOr(key, text) : text;
         }
 
         /// <summary>

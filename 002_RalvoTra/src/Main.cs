@@ -1017,7 +1017,7 @@ namespace RalvoTra
         /// and is skipped. The number is added before the open test, so ports that fail to open are
         /// still returned. An exception outside the loop leaves the result null.
         /// </summary>
-        private int[] GetComPorts() {
+        internal int[] GetComPorts() {
             ArrayList tArr = new ArrayList();
             SerialPort port;
             int[] com_ret = null;
