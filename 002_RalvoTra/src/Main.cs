@@ -800,7 +800,7 @@ namespace RalvoTra
 
         /// <summary>
         /// Recomputed on each opening: with a base connected, search is disabled and band change
-        /// enabled, and without one the reverse. This overrides whatever the search set for the
+        /// and the two revives enabled, and without one the reverse. This overrides whatever the search set for the
         /// band item.
         /// </summary>
         private void contextMenuStrip_base_Opening(object sender, CancelEventArgs e)
@@ -814,6 +814,7 @@ namespace RalvoTra
                 this.FindBaseToolStripMenuItem.Enabled = true;
                 this.ChangeFreqToolStripMenuItem.Enabled = false;
             }
+            this.ToolStripMenuItem_Respawn.Enabled = this.RespawnAdmToolStripMenuItem.Enabled = this.ChangeFreqToolStripMenuItem.Enabled;
         }
 
         private void ToolStripMenuItem_Respawn_Click(object sender, EventArgs e)
@@ -887,6 +888,8 @@ namespace RalvoTra
         /// </summary>
         private void labelConfig_Click(object sender, EventArgs e)
         {
+            // the right button opens the base menu (contextMenuStrip_base) only
+            if (e is MouseEventArgs && ((MouseEventArgs)e).Button != MouseButtons.Left) return;
             int ModNorm = WindowMode;
 
             if (MyTranslator != null)
@@ -913,6 +916,8 @@ namespace RalvoTra
         /// </summary>
         private void labelConfDop_Click(object sender, EventArgs e)
         {
+            // the right button opens the base menu (contextMenuStrip_base) only
+            if (e is MouseEventArgs && ((MouseEventArgs)e).Button != MouseButtons.Left) return;
             int ModNorm = WindowMode;
             if (MyTranslator != null)
             {
@@ -1094,9 +1099,12 @@ namespace RalvoTra
                                 lang = LangConf.lang;
                             }
 
-                            panel_newversion.Invoke((System.Action)(() => { 
+                            // Shown through the form: under Mono a control without a handle runs Invoke on
+                            // the calling thread, and the panel would get its window on this thread
+                            this.Invoke((System.Action)(() => { 
                             panel_newversion.Location = new Point(label_header.Location.X, label_header.Location.Y);
                             panel_newversion.Visible = true;
+                            panel_newversion.BringToFront();
                             }));
 
                             label_newversion.Invoke((System.Action)(() =>

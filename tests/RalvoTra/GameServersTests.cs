@@ -365,6 +365,8 @@ namespace Tests
                     using (var h = new MenuFormHost<Main>(() => new Main()))
                     {
                         Assert.True(Until(() => h.Do(() => h.Get<Panel>("panel_newversion").Visible)));
+                        // shown from the UI thread, so that it is drawn and takes clicks
+                        Assert.False(h.Do(() => h.Get<Panel>("panel_newversion").InvokeRequired));
                         Assert.Equal("Новая версия ПО 2.80", h.Do(() => h.Get<Label>("label_newversion").Text));
                         Assert.Equal("Новая версия программы", h.Do(() => h.Get<Label>("label_infoversion").Text));
                         Assert.Equal("Скачать", h.Do(() => h.Get<Button>("button_download").Text));

@@ -458,10 +458,23 @@ namespace Tests
                     Assert.Equal(4, rb.BaseField("band"));
                     Assert.Equal(2, h.Dialogs.Count);
 
+                    // a right-click on the guns label, as the window system delivers it, opens the base menu only
+                    h.Do(() =>
+                    {
+                        Label label = h.Get<Label>("labelConfig");
+                        MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                        foreach (int msg in new[] { 0x0204, 0x0205 }) // WM_RBUTTONDOWN, WM_RBUTTONUP
+                            wndProc.Invoke(label, new object[] { Message.Create(label.Handle, msg, (IntPtr)2, (IntPtr)0x00050005) });
+                    });
+                    Assert.True(h.Do(() => h.Get<ContextMenuStrip>("contextMenuStrip_base").Visible));
+                    Assert.Equal(new[] { "Main" }, h.Do(() => Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name).ToArray()));
+                    Assert.NotNull(h.Get<TranslatorInfo>("MyTranslator"));
+
                     int sent = rb.Received().Length;
-                    h.Handler("ToolStripMenuItem_Respawn_Click");
-                    h.Handler("RespawnAdmToolStripMenuItem_Click");
+                    h.Do(() => h.Get<ToolStripMenuItem>("ToolStripMenuItem_Respawn").PerformClick());
+                    h.Do(() => h.Get<ToolStripMenuItem>("RespawnAdmToolStripMenuItem").PerformClick());
                     Assert.True(rb.Received().Length >= sent + 2);
+                    h.Do(() => h.Get<ContextMenuStrip>("contextMenuStrip_base").Close());
                 });
         }
 
