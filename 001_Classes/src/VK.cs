@@ -477,11 +477,14 @@ namespace Classes
             }
             // Определим поток ответных данных,
             // определив кодировку, согласно которой полученный поток данных будет преобразован в символы
-            StreamReader ReadStream = new StreamReader(webResponse.GetResponseStream(), def);
-            // Определим ответ - READ BUFF!
-            string result = ReadStream.ReadToEnd();
+            using (webResponse)
+            using (StreamReader ReadStream = new StreamReader(webResponse.GetResponseStream(), def))
+            {
+                // Определим ответ - READ BUFF!
+                string result = ReadStream.ReadToEnd();
 
-            return result;
+                return result;
+            }
         }
     }
 }

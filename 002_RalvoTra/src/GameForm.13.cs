@@ -427,9 +427,10 @@ namespace RalvoTra
                 }
 
                 // Get the response.
-                WebResponse response = request.GetResponse();
-
-                string responseFromServer = new System.IO.StreamReader(((HttpWebResponse)response).GetResponseStream()).ReadToEnd();
+                using (WebResponse response = request.GetResponse())
+                {
+                    string responseFromServer = new System.IO.StreamReader(((HttpWebResponse)response).GetResponseStream()).ReadToEnd();
+                }
             }
             catch (Exception ex)
             {
@@ -494,9 +495,10 @@ namespace RalvoTra
                     }
 
                     // Get the response.
-                    WebResponse response = request.GetResponse();
-
-                    string responseFromServer = new System.IO.StreamReader(((HttpWebResponse)response).GetResponseStream()).ReadToEnd();
+                    using (WebResponse response = request.GetResponse())
+                    {
+                        string responseFromServer = new System.IO.StreamReader(((HttpWebResponse)response).GetResponseStream()).ReadToEnd();
+                    }
                 }
                 catch (Exception)
                 {

@@ -90,12 +90,14 @@ namespace Tests
         {
             using (var web = new WebServerStub())
             using (Conf("urlpostonlineevents http://127.0.0.1:" + web.Port + "/onlineevents"))
-            using (var rb = RadioBase.Start(70, Club, "wait 500\nhit 2 1 3\nkill 2"))
+            using (var rb = RadioBase.Start(70, Club, "wait 500\nhit 2 1 3\nwait 1500\nhit 1 2 1\nwait 1500\nkill 2"))
             using (var w = new GameWindow())
             {
                 Assert.Empty(Records(web, "onlineevents"));
                 w.Click("buttonGetStats");
+                // a post a batch: the third and later ones too
                 Assert.True(Until(() => Records(web, "onlineevents", "\"type\": \"1\"", "убит инструктором").Length > 0), web.Log());
+                Assert.True(Records(web, "onlineevents", "\"type\": \"1\"").Length > 2, web.Log());
                 string roster = Records(web, "onlineevents", "\"type\": \"0\"").Single();
                 Assert.Contains("{\\\"id_in_stat\\\":\\\"2\\\",\\\"gid\\\":\\\"0\\\",\\\"name\\\":\\\"2\\\",\\\"type\\\":\\\"1\\\"}", roster);
                 string events = string.Join("\n", Records(web, "onlineevents", "\"type\": \"1\""));
