@@ -545,6 +545,7 @@ namespace RalvoTra
                     case "3":
                         EventArgs e1 = new EventArgs();
                         buttonGetStats_Click(null, e1);
+                        for (int iw = 0; iw < 100 && this.Run; iw++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(100); } // игра останавливается в потоке
                         string path = "";
                         if (xampp_dir.Length > 0)
                             path = xampp_dir + "htdocs\\";

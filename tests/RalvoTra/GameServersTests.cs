@@ -149,7 +149,13 @@ namespace Tests
                     Assert.Single(Records(web, "act3", "\"resp\": \"1\", \"tc\": \"" + tc + "\""));
                     // players' data pushed on the poll (act=1)
                     Assert.NotEmpty(Records(web, "act1", "\"idu\": \"1\"", "Красные"));
-                    StopGame(w);
+
+                    // 3: stop the game, answered once it has stopped
+                    tc = Command(web, "3", "");
+                    Assert.True(Until(() => Records(web, "act3", "\"tc\": \"" + tc + "\"").Length == 1), web.Log());
+                    Assert.False(w.Get<bool>("Run"));
+                    Assert.Single(Records(web, "act4", "\"state\": \"0\", \"tc\": \"" + tc + "\""));
+                    Assert.Single(Records(web, "act3", "\"resp\": \"1\", \"tc\": \"" + tc + "\""));
                 }
             }
         }
