@@ -252,7 +252,7 @@ namespace RalvoTra
                     if (row.DefaultCellStyle.BackColor == Color.Yellow)
                         for (int ri = this.MasBlinking.Count - 1; ri >= 0; ri--)
                         {
-                            Blinking b = this.MasBlinking[ri] as Blinking;
+                            Blinking b = this.MasBlinking.GetByIndex(ri) as Blinking;
                             if (b.IndexRow == row.Index)
                             {
                                 col2 = "#" + b.ColorBase[0].ToString("X2") + b.ColorBase[1].ToString("X2") + b.ColorBase[2].ToString("X2");
