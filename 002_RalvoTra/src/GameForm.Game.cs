@@ -46,6 +46,21 @@ namespace RalvoTra
         /// </summary>
         private ArrayList ScanDevicesOnBases()
         {
+            // опрос пропускает события окна (DoEvents): выход в меню ждёт его конца, как в FindTranslator
+            Action<bool> exitMenu = en => buttonExitMenu.Enabled = en;
+            if (InvokeRequired) Invoke(exitMenu, false); else exitMenu(false);
+            try
+            {
+                return ScanDevices();
+            }
+            finally
+            {
+                if (InvokeRequired) Invoke(exitMenu, true); else exitMenu(true);
+            }
+        }
+
+        private ArrayList ScanDevices()
+        {
             ArrayList AllDevices = new ArrayList();
             for (int i = 0; i < 4; i++)
             {
