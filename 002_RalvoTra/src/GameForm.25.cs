@@ -308,9 +308,9 @@ namespace RalvoTra
             int curr = Convert.ToInt32(pictureBox_fgimg.Tag);
 
             if (curr == -1)
-                System.Diagnostics.Process.Start("explorer", Application.StartupPath + "\\Games\\Results\\PlayersCards\\");
+                System.Diagnostics.Process.Start("explorer", Path.Combine(Application.StartupPath, "Games", "Results", "PlayersCards"));
             else
-                System.Diagnostics.Process.Start("explorer", Application.StartupPath + "\\Games\\Results\\");
+                System.Diagnostics.Process.Start("explorer", Path.Combine(Application.StartupPath, "Games", "Results"));
 
         }
         private void label_saveFGimage_Click(object sender, EventArgs e)
