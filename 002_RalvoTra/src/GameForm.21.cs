@@ -252,7 +252,7 @@ namespace RalvoTra
                     if (row.DefaultCellStyle.BackColor == Color.Yellow)
                         for (int ri = this.MasBlinking.Count - 1; ri >= 0; ri--)
                         {
-                            Blinking b = this.MasBlinking[ri] as Blinking;
+                            Blinking b = this.MasBlinking.GetByIndex(ri) as Blinking;
                             if (b.IndexRow == row.Index)
                             {
                                 col2 = "#" + b.ColorBase[0].ToString("X2") + b.ColorBase[1].ToString("X2") + b.ColorBase[2].ToString("X2");
@@ -545,6 +545,7 @@ namespace RalvoTra
                     case "3":
                         EventArgs e1 = new EventArgs();
                         buttonGetStats_Click(null, e1);
+                        for (int iw = 0; iw < 100 && this.Run; iw++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(100); } // игра останавливается в потоке
                         string path = "";
                         if (xampp_dir.Length > 0)
                             path = xampp_dir + "htdocs\\";
