@@ -149,7 +149,8 @@ namespace RalvoTra
                 if (dataGridView_Game.SelectedRows.Count == 0) { return; }
                 this.EnableMenu(false);
                 PlayerInfo CurrPlayer = dataGridView_Game.SelectedRows[0].Tag as PlayerInfo;
-                ShowIndividualConfigurePlayer(CurrPlayer);
+                TeamInfo CurrTeam = dataGridView_Game.SelectedRows[0].Tag as TeamInfo;
+                ShowIndividualConfigurePlayer(CurrTeam != null ? CurrTeam.MassPlayers : new ArrayList { CurrPlayer });
                 this.EnableMenu(true);
             }
             catch (Exception)
@@ -159,31 +160,36 @@ namespace RalvoTra
             }
         }
 
-        private void ShowIndividualConfigurePlayer(PlayerInfo CurrPlayer)
+        private void ShowIndividualConfigurePlayer(ArrayList Players)
         {
             try
             {
                 if (Run) { return; }
                 ArrayList configpovjaz = new ArrayList();
-                DeviceInfo mydev = CurrPlayer.Device;
-                configpovjaz.Add(mydev);
-                if (MasPovjaz.ContainsKey(mydev.Id))
+                DeviceInfo mydev = null;
+                foreach (PlayerInfo CurrPlayer in Players)
                 {
-                    DeviceInfo mydev_2 = MasPovjaz[mydev.Id] as DeviceInfo;
-                    configpovjaz.Add(mydev_2);
-                }
-                if (mydev.GroupForMultiGamer > 0)
-                {
-                    for (int i = 0; i < MassTeams.Count; i++)
+                    if (configpovjaz.Contains(CurrPlayer.Device)) { continue; }
+                    mydev = CurrPlayer.Device;
+                    configpovjaz.Add(mydev);
+                    if (MasPovjaz.ContainsKey(mydev.Id))
                     {
-                        TeamInfo ti = MassTeams[i] as TeamInfo;
-                        for (int j = 0; j < ti.MassPlayers.Count; j++)
+                        DeviceInfo mydev_2 = MasPovjaz[mydev.Id] as DeviceInfo;
+                        configpovjaz.Add(mydev_2);
+                    }
+                    if (mydev.GroupForMultiGamer > 0)
+                    {
+                        for (int i = 0; i < MassTeams.Count; i++)
                         {
-                            PlayerInfo pi = ti.MassPlayers[j] as PlayerInfo;
-                            if (pi.Device.GroupForMultiGamer == mydev.GroupForMultiGamer && pi.Device.is_ActiveInStat == 0)
+                            TeamInfo ti = MassTeams[i] as TeamInfo;
+                            for (int j = 0; j < ti.MassPlayers.Count; j++)
                             {
-                                configpovjaz.Add(pi.Device);
-                                break;
+                                PlayerInfo pi = ti.MassPlayers[j] as PlayerInfo;
+                                if (pi.Device.GroupForMultiGamer == mydev.GroupForMultiGamer && pi.Device.is_ActiveInStat == 0)
+                                {
+                                    configpovjaz.Add(pi.Device);
+                                    break;
+                                }
                             }
                         }
                     }

@@ -879,5 +879,47 @@ namespace RalvoTra
                 MessageBox.Show(la.replace("Ошибка C-47-NFFG"), la.replace("Ошибка"), MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
         }
+
+        private void PopUpMessagesToolStripMenuItem_CheckStateChanged(object sender, EventArgs e)
+        {
+            is_popup_new_events = PopUpMessagesToolStripMenuItem.Checked ? 1 : 0;
+            new Configuration().WriteConfParam("PopUpMessages", is_popup_new_events.ToString());
+        }
+
+        private void FuncMinusFragKillBrotherToolStripMenuItem_CheckStateChanged(object sender, EventArgs e)
+        {
+            is_FragsMinusForKillBrothers = FuncMinusFragKillBrotherToolStripMenuItem.Checked ? 1 : 0;
+            new Configuration().WriteConfParam("MinusFragKillBrother", is_FragsMinusForKillBrothers.ToString());
+        }
+
+        private void FuncManualChangeFragsToolStripMenuItem_CheckStateChanged(object sender, EventArgs e)
+        {
+            ChangeFragsToolStripMenuItem.Visible = FuncManualChangeFragsToolStripMenuItem.Checked;
+            new Configuration().WriteConfParam("ManualChangeFrags", FuncManualChangeFragsToolStripMenuItem.Checked ? "1" : "0");
+        }
+
+        private void AutoSaveYesToolStripMenuItem_CheckStateChanged(object sender, EventArgs e)
+        {
+            new Configuration().WriteConfParam("AutoSaveGameWhenSummingUp", AutoSaveYesToolStripMenuItem.Checked ? "1" : "0");
+            config_g = new Configuration();
+        }
+
+        /// <summary>
+        /// Удаление автосохранений (Games\autosave\, их читает продолжение игры)
+        /// </summary>
+        private void ClearAutoSaveToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                foreach (string file in Directory.GetFiles(Application.StartupPath + "\\Games\\autosave\\"))
+                    File.Delete(file);
+            }
+            catch (Exception ex)
+            {
+                ErrorLog er = new ErrorLog();
+                er.startpath = Application.StartupPath;
+                er.AddError("Ошибка ClearAutoSaveToolStripMenuItem_Click", "", ex.Message);
+            }
+        }
     }
 }

@@ -800,7 +800,7 @@ namespace RalvoTra
 						ToolStripMenuItem_RevivalGamer.Visible = true;
 						DeletePlayerToolStripMenuItem.Visible = true;
 						avatarToolStripMenuItem.Visible = true;
-						ChangeFragsToolStripMenuItem.Visible = true;
+						ChangeFragsToolStripMenuItem.Visible = FuncManualChangeFragsToolStripMenuItem.Checked;
 						PersonalCardToolStripMenuItem.Visible = true;
 						StatMigrateToolStripMenuItem.Visible = true;
 						if(server_stat==1) //когда статистика запрашивается сервером только учитываем

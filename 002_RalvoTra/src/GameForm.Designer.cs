@@ -1622,13 +1622,17 @@
             // 
             this.FuncManualChangeFragsToolStripMenuItem.Name = "FuncManualChangeFragsToolStripMenuItem";
             this.FuncManualChangeFragsToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
+            this.FuncManualChangeFragsToolStripMenuItem.CheckOnClick = true;
             this.FuncManualChangeFragsToolStripMenuItem.Text = "Ручное изменение очков";
+            this.FuncManualChangeFragsToolStripMenuItem.CheckStateChanged += new System.EventHandler(this.FuncManualChangeFragsToolStripMenuItem_CheckStateChanged);
             // 
             // FuncMinusFragKillBrotherToolStripMenuItem
             // 
             this.FuncMinusFragKillBrotherToolStripMenuItem.Name = "FuncMinusFragKillBrotherToolStripMenuItem";
             this.FuncMinusFragKillBrotherToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
+            this.FuncMinusFragKillBrotherToolStripMenuItem.CheckOnClick = true;
             this.FuncMinusFragKillBrotherToolStripMenuItem.Text = "Минус очко за убийство своего";
+            this.FuncMinusFragKillBrotherToolStripMenuItem.CheckStateChanged += new System.EventHandler(this.FuncMinusFragKillBrotherToolStripMenuItem_CheckStateChanged);
             // 
             // AutoSaveToolStripMenuItem
             // 
@@ -1643,13 +1647,16 @@
             // 
             this.AutoSaveYesToolStripMenuItem.Name = "AutoSaveYesToolStripMenuItem";
             this.AutoSaveYesToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
+            this.AutoSaveYesToolStripMenuItem.CheckOnClick = true;
             this.AutoSaveYesToolStripMenuItem.Text = "Восстановить автосохранение";
+            this.AutoSaveYesToolStripMenuItem.CheckStateChanged += new System.EventHandler(this.AutoSaveYesToolStripMenuItem_CheckStateChanged);
             // 
             // ClearAutoSaveToolStripMenuItem
             // 
             this.ClearAutoSaveToolStripMenuItem.Name = "ClearAutoSaveToolStripMenuItem";
             this.ClearAutoSaveToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
             this.ClearAutoSaveToolStripMenuItem.Text = "Очистить автосохранение";
+            this.ClearAutoSaveToolStripMenuItem.Click += new System.EventHandler(this.ClearAutoSaveToolStripMenuItem_Click);
             // 
             // ConfTempGamesToolStripMenuItem
             // 
@@ -1998,37 +2005,49 @@
             // 
             this.ToolStripMenuItem_ControlPoint.Name = "ToolStripMenuItem_ControlPoint";
             this.ToolStripMenuItem_ControlPoint.Size = new System.Drawing.Size(280, 22);
+            this.ToolStripMenuItem_ControlPoint.CheckOnClick = true;
             this.ToolStripMenuItem_ControlPoint.Text = "Контрольная точка";
+            this.ToolStripMenuItem_ControlPoint.CheckStateChanged += new System.EventHandler(this.ToolStripMenuItem_ControlPoint_CheckStateChanged);
             // 
             // ToolStripMenuItem_CountSpentCartridges
             // 
             this.ToolStripMenuItem_CountSpentCartridges.Name = "ToolStripMenuItem_CountSpentCartridges";
             this.ToolStripMenuItem_CountSpentCartridges.Size = new System.Drawing.Size(280, 22);
+            this.ToolStripMenuItem_CountSpentCartridges.CheckOnClick = true;
             this.ToolStripMenuItem_CountSpentCartridges.Text = "Израсходованные патроны";
+            this.ToolStripMenuItem_CountSpentCartridges.CheckStateChanged += new System.EventHandler(this.ToolStripMenuItem_CountSpentCartridges_CheckStateChanged);
             // 
             // ToolStripMenuItemHits
             // 
             this.ToolStripMenuItemHits.Name = "ToolStripMenuItemHits";
             this.ToolStripMenuItemHits.Size = new System.Drawing.Size(280, 22);
+            this.ToolStripMenuItemHits.CheckOnClick = true;
             this.ToolStripMenuItemHits.Text = "Попадания";
+            this.ToolStripMenuItemHits.CheckStateChanged += new System.EventHandler(this.ToolStripMenuItemHits_CheckStateChanged);
             // 
             // ToolStripMenuItemInjured
             // 
             this.ToolStripMenuItemInjured.Name = "ToolStripMenuItemInjured";
             this.ToolStripMenuItemInjured.Size = new System.Drawing.Size(280, 22);
+            this.ToolStripMenuItemInjured.CheckOnClick = true;
             this.ToolStripMenuItemInjured.Text = "Ранения";
+            this.ToolStripMenuItemInjured.CheckStateChanged += new System.EventHandler(this.ToolStripMenuItemInjured_CheckStateChanged);
             // 
             // ToolStripMenuItemLifes
             // 
             this.ToolStripMenuItemLifes.Name = "ToolStripMenuItemLifes";
             this.ToolStripMenuItemLifes.Size = new System.Drawing.Size(280, 22);
+            this.ToolStripMenuItemLifes.CheckOnClick = true;
             this.ToolStripMenuItemLifes.Text = "Жизни";
+            this.ToolStripMenuItemLifes.CheckStateChanged += new System.EventHandler(this.ToolStripMenuItemLifes_CheckStateChanged);
             // 
             // ToolStripMenuItemKiller
             // 
             this.ToolStripMenuItemKiller.Name = "ToolStripMenuItemKiller";
             this.ToolStripMenuItemKiller.Size = new System.Drawing.Size(280, 22);
+            this.ToolStripMenuItemKiller.CheckOnClick = true;
             this.ToolStripMenuItemKiller.Text = "Убийца";
+            this.ToolStripMenuItemKiller.CheckStateChanged += new System.EventHandler(this.ToolStripMenuItemKiller_CheckStateChanged);
             // 
             // IndicationEventsToolStripMenuItem
             // 
@@ -2042,7 +2061,9 @@
             // 
             this.PopUpMessagesToolStripMenuItem.Name = "PopUpMessagesToolStripMenuItem";
             this.PopUpMessagesToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
+            this.PopUpMessagesToolStripMenuItem.CheckOnClick = true;
             this.PopUpMessagesToolStripMenuItem.Text = "Всплывающие сообщения";
+            this.PopUpMessagesToolStripMenuItem.CheckStateChanged += new System.EventHandler(this.PopUpMessagesToolStripMenuItem_CheckStateChanged);
             // 
             // AutoHideLabelTEToolStripMenuItem
             // 
@@ -2891,6 +2912,7 @@
             this.ToolStripMenuItem_ConfForGamerCommand.Name = "ToolStripMenuItem_ConfForGamerCommand";
             this.ToolStripMenuItem_ConfForGamerCommand.Size = new System.Drawing.Size(280, 22);
             this.ToolStripMenuItem_ConfForGamerCommand.Text = "Настройка оружия команды";
+            this.ToolStripMenuItem_ConfForGamerCommand.Click += new System.EventHandler(this.ToolStripMenuItem_ConfForGamer_Click);
             // 
             // ToolStripMenuItem_KillGamer
             // 
@@ -2925,12 +2947,14 @@
             this.FragsPlusToolStripMenuItem.Name = "FragsPlusToolStripMenuItem";
             this.FragsPlusToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
             this.FragsPlusToolStripMenuItem.Text = "Прибавить очко";
+            this.FragsPlusToolStripMenuItem.Click += new System.EventHandler(this.FragsPlusMinusToolStripMenuItem_Click);
             // 
             // FragsMinusToolStripMenuItem
             // 
             this.FragsMinusToolStripMenuItem.Name = "FragsMinusToolStripMenuItem";
             this.FragsMinusToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
             this.FragsMinusToolStripMenuItem.Text = "Отнять очко";
+            this.FragsMinusToolStripMenuItem.Click += new System.EventHandler(this.FragsPlusMinusToolStripMenuItem_Click);
             // 
             // PersonalCardToolStripMenuItem
             // 
@@ -2972,6 +2996,7 @@
             this.DeleteAvatarToolStripMenuItem.Name = "DeleteAvatarToolStripMenuItem";
             this.DeleteAvatarToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
             this.DeleteAvatarToolStripMenuItem.Text = "Удалить аватар";
+            this.DeleteAvatarToolStripMenuItem.Click += new System.EventHandler(this.DeleteAvatarToolStripMenuItem_Click);
             // 
             // GetPlayerFromDBToolStripMenuItem
             // 
@@ -3027,6 +3052,7 @@
             this.FindBaseToolStripMenuItem.Name = "FindBaseToolStripMenuItem";
             this.FindBaseToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
             this.FindBaseToolStripMenuItem.Text = "Поиск радиобазы";
+            this.FindBaseToolStripMenuItem.Click += new System.EventHandler(this.buttonFindTranslator_Click);
             // 
             // ReSearchToolStripMenuItem
             // 

@@ -482,6 +482,48 @@ namespace RalvoTra
                     System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error); 
             }
         }
+        private void ToolStripMenuItem_ControlPoint_CheckStateChanged(object sender, EventArgs e) { ShowTableColumn(ToolStripMenuItem_ControlPoint, "ControlPoint", 3); }
+        private void ToolStripMenuItem_CountSpentCartridges_CheckStateChanged(object sender, EventArgs e) { ShowTableColumn(ToolStripMenuItem_CountSpentCartridges, "count_spent_cartridges", 4); }
+        private void ToolStripMenuItemHits_CheckStateChanged(object sender, EventArgs e) { ShowTableColumn(ToolStripMenuItemHits, "hit", 5); }
+        private void ToolStripMenuItemInjured_CheckStateChanged(object sender, EventArgs e) { ShowTableColumn(ToolStripMenuItemInjured, "Injured", 6); }
+        private void ToolStripMenuItemLifes_CheckStateChanged(object sender, EventArgs e) { ShowTableColumn(ToolStripMenuItemLifes, "Life", 7); }
+        private void ToolStripMenuItemKiller_CheckStateChanged(object sender, EventArgs e) { ShowTableColumn(ToolStripMenuItemKiller, "Killer", 8); }
+        /// <summary>
+        /// Показ/скрытие столбца таблицы игроков по пункту меню, запись в is_ShowTableColumns (index - номер столбца в настройке)
+        /// </summary>
+        private void ShowTableColumn(ToolStripMenuItem item, string column, int index)
+        {
+            try
+            {
+                Configuration conf = new Configuration();
+                dataGridView_Game.Columns[column].Visible = item.Checked;
+                string[] masstr = conf.MasConfig["is_ShowTableColumns"].ToString().Split(new Char[] { ',' });
+                masstr[index] = item.Checked ? "1" : "0";
+                conf.WriteConfParam("is_ShowTableColumns", string.Join(",", masstr));
+            }
+            catch (Exception ex)
+            {
+                ErrorLog er = new ErrorLog();
+                er.startpath = Application.StartupPath;
+                er.AddError("Ошибка ShowTableColumn", column, ex.Message);
+            }
+        }
+        /// <summary>
+        /// Ручное изменение очков выбранного игрока: +1 (FragsPlus) или -1 (FragsMinus)
+        /// </summary>
+        private void FragsPlusMinusToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (dataGridView_Game.SelectedRows.Count == 0) return;
+            PlayerInfo MyPI = dataGridView_Game.SelectedRows[0].Tag as PlayerInfo;
+            if (MyPI == null) return;
+            MyPI.Frags += sender == FragsPlusToolStripMenuItem ? 1 : -1;
+            UpdateDataGrid(MyPI.Name, MyPI.Device.labtrans);
+        }
+        private void DeleteAvatarToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            PlayerInfo vr = dataGridView_Game.SelectedRows.Count == 0 ? null : dataGridView_Game.SelectedRows[0].Tag as PlayerInfo;
+            if (vr != null) File.Delete(Application.StartupPath + "\\Games\\photos\\" + vr.Name + ".jpg");
+        }
         /// <summary>
         /// Проверка непересекаемости принадлежности передатчиков к различным командам в случае игры с пультами
         /// Если проверка прошла успешно, то возвращается 0

@@ -363,19 +363,34 @@ namespace Tests
         }
 
         [Fact]
-        public void IndividualConfigurationOpensTheDeviceWindowWithThePlayersGunAndHeadband()
+        public void IndividualConfigurationOpensTheDeviceWindowWithThePlayersOrTheTeamsGunsAndHeadbands()
         {
-            GameMenu.Select(W, 1);
-            W.Click("ToolStripMenuItem_ConfForGamer");
-            var fd = GameMenu.WaitForm<RenveRio.FormDevice>(W);
-            Assert.NotNull(fd);
-            var list = (ListView)typeof(RenveRio.FormDevice).GetField("listViewManager", GameWindow.F).GetValue(fd);
-            Assert.True(W.WaitFor(g => list.Items.Count == 2, 30000), "device list: " + W.Invoke(g => list.Items.Count));
-            Assert.Equal(new[] { GameMenuClub.S1, GameMenuClub.H1 },
-                W.Invoke(g => list.Items.Cast<ListViewItem>().Select(i => ((DeviceInfo)i.Tag).Serial).OrderBy(x => x).ToArray()));
-            W.Invoke(g => fd.Close());
-            Assert.True(W.WaitFor(g => GameMenu.Field<Button>(g, "buttonGetStats").Enabled, 20000));
-            Assert.True(W.Invoke(g => GameMenu.Field<TranslatorInfo>(g, "MyTranslator").ComPort.IsOpen));
+            foreach (bool team in new[] { false, true })
+            {
+                var expected = team ? new[] { GameMenuClub.S1, GameMenuClub.S2, GameMenuClub.H1 } : new[] { GameMenuClub.S1, GameMenuClub.H1 };
+                GameMenu.Select(W, team ? 0 : 1, team);
+                W.Click(team ? "ToolStripMenuItem_ConfForGamerCommand" : "ToolStripMenuItem_ConfForGamer");
+                var fd = GameMenu.WaitForm<RenveRio.FormDevice>(W);
+                Assert.NotNull(fd);
+                var list = (ListView)typeof(RenveRio.FormDevice).GetField("listViewManager", GameWindow.F).GetValue(fd);
+                Assert.True(W.WaitFor(g => list.Items.Count == expected.Length, 30000), "device list: " + W.Invoke(g => list.Items.Count));
+                Assert.Equal(expected, W.Invoke(g => list.Items.Cast<ListViewItem>().Select(i => ((DeviceInfo)i.Tag).Serial).OrderBy(x => x).ToArray()));
+                W.Invoke(g => fd.Close());
+                Assert.True(W.WaitFor(g => GameMenu.Field<Button>(g, "buttonGetStats").Enabled, 20000));
+                Assert.True(W.Invoke(g => GameMenu.Field<TranslatorInfo>(g, "MyTranslator").ComPort.IsOpen));
+            }
+        }
+
+        [Fact]
+        public void ColumnMenuItemHidesAndShowsItsColumnAndIsSaved()
+        {
+            Func<string> saved = () => (new Configuration().MasConfig["is_ShowTableColumns"] as string).Split(',')[5];
+            W.Click("ToolStripMenuItemHits");
+            Assert.False(W.Invoke(g => GameMenu.Grid(g).Columns["hit"].Visible));
+            Assert.Equal("0", saved());
+            W.Click("ToolStripMenuItemHits");
+            Assert.True(W.Invoke(g => GameMenu.Grid(g).Columns["hit"].Visible));
+            Assert.Equal("1", saved());
         }
 
         [Fact]

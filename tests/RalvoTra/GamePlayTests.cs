@@ -137,6 +137,16 @@ namespace Tests
         }
 
         [Fact]
+        public void Job03b_PopUpMessagesMenuItemAddsPopUpsToTheShownEventList()
+        {
+            W.Invoke(g => W.Get<ToolStripComboBox>("toolStripComboBox_EventShow").SelectedIndex = 1);
+            W.Click("PopUpMessagesToolStripMenuItem");
+            Assert.Equal("1", new Configuration().MasConfig["PopUpMessages"] as string);
+            s.Base.AddEvents("hit 3 1");
+            Assert.True(W.WaitFor(g => W.Get<Panel[]>("panels_events").Any(p => p != null && p.Visible && p.Controls[0].Text == "Игрок 1 ранил игрока 3 и нанёс урон: 1")));
+        }
+
+        [Fact]
         public void Job04_AutoSaveDuringTheGameWritesWhatContinueReads()
         {
             string dir = Path.Combine(Application.StartupPath, "Games", "autosave");
