@@ -762,6 +762,7 @@ namespace RalvoTra
 				else
 				{
 					EnabledBlinking = 0;
+					BlinkingStop();
 					CW.WriteConfParam("EnabledBlinking", "0");
 				}
 			}

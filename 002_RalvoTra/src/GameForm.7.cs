@@ -2270,6 +2270,8 @@ namespace RalvoTra
                     // packets arrived.
                     if (wf_stat == 1)
                         PeriodicUpdateStatWF();
+                    // regular events of the game template (NODEATHTIME, NOINJTIME)
+                    RegularProcessFragOperation();
                     MyStrErr2 = "12";
                     // Autosave is considered when more than 60 seconds have passed since
                     // LastAutoSaveTime and asg_process is not set. The AutoSaveGameWhenSummingUp

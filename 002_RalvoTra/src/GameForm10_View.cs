@@ -898,6 +898,7 @@ namespace RalvoTra
                 else
                 {
                     EnabledBlinking = 0;
+                    BlinkingStop();
                     config.WriteConfParam("EnabledBlinking", "0");
                 }
             }
