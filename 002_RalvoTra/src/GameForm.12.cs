@@ -776,6 +776,7 @@ namespace RalvoTra
 
                 //секундомер отстановлен
                 ClockTimer.Stop();
+                TimerValue = TimeSpan.Zero;
                 InitClockTimer();
 
             }

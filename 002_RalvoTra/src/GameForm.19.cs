@@ -139,6 +139,7 @@ namespace RalvoTra
                                 }
 
                                 this.timer_real_second = 0;
+                                this.TimerValue = TimeSpan.Zero;
 
                                 this.is_pausetimer = false;
                             }
@@ -181,6 +182,7 @@ namespace RalvoTra
                             }
 
                             this.timer_real_second = 0;
+                            this.TimerValue = TimeSpan.Zero;
 
                             this.is_pausetimer = false;
                         }
@@ -261,6 +263,7 @@ namespace RalvoTra
                                         }
 
                                         this.timer_real_second = 0;
+                                        this.TimerValue = TimeSpan.Zero;
 
                                         this.is_pausetimer = false;
                                     }

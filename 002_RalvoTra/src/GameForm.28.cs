@@ -101,6 +101,7 @@ namespace RalvoTra
                                 UpdateDataGrid(Playerr.Name, Playerr.Device.labtrans);
                                 // Для таймера
                                 FirstStartTime = DateTime.MinValue;
+                                TimerValue = TimeSpan.Zero;
                                 if (epoThread != null)
                                 {
                                     epoThread.Abort();
@@ -175,6 +176,7 @@ namespace RalvoTra
                                         UpdateDataGrid(Playerr.Name, Playerr.Device.labtrans);
                                         // Для таймера
                                         FirstStartTime = DateTime.MinValue;
+                                        TimerValue = TimeSpan.Zero;
                                         if (epoThread != null)
                                         {
                                             epoThread.Abort();

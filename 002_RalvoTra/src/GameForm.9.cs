@@ -727,6 +727,7 @@ namespace RalvoTra
 				}
 				DisableSelection();
 				dataGridView_Game.Refresh();
+				label_PlayerCountNum.Text = PlayersRow.Count.ToString();
 				logErr="5";
 				//добавим игроков в toolstrip
 				toolStripComboBox_playersPstat.Items.Clear();

@@ -100,6 +100,7 @@ namespace Tests
         {
             Assert.Contains("LSD-RM8", s.BaseLabel);
             Assert.Equal(new[] { "КРАСНЫЕ", "1", "2", "СИНИЕ", "3" }, s.RowsAtOpen);
+            Assert.Equal("3", W.Invoke(g => W.Get<Label>("label_PlayerCountNum").Text));
             Assert.Contains(s.Base.Received(), f => f.StartsWith("14 10 00 03"));
         }
 
@@ -223,6 +224,20 @@ namespace Tests
             doc.LoadXml(xml);
             Assert.Equal("СИНИЕ", doc.SelectSingleNode("//team[@ID='1']/name").InnerText);
             Assert.Equal("1", doc.SelectSingleNode("//player[name='1']/points").InnerText);
+        }
+
+        [Fact]
+        public void Job08b_ClearStatisticsFromTheMenuStartsTheGameDurationAgain()
+        {
+            W.Set("TimerValue", TimeSpan.FromMinutes(10));      // the window was opened ten minutes ago
+            W.Answer = DialogResult.Yes;
+            W.Click("toolStripMenuItem_ClearStats");
+            string file = Path.Combine(Path.GetTempPath(), "gameplay-" + Guid.NewGuid().ToString("N") + ".html");
+            W.FileAnswer = file;
+            W.Click("button_SaveLog");
+            string html = File.ReadAllText(file, Encoding.Unicode);
+            File.Delete(file);
+            Assert.Contains("Игра шла 0 часов 0 минут", html);
         }
 
         [Fact]
