@@ -727,6 +727,7 @@ namespace RalvoTra
 				}
 				DisableSelection();
 				dataGridView_Game.Refresh();
+				label_PlayerCountNum.Text = PlayersRow.Count.ToString();
 				logErr="5";
 				//добавим игроков в toolstrip
 				toolStripComboBox_playersPstat.Items.Clear();
@@ -800,7 +801,7 @@ namespace RalvoTra
 						ToolStripMenuItem_RevivalGamer.Visible = true;
 						DeletePlayerToolStripMenuItem.Visible = true;
 						avatarToolStripMenuItem.Visible = true;
-						ChangeFragsToolStripMenuItem.Visible = true;
+						ChangeFragsToolStripMenuItem.Visible = FuncManualChangeFragsToolStripMenuItem.Checked;
 						PersonalCardToolStripMenuItem.Visible = true;
 						StatMigrateToolStripMenuItem.Visible = true;
 						if(server_stat==1) //когда статистика запрашивается сервером только учитываем

@@ -100,6 +100,7 @@ namespace Tests
         {
             Assert.Contains("LSD-RM8", s.BaseLabel);
             Assert.Equal(new[] { "КРАСНЫЕ", "1", "2", "СИНИЕ", "3" }, s.RowsAtOpen);
+            Assert.Equal("3", W.Invoke(g => W.Get<Label>("label_PlayerCountNum").Text));
             Assert.Contains(s.Base.Received(), f => f.StartsWith("14 10 00 03"));
         }
 
@@ -134,6 +135,16 @@ namespace Tests
             Assert.True(W.WaitFor(g => W.Get<Panel[]>("panels_events").Any(p => p != null && p.Visible && p.Controls[0].Text == "Игрок 2 ранил игрока 3 и нанёс урон: 1")));
             Assert.True(W.Invoke(g => W.Get<SplitContainer>("splitContainer_tables").Panel2Collapsed));
             Screenshot("gameplay-popup.png");
+        }
+
+        [Fact]
+        public void Job03b_PopUpMessagesMenuItemAddsPopUpsToTheShownEventList()
+        {
+            W.Invoke(g => W.Get<ToolStripComboBox>("toolStripComboBox_EventShow").SelectedIndex = 1);
+            W.Click("PopUpMessagesToolStripMenuItem");
+            Assert.Equal("1", new Configuration().MasConfig["PopUpMessages"] as string);
+            s.Base.AddEvents("hit 3 1");
+            Assert.True(W.WaitFor(g => W.Get<Panel[]>("panels_events").Any(p => p != null && p.Visible && p.Controls[0].Text == "Игрок 1 ранил игрока 3 и нанёс урон: 1")));
         }
 
         [Fact]
@@ -213,6 +224,20 @@ namespace Tests
             doc.LoadXml(xml);
             Assert.Equal("СИНИЕ", doc.SelectSingleNode("//team[@ID='1']/name").InnerText);
             Assert.Equal("1", doc.SelectSingleNode("//player[name='1']/points").InnerText);
+        }
+
+        [Fact]
+        public void Job08b_ClearStatisticsFromTheMenuStartsTheGameDurationAgain()
+        {
+            W.Set("TimerValue", TimeSpan.FromMinutes(10));      // the window was opened ten minutes ago
+            W.Answer = DialogResult.Yes;
+            W.Click("toolStripMenuItem_ClearStats");
+            string file = Path.Combine(Path.GetTempPath(), "gameplay-" + Guid.NewGuid().ToString("N") + ".html");
+            W.FileAnswer = file;
+            W.Click("button_SaveLog");
+            string html = File.ReadAllText(file, Encoding.Unicode);
+            File.Delete(file);
+            Assert.Contains("Игра шла 0 часов 0 минут", html);
         }
 
         [Fact]
