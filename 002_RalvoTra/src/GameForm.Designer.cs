@@ -1648,7 +1648,7 @@
             this.AutoSaveYesToolStripMenuItem.Name = "AutoSaveYesToolStripMenuItem";
             this.AutoSaveYesToolStripMenuItem.Size = new System.Drawing.Size(280, 22);
             this.AutoSaveYesToolStripMenuItem.CheckOnClick = true;
-            this.AutoSaveYesToolStripMenuItem.Text = "Восстановить автосохранение";
+            this.AutoSaveYesToolStripMenuItem.Text = "Автосохранять игру";
             this.AutoSaveYesToolStripMenuItem.CheckStateChanged += new System.EventHandler(this.AutoSaveYesToolStripMenuItem_CheckStateChanged);
             // 
             // ClearAutoSaveToolStripMenuItem
