@@ -646,7 +646,7 @@ namespace RenveRio
             // 
             // checkBox_RGBregim
             // 
-            this.checkBox_RGBregim.Location = new System.Drawing.Point(8, 403);
+            this.checkBox_RGBregim.Location = new System.Drawing.Point(320, 328);
             this.checkBox_RGBregim.Size = new System.Drawing.Size(250, 22);
             this.checkBox_RGBregim.Name = "checkBox_RGBregim";
             this.checkBox_RGBregim.AutoSize = true;
@@ -773,7 +773,7 @@ namespace RenveRio
             // 
             // comboBox_DamageCoefficient2
             // 
-            this.comboBox_DamageCoefficient2.Location = new System.Drawing.Point(8, 353);
+            this.comboBox_DamageCoefficient2.Location = new System.Drawing.Point(164, 353);
             this.comboBox_DamageCoefficient2.Size = new System.Drawing.Size(150, 21);
             this.comboBox_DamageCoefficient2.Name = "comboBox_DamageCoefficient2";
             this.comboBox_DamageCoefficient2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -798,7 +798,7 @@ namespace RenveRio
             // 
             // comboBox_DamageCoefficient3
             // 
-            this.comboBox_DamageCoefficient3.Location = new System.Drawing.Point(320, 353);
+            this.comboBox_DamageCoefficient3.Location = new System.Drawing.Point(164, 378);
             this.comboBox_DamageCoefficient3.Size = new System.Drawing.Size(150, 21);
             this.comboBox_DamageCoefficient3.Name = "comboBox_DamageCoefficient3";
             this.comboBox_DamageCoefficient3.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -823,7 +823,7 @@ namespace RenveRio
             // 
             // comboBox_DamageCoefficient4
             // 
-            this.comboBox_DamageCoefficient4.Location = new System.Drawing.Point(164, 378);
+            this.comboBox_DamageCoefficient4.Location = new System.Drawing.Point(164, 403);
             this.comboBox_DamageCoefficient4.Size = new System.Drawing.Size(150, 21);
             this.comboBox_DamageCoefficient4.Name = "comboBox_DamageCoefficient4";
             this.comboBox_DamageCoefficient4.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -848,7 +848,7 @@ namespace RenveRio
             // 
             // comboBox_PowerSignalP
             // 
-            this.comboBox_PowerSignalP.Location = new System.Drawing.Point(8, 349);
+            this.comboBox_PowerSignalP.Location = new System.Drawing.Point(164, 349);
             this.comboBox_PowerSignalP.Size = new System.Drawing.Size(150, 21);
             this.comboBox_PowerSignalP.Name = "comboBox_PowerSignalP";
             this.comboBox_PowerSignalP.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -860,7 +860,7 @@ namespace RenveRio
             // 
             // comboBox_ravenindication
             // 
-            this.comboBox_ravenindication.Location = new System.Drawing.Point(8, 82);
+            this.comboBox_ravenindication.Location = new System.Drawing.Point(164, 82);
             this.comboBox_ravenindication.Size = new System.Drawing.Size(150, 21);
             this.comboBox_ravenindication.Name = "comboBox_ravenindication";
             this.comboBox_ravenindication.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -873,7 +873,7 @@ namespace RenveRio
             // 
             // comboBox_RecoveryAfterResuscitation
             // 
-            this.comboBox_RecoveryAfterResuscitation.Location = new System.Drawing.Point(8, 142);
+            this.comboBox_RecoveryAfterResuscitation.Location = new System.Drawing.Point(240, 142);
             this.comboBox_RecoveryAfterResuscitation.Size = new System.Drawing.Size(150, 21);
             this.comboBox_RecoveryAfterResuscitation.Name = "comboBox_RecoveryAfterResuscitation";
             this.comboBox_RecoveryAfterResuscitation.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -886,7 +886,7 @@ namespace RenveRio
             // 
             // comboBox_RegenerationInterval
             // 
-            this.comboBox_RegenerationInterval.Location = new System.Drawing.Point(8, 45);
+            this.comboBox_RegenerationInterval.Location = new System.Drawing.Point(164, 45);
             this.comboBox_RegenerationInterval.Size = new System.Drawing.Size(150, 21);
             this.comboBox_RegenerationInterval.Name = "comboBox_RegenerationInterval";
             this.comboBox_RegenerationInterval.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -931,7 +931,7 @@ namespace RenveRio
             // 
             // comboBox_TimeOffWithoutABandage
             // 
-            this.comboBox_TimeOffWithoutABandage.Location = new System.Drawing.Point(320, 142);
+            this.comboBox_TimeOffWithoutABandage.Location = new System.Drawing.Point(240, 167);
             this.comboBox_TimeOffWithoutABandage.Size = new System.Drawing.Size(150, 21);
             this.comboBox_TimeOffWithoutABandage.Name = "comboBox_TimeOffWithoutABandage";
             this.comboBox_TimeOffWithoutABandage.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -944,7 +944,7 @@ namespace RenveRio
             // 
             // comboBox_TimerControlP
             // 
-            this.comboBox_TimerControlP.Location = new System.Drawing.Point(164, 349);
+            this.comboBox_TimerControlP.Location = new System.Drawing.Point(320, 349);
             this.comboBox_TimerControlP.Size = new System.Drawing.Size(150, 21);
             this.comboBox_TimerControlP.Name = "comboBox_TimerControlP";
             this.comboBox_TimerControlP.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -979,7 +979,7 @@ namespace RenveRio
             // 
             // comboBox_TypeTransportStat
             // 
-            this.comboBox_TypeTransportStat.Location = new System.Drawing.Point(8, 70);
+            this.comboBox_TypeTransportStat.Location = new System.Drawing.Point(164, 70);
             this.comboBox_TypeTransportStat.Size = new System.Drawing.Size(150, 21);
             this.comboBox_TypeTransportStat.Name = "comboBox_TypeTransportStat";
             this.comboBox_TypeTransportStat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -1060,7 +1060,7 @@ namespace RenveRio
             // 
             // comboBoxTimerRound
             // 
-            this.comboBoxTimerRound.Location = new System.Drawing.Point(8, 117);
+            this.comboBoxTimerRound.Location = new System.Drawing.Point(164, 117);
             this.comboBoxTimerRound.Size = new System.Drawing.Size(150, 21);
             this.comboBoxTimerRound.Name = "comboBoxTimerRound";
             this.comboBoxTimerRound.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -1069,7 +1069,7 @@ namespace RenveRio
             // 
             // comboBoxTurn
             // 
-            this.comboBoxTurn.Location = new System.Drawing.Point(8, 68);
+            this.comboBoxTurn.Location = new System.Drawing.Point(164, 68);
             this.comboBoxTurn.Size = new System.Drawing.Size(150, 21);
             this.comboBoxTurn.Name = "comboBoxTurn";
             this.comboBoxTurn.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -1129,11 +1129,9 @@ namespace RenveRio
             // groupBox_GroupSettings
             // 
             this.groupBox_GroupSettings.Controls.AddRange(new System.Windows.Forms.Control[] {
-                this.label19,
-                this.label20,
                 this.label21,
                 this.label22});
-            this.groupBox_GroupSettings.Location = new System.Drawing.Point(8, 584);
+            this.groupBox_GroupSettings.Location = new System.Drawing.Point(8, 609);
             this.groupBox_GroupSettings.Size = new System.Drawing.Size(270, 120);
             this.groupBox_GroupSettings.Name = "groupBox_GroupSettings";
             this.groupBox_GroupSettings.Text = "Групповые";
@@ -1141,6 +1139,7 @@ namespace RenveRio
             // groupBox_IndividualSettings
             // 
             this.groupBox_IndividualSettings.Controls.AddRange(new System.Windows.Forms.Control[] {
+                this.label3,
                 this.label4,
                 this.comboBoxTeam,
                 this.checkBox_GameMode});
@@ -1152,9 +1151,9 @@ namespace RenveRio
             // groupBox_InternalParam
             // 
             this.groupBox_InternalParam.Controls.AddRange(new System.Windows.Forms.Control[] {
-                this.label15,
+                this.label2,
                 this.comboBoxDamage,
-                this.label16,
+                this.label18,
                 this.numericUpDown_CountHits});
             this.groupBox_InternalParam.Location = new System.Drawing.Point(8, 308);
             this.groupBox_InternalParam.Size = new System.Drawing.Size(270, 97);
@@ -1177,9 +1176,9 @@ namespace RenveRio
             // groupBox_SystemSettings
             // 
             this.groupBox_SystemSettings.Controls.AddRange(new System.Windows.Forms.Control[] {
-                this.label2,
+                this.label10,
                 this.textBoxID,
-                this.label3,
+                this.label12,
                 this.textBoxVersion,
                 this.label_list,
                 this.checkBox_SecureProtocol});
@@ -1200,17 +1199,16 @@ namespace RenveRio
                 this.label23,
                 this.numericUpDown_TimeShock,
                 this.label25,
-                this.label17,
+                this.label19,
                 this.comboBoxTimerRespawn,
-                this.label18,
+                this.label20,
                 this.comboBoxTimerRound,
-                this.label1,
                 this.label28,
                 this.comboBox_RecoveryAfterResuscitation,
                 this.label29,
                 this.comboBox_TimeOffWithoutABandage});
             this.groupBox_TimeSettings.Location = new System.Drawing.Point(8, 409);
-            this.groupBox_TimeSettings.Size = new System.Drawing.Size(540, 171);
+            this.groupBox_TimeSettings.Size = new System.Drawing.Size(540, 196);
             this.groupBox_TimeSettings.Name = "groupBox_TimeSettings";
             this.groupBox_TimeSettings.Text = "Время";
             // 
@@ -1240,9 +1238,11 @@ namespace RenveRio
                 this.textBox_TimeAuto,
                 this.label11,
                 this.comboBoxTurn,
-                this.label12,
+                this.label17,
+                this.label15,
                 this.numericUpDown_TimeReload,
-                this.label10,
+                this.label1,
+                this.label16,
                 this.comboBoxPower,
                 this.checkBoxFFire,
                 this.checkBox_AutomaticReload,
@@ -1262,7 +1262,7 @@ namespace RenveRio
             // 
             // label1
             // 
-            this.label1.Location = new System.Drawing.Point(164, 117);
+            this.label1.Location = new System.Drawing.Point(490, 44);
             this.label1.Size = new System.Drawing.Size(150, 20);
             this.label1.Name = "label1";
             this.label1.AutoSize = true;
@@ -1270,7 +1270,7 @@ namespace RenveRio
             // 
             // label10
             // 
-            this.label10.Location = new System.Drawing.Point(8, 93);
+            this.label10.Location = new System.Drawing.Point(8, 20);
             this.label10.Size = new System.Drawing.Size(150, 20);
             this.label10.Name = "label10";
             this.label10.AutoSize = true;
@@ -1278,7 +1278,7 @@ namespace RenveRio
             // 
             // label11
             // 
-            this.label11.Location = new System.Drawing.Point(250, 44);
+            this.label11.Location = new System.Drawing.Point(8, 93);
             this.label11.Size = new System.Drawing.Size(150, 20);
             this.label11.Name = "label11";
             this.label11.AutoSize = true;
@@ -1286,7 +1286,7 @@ namespace RenveRio
             // 
             // label12
             // 
-            this.label12.Location = new System.Drawing.Point(164, 68);
+            this.label12.Location = new System.Drawing.Point(8, 44);
             this.label12.Size = new System.Drawing.Size(150, 20);
             this.label12.Name = "label12";
             this.label12.AutoSize = true;
@@ -1302,7 +1302,7 @@ namespace RenveRio
             // 
             // label15
             // 
-            this.label15.Location = new System.Drawing.Point(8, 20);
+            this.label15.Location = new System.Drawing.Point(250, 44);
             this.label15.Size = new System.Drawing.Size(150, 20);
             this.label15.Name = "label15";
             this.label15.AutoSize = true;
@@ -1310,7 +1310,7 @@ namespace RenveRio
             // 
             // label16
             // 
-            this.label16.Location = new System.Drawing.Point(8, 69);
+            this.label16.Location = new System.Drawing.Point(8, 44);
             this.label16.Size = new System.Drawing.Size(150, 20);
             this.label16.Name = "label16";
             this.label16.AutoSize = true;
@@ -1318,7 +1318,7 @@ namespace RenveRio
             // 
             // label17
             // 
-            this.label17.Location = new System.Drawing.Point(8, 92);
+            this.label17.Location = new System.Drawing.Point(250, 20);
             this.label17.Size = new System.Drawing.Size(150, 20);
             this.label17.Name = "label17";
             this.label17.AutoSize = true;
@@ -1326,7 +1326,7 @@ namespace RenveRio
             // 
             // label18
             // 
-            this.label18.Location = new System.Drawing.Point(320, 92);
+            this.label18.Location = new System.Drawing.Point(8, 69);
             this.label18.Size = new System.Drawing.Size(150, 20);
             this.label18.Name = "label18";
             this.label18.AutoSize = true;
@@ -1334,7 +1334,7 @@ namespace RenveRio
             // 
             // label19
             // 
-            this.label19.Location = new System.Drawing.Point(8, 20);
+            this.label19.Location = new System.Drawing.Point(8, 92);
             this.label19.Size = new System.Drawing.Size(150, 20);
             this.label19.Name = "label19";
             this.label19.AutoSize = true;
@@ -1350,7 +1350,7 @@ namespace RenveRio
             // 
             // label20
             // 
-            this.label20.Location = new System.Drawing.Point(8, 44);
+            this.label20.Location = new System.Drawing.Point(8, 117);
             this.label20.Size = new System.Drawing.Size(150, 20);
             this.label20.Name = "label20";
             this.label20.AutoSize = true;
@@ -1374,7 +1374,7 @@ namespace RenveRio
             // 
             // label23
             // 
-            this.label23.Location = new System.Drawing.Point(8, 68);
+            this.label23.Location = new System.Drawing.Point(8, 20);
             this.label23.Size = new System.Drawing.Size(150, 20);
             this.label23.Name = "label23";
             this.label23.AutoSize = true;
@@ -1414,7 +1414,7 @@ namespace RenveRio
             // 
             // label28
             // 
-            this.label28.Location = new System.Drawing.Point(320, 117);
+            this.label28.Location = new System.Drawing.Point(8, 142);
             this.label28.Size = new System.Drawing.Size(150, 20);
             this.label28.Name = "label28";
             this.label28.AutoSize = true;
@@ -1422,7 +1422,7 @@ namespace RenveRio
             // 
             // label29
             // 
-            this.label29.Location = new System.Drawing.Point(164, 142);
+            this.label29.Location = new System.Drawing.Point(8, 167);
             this.label29.Size = new System.Drawing.Size(150, 20);
             this.label29.Name = "label29";
             this.label29.AutoSize = true;
@@ -1430,7 +1430,7 @@ namespace RenveRio
             // 
             // label3
             // 
-            this.label3.Location = new System.Drawing.Point(8, 44);
+            this.label3.Location = new System.Drawing.Point(8, 20);
             this.label3.Size = new System.Drawing.Size(150, 20);
             this.label3.Name = "label3";
             this.label3.AutoSize = true;
@@ -1446,7 +1446,7 @@ namespace RenveRio
             // 
             // label31
             // 
-            this.label31.Location = new System.Drawing.Point(320, 324);
+            this.label31.Location = new System.Drawing.Point(8, 349);
             this.label31.Size = new System.Drawing.Size(150, 20);
             this.label31.Name = "label31";
             this.label31.AutoSize = true;
@@ -1462,7 +1462,7 @@ namespace RenveRio
             // 
             // label33
             // 
-            this.label33.Location = new System.Drawing.Point(164, 45);
+            this.label33.Location = new System.Drawing.Point(320, 45);
             this.label33.Size = new System.Drawing.Size(150, 20);
             this.label33.Name = "label33";
             this.label33.AutoSize = true;
@@ -1486,7 +1486,7 @@ namespace RenveRio
             // 
             // label36
             // 
-            this.label36.Location = new System.Drawing.Point(320, 45);
+            this.label36.Location = new System.Drawing.Point(8, 70);
             this.label36.Size = new System.Drawing.Size(150, 20);
             this.label36.Name = "label36";
             this.label36.AutoSize = true;
@@ -1494,7 +1494,7 @@ namespace RenveRio
             // 
             // label37
             // 
-            this.label37.Location = new System.Drawing.Point(320, 349);
+            this.label37.Location = new System.Drawing.Point(474, 349);
             this.label37.Size = new System.Drawing.Size(150, 20);
             this.label37.Name = "label37";
             this.label37.AutoSize = true;
@@ -1503,6 +1503,7 @@ namespace RenveRio
             // label38
             // 
             this.label38.Location = new System.Drawing.Point(164, 4);
+            this.label38.Visible = false;
             this.label38.Size = new System.Drawing.Size(150, 20);
             this.label38.Name = "label38";
             this.label38.AutoSize = true;
@@ -1511,6 +1512,7 @@ namespace RenveRio
             // label39
             // 
             this.label39.Location = new System.Drawing.Point(320, 378);
+            this.label39.Visible = false;
             this.label39.Size = new System.Drawing.Size(150, 20);
             this.label39.Name = "label39";
             this.label39.AutoSize = true;
@@ -1519,6 +1521,7 @@ namespace RenveRio
             // label4
             // 
             this.label4.Location = new System.Drawing.Point(8, 20);
+            this.label4.Visible = false;
             this.label4.Size = new System.Drawing.Size(150, 20);
             this.label4.Name = "label4";
             this.label4.AutoSize = true;
@@ -1534,7 +1537,7 @@ namespace RenveRio
             // 
             // label41
             // 
-            this.label41.Location = new System.Drawing.Point(320, 20);
+            this.label41.Location = new System.Drawing.Point(8, 45);
             this.label41.Size = new System.Drawing.Size(150, 20);
             this.label41.Name = "label41";
             this.label41.AutoSize = true;
@@ -1558,7 +1561,7 @@ namespace RenveRio
             // 
             // label44
             // 
-            this.label44.Location = new System.Drawing.Point(320, 328);
+            this.label44.Location = new System.Drawing.Point(8, 353);
             this.label44.Size = new System.Drawing.Size(150, 20);
             this.label44.Name = "label44";
             this.label44.AutoSize = true;
@@ -1566,7 +1569,7 @@ namespace RenveRio
             // 
             // label45
             // 
-            this.label45.Location = new System.Drawing.Point(164, 353);
+            this.label45.Location = new System.Drawing.Point(8, 378);
             this.label45.Size = new System.Drawing.Size(150, 20);
             this.label45.Name = "label45";
             this.label45.AutoSize = true;
@@ -1574,7 +1577,7 @@ namespace RenveRio
             // 
             // label46
             // 
-            this.label46.Location = new System.Drawing.Point(8, 378);
+            this.label46.Location = new System.Drawing.Point(8, 403);
             this.label46.Size = new System.Drawing.Size(150, 20);
             this.label46.Name = "label46";
             this.label46.AutoSize = true;
@@ -1582,7 +1585,7 @@ namespace RenveRio
             // 
             // label5
             // 
-            this.label5.Location = new System.Drawing.Point(8, 20);
+            this.label5.Location = new System.Drawing.Point(8, 68);
             this.label5.Size = new System.Drawing.Size(150, 20);
             this.label5.Name = "label5";
             this.label5.AutoSize = true;
@@ -1590,7 +1593,7 @@ namespace RenveRio
             // 
             // label6
             // 
-            this.label6.Location = new System.Drawing.Point(8, 20);
+            this.label6.Location = new System.Drawing.Point(8, 68);
             this.label6.Size = new System.Drawing.Size(150, 20);
             this.label6.Name = "label6";
             this.label6.AutoSize = true;
@@ -1598,7 +1601,7 @@ namespace RenveRio
             // 
             // label7
             // 
-            this.label7.Location = new System.Drawing.Point(250, 20);
+            this.label7.Location = new System.Drawing.Point(8, 20);
             this.label7.Size = new System.Drawing.Size(150, 20);
             this.label7.Name = "label7";
             this.label7.AutoSize = true;
@@ -1607,6 +1610,7 @@ namespace RenveRio
             // label8
             // 
             this.label8.Location = new System.Drawing.Point(8, 44);
+            this.label8.Visible = false;
             this.label8.Size = new System.Drawing.Size(150, 20);
             this.label8.Name = "label8";
             this.label8.AutoSize = true;
@@ -1822,7 +1826,7 @@ namespace RenveRio
             // 
             // numericUpDown_TimeReload
             // 
-            this.numericUpDown_TimeReload.Location = new System.Drawing.Point(320, 68);
+            this.numericUpDown_TimeReload.Location = new System.Drawing.Point(406, 44);
             this.numericUpDown_TimeReload.Size = new System.Drawing.Size(80, 20);
             this.numericUpDown_TimeReload.Name = "numericUpDown_TimeReload";
             this.numericUpDown_TimeReload.Maximum = new decimal(new int[] { 15, 0, 0, 0 });
@@ -1955,7 +1959,7 @@ namespace RenveRio
             // 
             // raven_ind_label
             // 
-            this.raven_ind_label.Location = new System.Drawing.Point(264, 56);
+            this.raven_ind_label.Location = new System.Drawing.Point(8, 82);
             this.raven_ind_label.Size = new System.Drawing.Size(150, 20);
             this.raven_ind_label.Name = "raven_ind_label";
             this.raven_ind_label.AutoSize = true;
@@ -2005,6 +2009,7 @@ namespace RenveRio
                 this.groupBox_TimeSettings,
                 this.groupBox_GroupSettings});
             this.tabPage1.Name = "tabPage1";
+            this.tabPage1.AutoScroll = true;
             this.tabPage1.Text = "Основные";
             this.tabPage1.UseVisualStyleBackColor = true;
             // 
@@ -2262,7 +2267,7 @@ namespace RenveRio
             // 
             // label_list
             // 
-            this.label_list.Location = new System.Drawing.Point(8, 68);
+            this.label_list.Location = new System.Drawing.Point(248, 44);
             this.label_list.Size = new System.Drawing.Size(150, 20);
             this.label_list.Name = "label_list";
             this.label_list.AutoSize = true;
