@@ -416,6 +416,14 @@ namespace RalvoTra
 
 
 
+        /// <summary>
+        /// Ожидание (до 10 с), пока поток игры не запустит или не остановит игру (Run == running)
+        /// </summary>
+        private void WaitForRun(bool running)
+        {
+            for (int iw = 0; iw < 100 && this.Run != running; iw++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+        }
+
         // Запись в файл ответа об исполнении на запрос с WiFi серверного модуля
         private int PostResponseOnWebServer(int id_Game, string response, string timecommand)
         {
@@ -528,7 +536,7 @@ namespace RalvoTra
                         {
                             EventArgs e = new EventArgs();
                             buttonGetStats_Click(null, e);
-                            for (int iw = 0; iw < 100 && !this.Run; iw++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(100); } // игра запускается в потоке
+                            WaitForRun(true); // игра запускается в потоке
                         }
                         if (Run)
                         {
@@ -545,7 +553,7 @@ namespace RalvoTra
                     case "3":
                         EventArgs e1 = new EventArgs();
                         buttonGetStats_Click(null, e1);
-                        for (int iw = 0; iw < 100 && this.Run; iw++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(100); } // игра останавливается в потоке
+                        WaitForRun(false); // игра останавливается в потоке
                         string path = "";
                         if (xampp_dir.Length > 0)
                             path = xampp_dir + "htdocs\\";
@@ -728,7 +736,7 @@ namespace RalvoTra
                         {
                             EventArgs e1 = new EventArgs();
                             buttonGetStats_Click(null, e1);
-                            for (int iw = 0; iw < 100 && !this.Run; iw++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(100); } // игра запускается в потоке
+                            WaitForRun(true); // игра запускается в потоке
                         }
                         if (Run)
                         {
