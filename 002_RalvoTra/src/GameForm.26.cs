@@ -54,12 +54,14 @@ namespace RalvoTra
             }
 
             #region Stat Upolad notice
+            // Shown through the form: label_lfsInfo starts hidden, so it has no handle, and under Mono its
+            // Invoke would run on this thread and give the label its window here
             while (true)
             {
                 switch (state_upload)
                 {
                     case -2:
-                        label_lfsInfo.Invoke(
+                        this.Invoke(
                             (Action)(() =>
                             {
                                 label_lfsInfo.Text =
@@ -79,7 +81,7 @@ namespace RalvoTra
                         break;
 
                     case -3:
-                        label_lfsInfo.Invoke(
+                        this.Invoke(
                         (Action)(() =>
                         {
                             label_lfsInfo.Text =
@@ -99,7 +101,7 @@ namespace RalvoTra
                         break;
 
                     case -4:
-                        label_lfsInfo.Invoke(
+                        this.Invoke(
                         (Action)(() =>
                         {
                             label_lfsInfo.Text =
@@ -119,7 +121,7 @@ namespace RalvoTra
                         break;
 
                     case -5:
-                        label_lfsInfo.Invoke(
+                        this.Invoke(
                        (Action)(() =>
                        {
                            label_lfsInfo.Text =
@@ -138,7 +140,7 @@ namespace RalvoTra
                         break;
 
                     case 1:
-                        label_lfsInfo.Invoke(
+                        this.Invoke(
                       (Action)(() =>
                       {
                           label_lfsInfo.Text =

@@ -166,6 +166,8 @@ namespace RenveRio
                 toolStripComboBox_IDradiobase.SelectedIndex = MyTranslator.IdBase;
             }
             IsWork = false;
+            // the poll turns the menu back on, as on the first search
+            IsFoneDevices = false;
             timerOpros_Tick(timerOpros, EventArgs.Empty);
         }
 
@@ -214,6 +216,7 @@ namespace RenveRio
         {
             // Опрос идёт после возврата из обработчика, который его вызвал: под Mono ToolStripComboBox,
             // изменённый внутри своего же SelectedIndexChanged, поднимает событие ещё раз со старым индексом
+            IsFoneDevices = false;
             BeginInvoke(new Action(() => timerOpros_Tick(timerOpros, EventArgs.Empty)));
         }
 

@@ -148,7 +148,8 @@ class Handler(BaseHTTPRequestHandler):
         if urlsplit(self.path).path.endswith("control.php") and not club_ok(stat[8], stat[9]):
             res = "-5"
         else:
-            key = (stat[8], stat[12], stat[0])
+            # a game is known by its club, start and length (the XML carries the time of the upload)
+            key = (stat[8], stat[12], stat[13])
             with lock:
                 res = "-4" if key in state["uploaded"] else "1"
                 state["uploaded"].add(key)

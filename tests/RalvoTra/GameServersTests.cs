@@ -251,6 +251,11 @@ namespace Tests
                     foreach (string field in new[] { "\"0\", \"1\"", "\"1;2;1\"", "\"Вечерняя\", \"Лес\", \"club\", \"" + Md5("pass") + "\"" })
                         Assert.Contains(field, up);
                     Assert.False(File.Exists(Path.Combine(Application.StartupPath, "temp", "gs", "ufs-temp.dat")));
+
+                    // the same game once more: the server refuses it, and the panel says so
+                    w.Click("button_upload_to_server");
+                    Assert.True(w.WaitFor(g => w.Get<Label>("label_lfsInfo").Visible));
+                    Assert.Equal("Данная игра была добавлена на сервер статистики ранее", w.Invoke(g => w.Get<Label>("label_lfsInfo").Text));
                 }
             }
         }

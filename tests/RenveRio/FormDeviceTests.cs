@@ -227,6 +227,8 @@ namespace Tests
             Assert.Equal(5, f.Listed.Length);
             Assert.True(f.Ui(() => f.Get<TranslatorInfo>("MyTranslator").ComPort.IsOpen));
             Assert.False(f.Ui(() => C<Button>("buttonFindTranslator").Visible));
+            // the poll after the search turns the menu and the settings back on
+            Assert.True(f.Ui(() => C<MenuStrip>("menuStrip_Conf").Enabled && C<TabControl>("tabControl_set").Enabled));
         }
 
         [Fact]
