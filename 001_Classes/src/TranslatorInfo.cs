@@ -540,8 +540,13 @@ namespace Classes
                         CurrDevice.PowerSignalP = CurrDevice.Povjazka.PowerSignalP;
                         if (CurrDevice.Povjazka.Version_firmware_P >= 3)
                         { CurrDevice.RGBregim = CurrDevice.Povjazka.RGBregim; }
+                        CurrDevice.is_VibrationBandagesOff = CurrDevice.Povjazka.is_VibrationBandagesOff;
+                        CurrDevice.TypeVibro = CurrDevice.Povjazka.TypeVibro;
+                        CurrDevice.ReleasePriority = CurrDevice.Povjazka.ReleasePriority;
+                        CurrDevice.Zombie_P = CurrDevice.Povjazka.Zombie_P;
                         if (ErrGet1 < 0) { return -1; }
                     }
+                    if ((GenerationBase >= 8) && (CurrDevice.Version_firmware_P >= 4) && (OprosCommand(CurrDevice, CurrProgress, CommandInfo.GET_Pconf2) < 0)) { return -1; }
                 }
             }
             if (CurrProgress != null) { CurrProgress.Width = ProgressWidth; Application.DoEvents(); }

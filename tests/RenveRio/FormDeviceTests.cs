@@ -182,8 +182,8 @@ namespace Tests
     {
         public const string Club =
             "base name=LSD-RM8 band=0 id=5\n" +
-            "gun 0x100001 id=1 team=0 hitstodeath=10 fw=52 holders=50 bullets=30 battery=2 milage=120\n" +
-            "headband 0x700001 id=1 batteryp=3 fwp=4 timekill=6\n" +
+            "gun 0x100001 id=1 team=0 hitstodeath=10 fw=52 holders=50 bullets=30 battery=2 milage=120 timeauto=600 zombies=1 respawn=1\n" +
+            "headband 0x700001 id=1 batteryp=3 fwp=4 timekill=6 pconf1=0x29 pconf2=0xC0 dc1=2 dc2=4 dc3=6 dc4=9\n" +
             "gun 0x100002 id=2 team=1 hitstodeath=8 fw=52 holders=60 bullets=40\n" +
             "gun 0x100003 id=3 team=0 hitstodeath=10 fw=52 holders=70 bullets=20\n" +
             "headband 0x700003 id=3 fwp=4\n";
@@ -285,6 +285,17 @@ namespace Tests
         }
 
         static System.Drawing.Color Color() { return System.Drawing.Color.Black; }
+
+        [Fact]
+        public void WritingAGunLeavesItsHeadbandsCoefficientsAndVibration()
+        {
+            f.Select(0x100001);
+            int n = rb.Received().Length;
+            f.Ui(() => C<NumericUpDown>("numericUpDown_CountBullets").Value -= 1);
+            f.Click("buttonSendToTranlator_Click");
+            Assert.DoesNotContain(rb.Received().Skip(n), x => x.StartsWith("43") || x.StartsWith("4A"));
+            Assert.Equal(new[] { 0x29, 0xC0, 2, 4, 6, 9 }, new[] { "pconf1", "pconf2", "dc1", "dc2", "dc3", "dc4" }.Select(k => rb.Field(0x700001, k)).ToArray());
+        }
 
         [Fact]
         public void GroupEditWritesOnlyTheTouchedSettingToCheckedGuns()
