@@ -28,12 +28,20 @@ namespace Classes
         {
             Bitmap bmpPic = new Bitmap(imgPic.Width, imgPic.Height);
             Graphics gfxPic = Graphics.FromImage(bmpPic);
-            System.Drawing.Imaging.ColorMatrix cmxPic = new System.Drawing.Imaging.ColorMatrix();
-            cmxPic.Matrix33 = (float)imgOpac;
-            System.Drawing.Imaging.ImageAttributes iaPic = new System.Drawing.Imaging.ImageAttributes();
-            iaPic.SetColorMatrix(cmxPic, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Bitmap);
-            gfxPic.DrawImage(imgPic, new Rectangle(0, 0, bmpPic.Width, bmpPic.Height), 0, 0, imgPic.Width, imgPic.Height, GraphicsUnit.Pixel, iaPic);
-            gfxPic.Dispose();
+            System.Drawing.Imaging.ImageAttributes iaPic = null;
+            try
+            {
+                System.Drawing.Imaging.ColorMatrix cmxPic = new System.Drawing.Imaging.ColorMatrix();
+                cmxPic.Matrix33 = (float)imgOpac;
+                iaPic = new System.Drawing.Imaging.ImageAttributes();
+                iaPic.SetColorMatrix(cmxPic, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Bitmap);
+                gfxPic.DrawImage(imgPic, new Rectangle(0, 0, bmpPic.Width, bmpPic.Height), 0, 0, imgPic.Width, imgPic.Height, GraphicsUnit.Pixel, iaPic);
+            }
+            finally
+            {
+                if (iaPic != null) iaPic.Dispose();
+                gfxPic.Dispose();
+            }
             return bmpPic;
         }
 
