@@ -20,7 +20,7 @@ namespace Classes
         {
             hexString = hexString.Replace(" ", "");
             if ((hexString.Length % 2) != 0)
-                hexString += " ";
+                hexString += "0";
             uint[] returnBytes = new uint[hexString.Length / 2];
             for (int i = 0; i < returnBytes.Length; i++)
                 returnBytes[i] = Convert.ToByte(hexString.Substring(i * 2, 2), 16);
