@@ -26,6 +26,8 @@ namespace Classes
                 MasLines[index] = MasWordInLine[0] + " " + MasWordInLine[1];
 
                 System.IO.File.WriteAllLines(Application.StartupPath + "\\conf\\conf.ini", MasLines, Encoding.UTF8);
+
+                LoadConf();
             }
             catch (Exception)
             {
@@ -41,18 +43,19 @@ namespace Classes
             {
                 string[] MasLines = null;
 
-                MasLines = System.IO.File.ReadAllLines(Application.StartupPath + "\\conf\\conf.ini", Encoding.GetEncoding(1251));
+                MasLines = System.IO.File.ReadAllLines(Application.StartupPath + "\\conf\\conf.ini", Encoding.UTF8);
 
                 if (MasConfig.ContainsKey(key))
                 {
                     MasConfig[key] = value;
                 }
 
-                string[] MasTemp = new string[MasConfig.Count];
+                string[] MasTemp = new string[MasLines.Length];
 
-                for (int i = 0; i < MasConfig.Count; i++)
+                for (int i = 0; i < MasLines.Length; i++)
                 {
-                    MasTemp[i] = MasConfig.GetKey(i).ToString() + " " + MasConfig.GetByIndex(i).ToString();
+                    string[] MasWordInLine = MasLines[i].Split(' ');
+                    MasTemp[i] = MasWordInLine[0] == key ? key + " " + value : MasLines[i];
                 }
 
                 System.IO.File.WriteAllLines(Application.StartupPath + "\\conf\\conf.ini", MasTemp, Encoding.UTF8);
@@ -92,6 +95,8 @@ namespace Classes
                 for (int i = 0; i < MasLinesConf.Length; i++)
                 {
                     string[] mas_str = MasLinesConf[i].Split(' ');
+                    if (mas_str.Length < 2)
+                        continue;
                     masconfig[i] = mas_str[1];
                     if (!MasConfig.ContainsKey(mas_str[0]))
                         MasConfig.Add(mas_str[0], mas_str[1]);//Добавление записи в хеш-таблицу   
