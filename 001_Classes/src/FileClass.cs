@@ -20,7 +20,7 @@ namespace Classes
             {
                 TeamInfo CurrTeam = new TeamInfo();
                 CurrTeam.TeamPath = teamsmassspath[i];
-                CurrTeam.TeamName = teamsmassspath[i].Replace("Teams", "").Replace(".pst", "").Remove(0,1);
+                CurrTeam.TeamName = Path.GetFileNameWithoutExtension(teamsmassspath[i]);
 
                 FileStream fs = File.Open(teamsmassspath[i], FileMode.Open);
                 StreamReader sr = new StreamReader(fs);
@@ -164,7 +164,7 @@ namespace Classes
                 sw.Close();
                 fs.Close();
             }
-            catch (Exception) { File.Create("Logs\\" + logfile + ".html"); FileStream fs = File.Open("Logs\\" + logfile + ".html", FileMode.Create);
+            catch (Exception) { File.Create("Logs\\" + logfile + ".html").Close(); FileStream fs = File.Open("Logs\\" + logfile + ".html", FileMode.Create);
                 StreamWriter sw = new StreamWriter(fs, Encoding.Unicode);
                 sw.Write("<title>" + logfile + "</title>");
                 sw.Close();
@@ -180,6 +180,8 @@ namespace Classes
             else
             { fs = File.Open(logfile, FileMode.Append); }
             StreamWriter sw = new StreamWriter(fs, Encoding.Unicode);
+            try
+            {
 
             int iIsAccuracy = 0;
             int iIsCheckPoint = 0;
@@ -274,7 +276,7 @@ namespace Classes
                     { vschasahmin = "часа"; }
                     else
                     { vschasahmin = "часов"; }
-                    if (nps_minute % 10 == 1)
+                    if (nps_minute % 10 == 1 && nps_minute != 11)
                     { vsminutyh = "минуту"; }
                     else if (nps_minute % 10 > 1 && nps_minute % 10 < 5)
                     {
@@ -395,7 +397,7 @@ namespace Classes
 
                     }
                             else
-                            { sw.WriteLine("<tr><td class=\"boldercell\">" + curr.Cells["NameOrCommand"].Value.ToString() + "</td><td class=\"boldercell\">" + curr.Cells["Frags"].Value.ToString() + "</td><td class=\"boldercell\">" + curr.Cells["hit"].Value.ToString() + "</td><td class=\"boldercell\">" + curr.Cells["Death"].Value.ToString() + "</td><td class=\"boldercell\">" + curr.Cells["Injured"].Value.ToString() + "</td><td class=\"boldercell\">" + curr.Cells["Life"].Value.ToString()
+                            { sw.WriteLine("<tr><td class=\"boldercell\">" + curr.Cells["NameOrCommand"].Value.ToString() + "</td><td></td><td class=\"boldercell\">" + curr.Cells["Frags"].Value.ToString() + "</td><td class=\"boldercell\">" + curr.Cells["hit"].Value.ToString() + "</td><td class=\"boldercell\">" + curr.Cells["Death"].Value.ToString() + "</td><td class=\"boldercell\">" + curr.Cells["Injured"].Value.ToString() + "</td><td class=\"boldercell\">" + curr.Cells["Life"].Value.ToString()
                                 + "</td><td class=\"boldercell\">" + curr.Cells["Killer"].Value.ToString() + "</td></tr>"); }
                 }
 
@@ -585,8 +587,12 @@ namespace Classes
                 sw.WriteLine("</body>");
                 sw.WriteLine("</html>");
             }
-            sw.Close();
-            fs.Close();
+            }
+            finally
+            {
+                sw.Close();
+                fs.Close();
+            }
 
         }
 
