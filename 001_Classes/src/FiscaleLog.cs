@@ -53,19 +53,23 @@ namespace Classes
             Object res = null;
             if (File.Exists(path))
             {
-                FileStream f = File.Open(path, FileMode.Open);
-                BinaryFormatter bf = new BinaryFormatter();
-                res = bf.Deserialize(f);
-                f.Close();
+                using (FileStream f = File.Open(path, FileMode.Open))
+                {
+                    BinaryFormatter bf = new BinaryFormatter();
+                    res = bf.Deserialize(f);
+                    f.Close();
+                }
             }
             return res;
         }
         private void SetObject(string path, Object o)
         {
-            FileStream f = File.Open(path, FileMode.Create);
-            BinaryFormatter bf = new BinaryFormatter();
-            bf.Serialize(f, o);
-            f.Close();
+            using (FileStream f = File.Open(path, FileMode.Create))
+            {
+                BinaryFormatter bf = new BinaryFormatter();
+                bf.Serialize(f, o);
+                f.Close();
+            }
         }
 
         public void AddFiscaleElement(DateTime date_game, int game_duration, int total_number_of_game_events, int total_number_of_players)
