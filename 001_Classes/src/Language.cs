@@ -27,10 +27,11 @@ namespace Classes
                 for (int i = 0; i < temp.Length; i++)
                 {
                     err = "#4 - " + i;
-                    if (temp[i][0] != '/' || temp[i][1] != '/')
+                    if (!temp[i].StartsWith("//", StringComparison.Ordinal))
                     {
                         string[] mas_temp = temp[i].Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
-                        LanguageBase.Add(mas_temp[0], mas_temp[1].Replace("<br>", Environment.NewLine));//Добавление записи в хеш-таблицу
+                        if (mas_temp.Length >= 2 && !LanguageBase.ContainsKey(mas_temp[0]))
+                            LanguageBase.Add(mas_temp[0], mas_temp[1].Replace("<br>", Environment.NewLine));//Добавление записи в хеш-таблицу
                     }
                 }
             }
