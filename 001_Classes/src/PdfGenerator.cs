@@ -40,6 +40,8 @@ namespace Classes
                 XGraphics gfx = XGraphics.FromPdfPage(document.Pages[i]);
                 XImage img = XImage.FromFile(MasImages[i]);
                 gfx.DrawImage(img, 0, 0, width, height);
+                gfx.Dispose();
+                img.Dispose();
             }
             document.Save(pathsave);
             document.Close();
