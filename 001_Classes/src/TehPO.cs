@@ -18,19 +18,23 @@ namespace Classes
                 Object res = null;
                 if (File.Exists(path))
                 {
-                    FileStream f = File.Open(path, FileMode.Open);
-                    BinaryFormatter bf = new BinaryFormatter();
-                    res = bf.Deserialize(f);
-                    f.Close();
+                    using (FileStream f = File.Open(path, FileMode.Open))
+                    {
+                        BinaryFormatter bf = new BinaryFormatter();
+                        res = bf.Deserialize(f);
+                        f.Close();
+                    }
                 }
                 return res;
             }
             public void SetObject(string path, Object o)
             {
-                FileStream f = File.Open(path, FileMode.Create);
-                BinaryFormatter bf = new BinaryFormatter();
-                bf.Serialize(f, o);
-                f.Close();
+                using (FileStream f = File.Open(path, FileMode.Create))
+                {
+                    BinaryFormatter bf = new BinaryFormatter();
+                    bf.Serialize(f, o);
+                    f.Close();
+                }
             }
 
             public Int32 GetId(string path)
@@ -38,19 +42,23 @@ namespace Classes
                 Int32 res = 0;
                 if (File.Exists(path))
                 {
-                    FileStream f = File.Open(path, FileMode.Open);
-                    BinaryFormatter bf = new BinaryFormatter();
-                    res = Convert.ToInt32(bf.Deserialize(f));
-                    f.Close();
+                    using (FileStream f = File.Open(path, FileMode.Open))
+                    {
+                        BinaryFormatter bf = new BinaryFormatter();
+                        res = Convert.ToInt32(bf.Deserialize(f));
+                        f.Close();
+                    }
                 }
                 return res;
             }
             public void SetId(string path, Int32 id)
             {
-                FileStream f = File.Open(path, FileMode.Create);
-                BinaryFormatter bf = new BinaryFormatter();
-                bf.Serialize(f, id);
-                f.Close();
+                using (FileStream f = File.Open(path, FileMode.Create))
+                {
+                    BinaryFormatter bf = new BinaryFormatter();
+                    bf.Serialize(f, id);
+                    f.Close();
+                }
             }
         }
     }
