@@ -955,7 +955,7 @@ namespace Classes
                         Err = SetCommand(CurrDevice, CommandInfo.SET_Sconf, CommandInfo.GET_Sconf, vals);
                         if (Err >= 0)
                         {
-                            if ((CurrDevice.theSoundOfAFlyingBullet == NewDevice.theSoundOfAFlyingBullet) && (CurrDevice.Slips == NewDevice.Slips) && (CurrDevice.DelayShooting == NewDevice.DelayShooting) && (CurrDevice.TypeBattaryS == NewDevice.TypeBattaryS) && (CurrDevice.TypeTranportStat == NewDevice.TypeTranportStat) && (CurrDevice.Recoil == NewDevice.Recoil) && (CurrDevice.FullCycleOfRecharging == NewDevice.FullCycleOfRecharging) && (CurrDevice.RegenerationLife == NewDevice.RegenerationLife) && (CurrDevice.RegenerationInterval == NewDevice.RegenerationInterval))
+                            if ((CurrDevice.theSoundOfAFlyingBullet == NewDevice.theSoundOfAFlyingBullet) && (CurrDevice.Slips == NewDevice.Slips) && (CurrDevice.DelayShooting == NewDevice.DelayShooting) && (CurrDevice.TypeBattaryS == NewDevice.TypeBattaryS) && (CurrDevice.TypeTranportStat == vals[5]) && (CurrDevice.Recoil == NewDevice.Recoil) && (CurrDevice.FullCycleOfRecharging == NewDevice.FullCycleOfRecharging) && (CurrDevice.RegenerationLife == NewDevice.RegenerationLife) && (CurrDevice.RegenerationInterval == NewDevice.RegenerationInterval))
                             {
                                 break;
                             }
@@ -1056,7 +1056,7 @@ namespace Classes
                     Err = OprosCommand(CurrDevice, null, CommandInfo.GET_Shock);                    
                     if (Err >= 0) { break; }
                 }
-                if (Err == -1) { return -1; }
+                if (Err < 0) { return -1; }
             }
             if (IsUpdateBD == 1) 
             {
@@ -1065,7 +1065,7 @@ namespace Classes
                     Err = OprosCommand(CurrDevice, null, CommandInfo.GET_POWER);
                     if (Err >= 0) { break; }
                 }
-                if (Err == -1) { return -1; }
+                if (Err < 0) { return -1; }
             }
             if (CurrProgress != null) { CurrProgress.Width = ProgressWidth; }
             Application.DoEvents();
@@ -2367,7 +2367,7 @@ namespace Classes
             for (int i = 0; i < 20; i++)
             {
                 System.Threading.Thread.Sleep(20);
-                int TempCountBytesRead2 = ComPort.Read(BufToRead1, 0, ComPort.BytesToRead);
+                int TempCountBytesRead2 = ComPort.Read(BufToRead1, 0, Math.Min(ComPort.BytesToRead, BufToRead1.Length));
                 if (TempCountBytesRead2 > 0)
                 {
                     if (BufToRead1[TempCountBytesRead2 - 1] == 0xFF)
@@ -2448,14 +2448,15 @@ namespace Classes
             byte[] mass = binRead.ReadBytes(kol1);
 
             if (mass.Length != kol1) { return -2; }
-            kol = BufToRead[0];
+            int st = (BufToRead[0] == 0xff) ? 1 : 0;
+            kol = BufToRead[st];
             if (GenerationBase < 7)
             {
-                for (int i = 1; i < (kol1 + 2); i++) { kol ^= BufToRead[i]; }
+                for (int i = st + 1; i < (kol1 + 2 + st); i++) { kol ^= BufToRead[i]; }
             }
             else
             {
-                for (int i = 1; i < (kol1 + 3); i++) { kol ^= BufToRead[i]; }
+                for (int i = st + 1; i < (kol1 + 3 + st); i++) { kol ^= BufToRead[i]; }
             }
             last = binRead.ReadByte();
             if (kol != last) { return -4; }
@@ -2605,7 +2606,7 @@ namespace Classes
                     else
                     {
                         Errors.Add(BufToRead);
-                        Errors.Add(AllPacket);
+                        Errors.Add(AllPacket.Clone());
                         AllMassPackets.Add(BufToRead);
                         is_packet_ok = 0;
                         count_bytes_packet1 = 0;
@@ -2883,6 +2884,7 @@ namespace Classes
         {
             if (Opros_to(CommandInfo.GET_ID_base, 0, 0, 0, 0, 0) >= 0)
             {
+                IdBase = -1;
                 for (int i = 0; i < 5; i++)
                 {
                     System.Threading.Thread.Sleep(100);
@@ -2929,8 +2931,8 @@ namespace Classes
                                             try
                                             {
                                                 string st1 = TempRetrasl.Substring(6);
-                                                st1 = st1.Replace(".", ",");
-                                                GenerationBase = System.Convert.ToDouble(st1);
+                                                st1 = st1.Replace(",", ".");
+                                                GenerationBase = System.Convert.ToDouble(st1, System.Globalization.CultureInfo.InvariantCulture);
                                             }
                                             catch (Exception)
                                             {
