@@ -702,7 +702,7 @@ namespace Classes
 
             //Количество байт бинарного файла с новой прошивкой
             byte[] bytesdlinabin = BitConverter.GetBytes(cdata.Length);
-            if (IsLittleEndian == true) bytesdlinabin.Reverse();
+            if (IsLittleEndian == true) Array.Reverse(bytesdlinabin);
 
             bytes.Add(bytesdlinabin[0]);
             bytes.Add(bytesdlinabin[1]);
@@ -717,7 +717,7 @@ namespace Classes
             }
 
             byte[] bytescrc32data = BitConverter.GetBytes(CRC_MPEG2.CRC32_MPEG_2(masbytecrc32data, masbytecrc32data.Length));
-            if (IsLittleEndian == true) bytescrc32data.Reverse();
+            if (IsLittleEndian == true) Array.Reverse(bytescrc32data);
 
             bytes.Add(bytescrc32data[0]);
             bytes.Add(bytescrc32data[1]);
@@ -732,7 +732,7 @@ namespace Classes
             }
 
             byte[] bytescrc32 = BitConverter.GetBytes(CRC_MPEG2.CRC32_MPEG_2(masbytecrc32mes, masbytecrc32mes.Length));
-            if (IsLittleEndian == true) bytescrc32.Reverse();
+            if (IsLittleEndian == true) Array.Reverse(bytescrc32);
 
             bytes.Add(bytescrc32[0]);
             bytes.Add(bytescrc32[1]);
@@ -791,7 +791,7 @@ namespace Classes
             int len = 4;
             Response response = UniSend(15, command_code, len, address, null, 0);
             if (response.data == null) return null;
-            if (response.data.Count < len) return null;
+            if (response.data.Count < 11) return null;
 
             byte[] dataresponse = new byte[response.data.Count];
             SortedList parameterssortedlist = new  SortedList();
@@ -812,6 +812,7 @@ namespace Classes
             bytes0[1] = dataresponse[4];
             bytes0[2] = dataresponse[5];
             bytes0[3] = dataresponse[6];
+            if (IsLittleEndian == true) Array.Reverse(bytes0);
             
             int seyrialnumber = BitConverter.ToInt32(bytes0, 0);
 
@@ -821,6 +822,7 @@ namespace Classes
             bytes1[1] = 0;
             bytes1[2] = dataresponse[7];
             bytes1[3] = dataresponse[8];
+            if (IsLittleEndian == true) Array.Reverse(bytes1);
             
             int ID = BitConverter.ToInt32(bytes1, 0);
 
@@ -857,7 +859,8 @@ namespace Classes
         {
             byte command_code = 34;
             int len = 4;
-            if (UniSend(0x13, command_code, len, address, null, 0).data.Count < len) return null;
+            List<byte> respdata = UniSend(0x13, command_code, len, address, null, 0).data;
+            if (respdata == null || respdata.Count < len) return null;
 
             ArrayList al = new ArrayList();
 
@@ -1275,6 +1278,7 @@ namespace Classes
 
             group_settings = 1;//это браслет
             number_paramet = 0;
+            ds = new DataStructure();
 
             ds.label = "RateOfFire";
             ds.index = number_paramet;
@@ -1557,8 +1561,9 @@ namespace Classes
                 if (result_bits.Length > ds.length_bits)
                 {
                     string cut_result_bits = result_bits.Substring(result_bits.Length - ds.length_bits, ds.length_bits);
+                    result_bits = cut_result_bits;
                 }
-                masstring.Add(result_bits);
+                masstring.Add(result_bits.PadLeft(ds.length_bits, '0'));
             }
 
             string totalresult = "";
@@ -1577,7 +1582,7 @@ namespace Classes
                 {
                     if (i + j < totalresult.Length)
                     {
-                        masbitbyte[j] = Convert.ToInt32((totalresult[i]));
+                        masbitbyte[j] = totalresult[i + j] - '0';
                     }
                     else
                     {
@@ -1590,6 +1595,7 @@ namespace Classes
 
                 string temp_ = Convert.ToString(src0, 2).PadLeft(8, '0');
                 string temp1_ = Convert.ToString(src1, 2).PadLeft(8, '0');
+                listbyte.Add((byte)src1);
             }
 
             return listbyte.ToArray();
@@ -1623,7 +1629,7 @@ namespace Classes
             //обратиться к значению по ind->  parameter
             for (int j = 0; j < data.Length; j++)
             {
-                strByte += Convert.ToString(data[j], 2);
+                strByte += Convert.ToString(data[j], 2).PadLeft(8, '0');
             }
 
             int skipparameters = 0;
@@ -1636,28 +1642,28 @@ namespace Classes
                 if (ds.label == "Name")
                 {
                     /*если дошли до этого поля, то все что осталось - это длина имени*/
-                    len1 = data.Length - skipparameters;
+                    len1 = strByte.Length - skipparameters;
                 }
 
                 string strbyte_angular = strByte.Substring(skipparameters, len1);
 
                 //дополняем незаполенный октет                
-                int skipbits = strbyte_angular.Length % 8;
+                int skipbits = (8 - strbyte_angular.Length % 8) % 8;
                 for (int j = 0; j < skipbits; j++)
                 {
-                    strbyte_angular.Insert(0, "0");
+                    strbyte_angular = strbyte_angular.Insert(0, "0");
                 }
 
-                byte[] masbyte = new byte[strbyte_angular.Length / 8];
+                byte[] masbyte = new byte[Math.Max(4, strbyte_angular.Length / 8)];
                 for (int j = 0; j < strbyte_angular.Length / 8; j++)
                 {
                     byte tb = Convert.ToByte(strbyte_angular.Substring(j * 8, 8), 2);
 
-                    masbyte[j] =tb;
+                    masbyte[masbyte.Length - strbyte_angular.Length / 8 + j] =tb;
                 }
 
                 //корректируем длину данных и порядок байт на LittleEndian
-                if (IsLittleEndian == true) masbyte.Reverse();
+                if (IsLittleEndian == true) Array.Reverse(masbyte);
                 //опеределяем данные
                 int value_par = BitConverter.ToInt32(masbyte, 0);
 
