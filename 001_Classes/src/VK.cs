@@ -345,10 +345,13 @@ namespace Classes
             //пишем конец данных
             byte[] closerBytes = Encoding.UTF8.GetBytes(string.Format(closer, boundary));
             postData.Write(closerBytes, 0, closerBytes.Length);
+            postData.Close();
             //добавление хедеров -->F
             //получаем ответ от сервера
             StreamReader respons = new StreamReader(((System.Net.HttpWebResponse)(wr.GetResponse())).GetResponseStream());
-            return respons.ReadToEnd();
+            string result_post = respons.ReadToEnd();
+            respons.Close();
+            return result_post;
         }
 
         //генерация МД5 ключа
@@ -389,10 +392,10 @@ namespace Classes
             for (int j = 0; j < Mass.Count; j++)
             {
                 temp = 0;
-                number = 0;
+                number = -1;
                 for (int i = 0; i < Mass.Count; i++)
                 {
-                    if (!MassTrueIndex.ContainsKey(i) && Convert.ToInt32(Mass.GetByIndex(i)) > temp)
+                    if (!MassTrueIndex.ContainsKey(i) && (number < 0 || Convert.ToInt32(Mass.GetByIndex(i)) > temp))
                     {
                         temp = Convert.ToInt32(Mass.GetByIndex(i));
                         number = i;
@@ -428,7 +431,9 @@ namespace Classes
                     BFout.hash = "logout";
                     BFout.webBrowser1.Navigate("https://login.vk.com/?act=logout&hash=" + temp_hash + "&_origin=http://vk.com");
                     BFout.ShowDialog();
+                    BFout.Dispose();
                 }
+                BF.Dispose();
                 result = 1;
             }
             catch (Exception)
