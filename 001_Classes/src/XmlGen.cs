@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.IO;
 using System.Xml;
+using System.Security;
 
 
 namespace Classes
@@ -14,7 +15,7 @@ namespace Classes
 
         public string GenXmlStat(DataGridView DataGrid, int typestat, int round,string name)
         {
-            string temp_xml = GetHead(name, "", "") + GenTable(DataGrid, typestat, round)+GenTable(DataGrid, typestat, round) + GetFooter();
+            string temp_xml = GetHead(name, "", "") + GenTable(DataGrid, typestat, round) + GetFooter();
             return temp_xml;
         }
 
@@ -81,7 +82,7 @@ namespace Classes
                     {
                         if (poror == 0)
                         {
-                            str = str + "<name>" + dr.Cells["NameOrCommand"].Value.ToString() + "</name>\n";
+                            str = str + "<name>" + SecurityElement.Escape(dr.Cells["NameOrCommand"].Value.ToString()) + "</name>\n";
                             str = str + "<points>" + dr.Cells["Frags"].Value.ToString() + "</points>\n";
                             str = str + "<hits>" + dr.Cells["hit"].Value.ToString() + "</hits>\n";
                             str = str + "<death>" + dr.Cells["Death"].Value.ToString() + "</death>\n";
@@ -89,7 +90,7 @@ namespace Classes
                         }
                         else
                         {
-                            str = str + "<name>" + dr.Cells["NameOrCommand"].Value.ToString() + "</name>\n";
+                            str = str + "<name>" + SecurityElement.Escape(dr.Cells["NameOrCommand"].Value.ToString()) + "</name>\n";
                             str = str + "<points>" + dr.Cells["Frags"].Value.ToString() + "</points>\n";
                             str = str + "<hits>" + dr.Cells["hit"].Value.ToString() + "</hits>\n";
                             str = str + "<death>" + dr.Cells["Death"].Value.ToString() + "</death>\n";
@@ -100,7 +101,7 @@ namespace Classes
                     }
                     else
                     {
-                        str = str + "<name>" + dr.Cells["NameOrCommand"].Value.ToString() + "</name>\n";
+                        str = str + "<name>" + SecurityElement.Escape(dr.Cells["NameOrCommand"].Value.ToString()) + "</name>\n";
                         str = str + "<points>" + dr.Cells["Frags"].Value.ToString() + "</points>\n";
                         str = str + "<hits>" + dr.Cells["hit"].Value.ToString() + "</hits>\n";
                         str = str + "<death>" + dr.Cells["Death"].Value.ToString() + "</death>\n";
@@ -128,7 +129,7 @@ namespace Classes
                     {
                         if (poror == 0)
                         {
-                            str = str + "<name>" + obj_player.Name + "</name>\n";
+                            str = str + "<name>" + SecurityElement.Escape(obj_player.Name) + "</name>\n";
                             str = str + "<deviceid>" + obj_player.Device.Id + "</deviceid>\n";
                             str = str + "<points>" + dr.Cells["Frags"].Value.ToString() + "</points>\n";
                             str = str + "<hits>" + dr.Cells["hit"].Value.ToString() + "</hits>\n";
@@ -137,7 +138,7 @@ namespace Classes
                         }
                         else
                         {
-                            str = str + "<name>" + obj_player.Name + "</name>\n";
+                            str = str + "<name>" + SecurityElement.Escape(obj_player.Name) + "</name>\n";
                             str = str + "<deviceid>" + obj_player.Device.Id + "</deviceid>\n";
                             str = str + "<points>" + dr.Cells["Frags"].Value.ToString() + "</points>\n";
                             str = str + "<hits>" + dr.Cells["hit"].Value.ToString() + "</hits>\n";
@@ -148,21 +149,21 @@ namespace Classes
                     }
                     else
                     {
-                        str = str + "<name>" + obj_player.Name + "</name>\n";
+                        str = str + "<name>" + SecurityElement.Escape(obj_player.Name) + "</name>\n";
                         str = str + "<deviceid>" + obj_player.Device.Id + "</deviceid>\n";
                         str = str + "<points>" + dr.Cells["Frags"].Value.ToString() + "</points>\n";
                         str = str + "<hits>" + dr.Cells["hit"].Value.ToString() + "</hits>\n";
                         str = str + "<death>" + dr.Cells["Death"].Value.ToString() + "</death>\n";
                         str = str + "<injured>" + dr.Cells["Injured"].Value.ToString() + "</injured>\n";
                         str = str + "<life>" + dr.Cells["Life"].Value.ToString() + "</life>\n";
-                        str = str + "<killer>" + XMLkiller + "</killer>\n";
+                        str = str + "<killer>" + SecurityElement.Escape(XMLkiller) + "</killer>\n";
                     }
                     PlayeresCounter++;
                     str = str + "</player>";
                 }
             }
 
-            if (PlayeresCounter > 0)
+            if (TeamCounter > 0)
             {
                 str = str + "</playerslist>\n\n";
             }
@@ -201,8 +202,8 @@ namespace Classes
                 xml = xml + "<receiveddamage>" + this_team.ReceivedDamage + "</receiveddamage>\n";
                 xml = xml + "<cpcountseizeds>" + this_team.CP_count_seizeds + "</cpcountseizeds>\n";
                 xml = xml + "<cpcountkepts>" + this_team.CP_count_kepts + "</cpcountkepts>\n";
-                xml = xml + "<teamname>" + this_team.TeamName + "</teamname>\n";
-                xml = xml + "<teampath>" + this_team.TeamPath + "</teampath>\n";
+                xml = xml + "<teamname>" + SecurityElement.Escape(this_team.TeamName) + "</teamname>\n";
+                xml = xml + "<teampath>" + SecurityElement.Escape(this_team.TeamPath) + "</teampath>\n";
                 xml = xml + "<wins>" + this_team.Wins + "</wins>\n\n";
 
 
@@ -224,7 +225,7 @@ namespace Classes
                     xml = xml + "<hit>" + this_player.Hit + "</hit>\n";
                     xml = xml + "<injured>" + this_player.Injured + "</injured>\n";
                     xml = xml + "<ischeched>" + this_player.IsCheched.ToString() + "</ischeched>\n";
-                    xml = xml + "<name>" + this_player.Name + "</name>\n";
+                    xml = xml + "<name>" + SecurityElement.Escape(this_player.Name) + "</name>\n";
                     xml = xml + "<receiveddamage>" + this_player.ReceivedDamage + "</receiveddamage>\n";
                     xml = xml + "<revival>" + this_player.Revival + "</revival>\n";
                     xml = xml + "<cpcountseizeds>" + this_player.CP_count_seizeds + "</cpcountseizeds>\n";
@@ -232,7 +233,7 @@ namespace Classes
                     xml = xml + "<bacount>" + this_player.BA_count + "</bacount>\n";
                     xml = xml + "<bdcount>" + this_player.BD_count + "</bdcount>\n";
                     xml = xml + "<state>" + this_player.State + "</state>\n";
-                    xml = xml + "<teamname>" + this_player.TeamName + "</teamname>\n";
+                    xml = xml + "<teamname>" + SecurityElement.Escape(this_player.TeamName) + "</teamname>\n";
                     xml = xml + "<hits>" + this_player.Device.Hits + "</hits>\n";
                     xml = xml + "<hitstodeath>" + this_player.Device.HitsToDeath + "</hitstodeath>\n";
                     xml = xml + "<idteamkiller>" + this_player.Device.idteam_killer + "</idteamkiller>\n";
@@ -287,8 +288,8 @@ namespace Classes
                 temp_event = temp_event + "<iddevice>" + AllEventsCalc[EventCount].IdDevice + "</iddevice>\n";
                 temp_event = temp_event + "<isshowevent>" + AllEventsCalc[EventCount].is_showevent + "</isshowevent>\n";
                 temp_event = temp_event + "<killer>" + AllEventsCalc[EventCount].Killer + "</killer>\n";
-                temp_event = temp_event + "<message>" + AllEventsCalc[EventCount].Message + "</message>\n";
-                temp_event = temp_event + "<namegamer>" + AllEventsCalc[EventCount].NameGamer + "</namegamer>\n";
+                temp_event = temp_event + "<message>" + SecurityElement.Escape(AllEventsCalc[EventCount].Message) + "</message>\n";
+                temp_event = temp_event + "<namegamer>" + SecurityElement.Escape(AllEventsCalc[EventCount].NameGamer) + "</namegamer>\n";
                 temp_event = temp_event + "<typeevent>" + AllEventsCalc[EventCount].TypeEvent + "</typeevent>\n";
                 temp_event = temp_event + "<dop>" + AllEventsCalc[EventCount].dop + "</dop>\n";
                 temp_event = temp_event + "</event>\n";
@@ -337,8 +338,14 @@ namespace Classes
                 XmlDocument xDoc = new XmlDocument();
                 xDoc.XmlResolver = null;
                 FileStream fs = new FileStream(path, FileMode.Open);
+                try
+                {
                 xDoc.Load(fs);        			// Грузим XML документ
-                fs.Close();
+                }
+                finally
+                {
+                    fs.Close();
+                }
 
                 int IsRun=0;
 
@@ -418,6 +425,7 @@ namespace Classes
                                 catch (Exception exs)
                                 {
                                     debugstr = "Обновление команды " + curr_team.Id_team;
+                                    IsRun = -1;
                                 }
 
                             }
@@ -472,7 +480,7 @@ namespace Classes
                                     {//иначе ищем по номерам команду после которой нужно вставить текущую правим на первую (Ибо нефег))
 
                                         int IsAdd = 1;
-                                        for (int i = 0; i < MassTeams.Count; i++)
+                                        for (int i = MassTeams.Count - 1; i >= 0; i--)
                                         {
                                             if (id_team_file > (MassTeams[i] as TeamInfo).Id_team)
                                             {
@@ -725,7 +733,7 @@ namespace Classes
                                     curr_player.Device = curr_devevice;
 
                                 }
-                                catch (Exception exs) { debugstr = "Добавление игрока " + curr_player.id_in_stat; }
+                                catch (Exception exs) { debugstr = "Добавление игрока " + curr_player.id_in_stat; continue; }
 
 
                                 for (int tc = 0; tc < MassTeams.Count; tc++)
@@ -897,10 +905,10 @@ namespace Classes
             Week = Week + " " + GetMounth(Date.Month);
 
             string Day = Convert.ToString(Date.TimeOfDay);
-            if (Day.Length > 7) { Day = Day.Remove(7); }
+            if (Day.Length > 8) { Day = Day.Remove(8); }
             Week = Week + " " + Day.Replace('.', ':');
 
-            Week = Week + " " + "+0000";
+            Week = Week + " " + Date.ToString("zzz", System.Globalization.CultureInfo.InvariantCulture).Replace(":", "");
             return Week;
         }
         /// <summary>
