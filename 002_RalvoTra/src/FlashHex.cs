@@ -92,7 +92,7 @@ namespace RalvoTra
 
         public void UpdateInfoThr()
         {
-            while (true)
+            while (!this.IsDisposed && this.IsHandleCreated)
             {
                 try
                 {
@@ -202,13 +202,16 @@ namespace RalvoTra
         void FlashDevicesThr()
         {
             ArrayList for_set = new ArrayList();
-            for (int i = 0; i < treeView_listbase.Nodes.Count; i++)
+            this.Invoke(new Action(() =>
             {
-                if (treeView_listbase.Nodes[i].Checked)
+                for (int i = 0; i < treeView_listbase.Nodes.Count; i++)
                 {
-                    for_set.Add(treeView_listbase.Nodes[i].Tag);
+                    if (treeView_listbase.Nodes[i].Checked)
+                    {
+                        for_set.Add(treeView_listbase.Nodes[i].Tag);
+                    }
                 }
-            }
+            }));
 
             SortedList<string, ArrayList> sl5 = new SortedList<string, ArrayList>();
 
@@ -338,12 +341,14 @@ namespace RalvoTra
                 return "";
             }
           
-            StreamReader sr =
-              new StreamReader(rs.GetResponseStream(), enc);
-
             string html = "";
-            try { html = sr.ReadToEnd(); }
-            catch (Exception) { }
+            using (rs)
+            using (StreamReader sr =
+              new StreamReader(rs.GetResponseStream(), enc))
+            {
+                try { html = sr.ReadToEnd(); }
+                catch (Exception) { }
+            }
 
             return html;
         }
