@@ -463,9 +463,9 @@ namespace RalvoTra
                                             for (int p = 0; p < MassTeams.Count; p++)
                                             {
                                                 Classes.TeamInfo CurrTeam2 = MassTeams[p] as Classes.TeamInfo;
-                                                for (int m = 0; m < CurrTeam.MassPlayers.Count; m++)
+                                                for (int m = 0; m < CurrTeam2.MassPlayers.Count; m++)
                                                 {
-                                                    Classes.PlayerInfo CurrPlayer3 = CurrTeam.MassPlayers[m] as Classes.PlayerInfo;
+                                                    Classes.PlayerInfo CurrPlayer3 = CurrTeam2.MassPlayers[m] as Classes.PlayerInfo;
                                                     if ((CurrPlayer3.Device.GroupForMultiGamer == safesim) && (CurrPlayer3.Device.is_ActiveInStat == 1))
                                                     {
                                                         if (typereading == 0)
@@ -743,9 +743,9 @@ namespace RalvoTra
                                             for (int p = 0; p < MassTeams.Count; p++)
                                             {
                                                 Classes.TeamInfo CurrTeam2 = MassTeams[p] as Classes.TeamInfo;
-                                                for (int m = 0; m < CurrTeam.MassPlayers.Count; m++)
+                                                for (int m = 0; m < CurrTeam2.MassPlayers.Count; m++)
                                                 {
-                                                    Classes.PlayerInfo CurrPlayer3 = CurrTeam.MassPlayers[m] as Classes.PlayerInfo;
+                                                    Classes.PlayerInfo CurrPlayer3 = CurrTeam2.MassPlayers[m] as Classes.PlayerInfo;
                                                     if ((CurrPlayer3.Device.GroupForMultiGamer == safesim) && (CurrPlayer3.Device.is_ActiveInStat == 1))
                                                     {
                                                         if (typereading == 0)
@@ -892,7 +892,7 @@ namespace RalvoTra
                         if ((PlayerNow.global_id > 0) || (PlayerNow.global_id == -2))
                         {
                             DataGridViewCellStyle style = new DataGridViewCellStyle();
-                            style.Font = new Font("Arial", 12F, FontStyle.Bold);
+                            style.Font = globalPlayerNameFont;
                             dataGridView_Game.Rows[DataGridRowNow.Index].Cells[0].Style = style;
                         }
                         if (KillerNow == 0)
@@ -916,6 +916,8 @@ namespace RalvoTra
                 eLog.AddError("Ошибка UpdatePlayersFrags", "", ex.Message);
             }
         }
+        private static readonly Font globalPlayerNameFont = new Font("Arial", 12F, FontStyle.Bold);
+
         private string GetNameTeamById(int id)
         {
             string TeamName = "";
