@@ -527,7 +527,7 @@ namespace RalvoTra
 
                                 #endregion
                                 
-                                if (AllEventsCalc[AllEventsCalc.Count - 1].id_in_stat != MyId)
+                                if (AllEventsCalc.Count > 0 && AllEventsCalc[AllEventsCalc.Count - 1].id_in_stat != MyId)
 								{
 									int y = 0;
 									y++;
@@ -656,8 +656,11 @@ namespace RalvoTra
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception x)
 			{
+				Classes.ErrorLog ErrorLog = new Classes.ErrorLog();
+				ErrorLog.startpath = Application.StartupPath;
+				ErrorLog.AddError("Ошибка CalculateHitGamers", "", x.Message);
 			}
 		}
 
@@ -1318,6 +1321,16 @@ namespace RalvoTra
 			}
 			catch (Exception x)
 			{
+				buttonClearStats.Enabled = true;
+				if (Run)
+				{
+					buttonGetConfig.Enabled = false;
+				}
+				else
+				{
+					EnableMenu(true);
+				}
+
                 Classes.LangReplace langr = new LangReplace(LangConf);
                 string capt=langr.replace("Ошибка C-13");
 				MessageBox.Show(capt,langr.replace("Ошибка"),MessageBoxButtons.OK,MessageBoxIcon.Error);
