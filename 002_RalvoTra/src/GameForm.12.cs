@@ -123,7 +123,7 @@ namespace RalvoTra
                     error_track1 = "3";
                     if (!Run)
                     {
-                        if (!CheckPlayers())
+                        if (!(bool)Invoke(new Func<bool>(CheckPlayers)))
                         {
                             string[] param = { "is_startGame", "0" };
                             DirCallFuncInWC("SetVar", param);
@@ -254,7 +254,7 @@ namespace RalvoTra
                             error_track1 = "9";
                             if (i_res < 0)
                             {
-                                StatsEnable(true);
+                                Invoke(new Action(() => StatsEnable(true)));
                                 string[] param = { "is_startGame", "0" };
                                 DirCallFuncInWC("SetVar", param);
                                 return;
@@ -282,7 +282,10 @@ namespace RalvoTra
                                     }
                                     if (i_res < 0)
                                     {
-                                        StatsEnable(true);
+                                        for (int k = 0; k < j; k++)
+                                            if (MyTranslators[k] != null)
+                                                for (int m = 0; m < 50; m++) { Thread.Sleep(5); MyTranslators[k].Opros_to_stats(0, true); }
+                                        Invoke(new Action(() => StatsEnable(true)));
                                         string[] param = { "is_startGame", "0" };
                                         DirCallFuncInWC("SetVar", param);
                                         return;
@@ -740,6 +743,8 @@ namespace RalvoTra
 
             graphics.DrawLine(pen, 0, 0, panelStatus.Width, 0);
             graphics.DrawLine(pen, panelStatus.Width - 1, panelStatus.Height - 1, 0, panelStatus.Height - 1);
+            pen.Dispose();
+            graphics.Dispose();
         }
         private void panelPicture_Paint(object sender, PaintEventArgs e)
         {
@@ -750,6 +755,8 @@ namespace RalvoTra
             graphics.DrawLine(pen, panelPicture.Width - 1, 0, panelPicture.Width - 1, panelPicture.Height - 1);
             graphics.DrawLine(pen, panelPicture.Width - 1, panelPicture.Height - 1, 0, panelPicture.Height - 1);
             graphics.DrawLine(pen, 0, 0, 0, panelPicture.Height - 1);
+            pen.Dispose();
+            graphics.Dispose();
         }
         private void panelShort_Paint(object sender, PaintEventArgs e)
         {
@@ -760,6 +767,8 @@ namespace RalvoTra
             graphics.DrawLine(pen, panelShort.Width - 1, 0, panelShort.Width - 1, panelShort.Height - 1);
             graphics.DrawLine(pen, panelShort.Width - 1, panelShort.Height - 1, 0, panelShort.Height - 1);
             graphics.DrawLine(pen, 0, 0, 0, panelShort.Height - 1);
+            pen.Dispose();
+            graphics.Dispose();
         }
 
 
