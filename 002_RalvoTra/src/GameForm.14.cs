@@ -180,11 +180,14 @@ namespace RalvoTra
 		}
 		
 		
+		private Cursor splitterCursorAK;
+		
 		private void splitContainer_tables_SplitterMoved(object sender, SplitterEventArgs e)
 		{
 			try
 			{
-				splitContainer_tables.Cursor = new Cursor( LoadCursorFromFile(Consts.CursorAK));
+				if (splitterCursorAK == null) splitterCursorAK = new Cursor( LoadCursorFromFile(Consts.CursorAK));
+				splitContainer_tables.Cursor = splitterCursorAK;
 				
 				Set_PanelNeweventPosition();
 			}
@@ -548,7 +551,7 @@ namespace RalvoTra
 					CurrentOperation = "1";
 					for (int i = 0; i < MasBlinking.Count; i++)
 					{
-						Blinking Bli = MasBlinking[i] as Blinking;
+						Blinking Bli = MasBlinking.GetByIndex(i) as Blinking;
 						CurrentOperation = "2";
 						if (Bli != null)
 						{
@@ -616,7 +619,7 @@ namespace RalvoTra
 					CurrentOperation = "8";
 					for (int i = 0; i < ListRemove.Count; i++)
 					{
-						MasBlinking.Remove(ListRemove[i]);
+						MasBlinking.RemoveAt(MasBlinking.IndexOfValue(ListRemove[i]));
 					}
 			}
 			catch(Exception Ex)
@@ -625,7 +628,7 @@ namespace RalvoTra
 				{
 					for (int i = 0; i < MasBlinking.Count; i++)
 					{
-						Blinking Bli = MasBlinking[i] as Blinking;
+						Blinking Bli = MasBlinking.GetByIndex(i) as Blinking;
 						dataGridView_Game.Rows[Bli.IndexRow].DefaultCellStyle.BackColor = Color.FromArgb(Bli.ColorBase[0], Bli.ColorBase[1], Bli.ColorBase[2]);
 						dataGridView_Game.Rows[Bli.IndexRow].DefaultCellStyle.SelectionBackColor = Color.FromArgb(Bli.ColorBase[0], Bli.ColorBase[1], Bli.ColorBase[2]);
 					}
