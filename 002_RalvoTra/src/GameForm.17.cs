@@ -74,6 +74,7 @@ namespace RalvoTra
                     h_y = 0;
                     h_x = 0;
                     graph.DrawImage(pichead, h_x, h_y, 800, 70);
+                    pichead.Dispose();
                 }
                 errormetka = "#4";
                 h_x = 10;
@@ -263,7 +264,7 @@ namespace RalvoTra
                             int StartSymbolP = regnameP.Length;//число символов в начале
                             for (int s = 0; s < StartSymbolP; s++)
                             {
-                                if ((int)graph.MeasureString(regnameP, Bigfont).Width < MassWidthSectors[0])
+                                if ((int)graph.MeasureString(regnameP, Smallfont).Width < MassWidthSectors[0])
                                 {
                                     break;
                                 }
@@ -279,42 +280,42 @@ namespace RalvoTra
 
 
                             h_x = 360;
-                            h_x -= ((int)graph.MeasureString(player.Frags.ToString(), Bigfont).Width / 2);
+                            h_x -= ((int)graph.MeasureString(player.Frags.ToString(), Smallfont_player).Width / 2);
                             graph.DrawString(player.Frags.ToString(), Smallfont_player, new SolidBrush(color), h_x, h_y);
 
                             h_x = 450;
                             if (DamageShow == 0)
                             {
-                                h_x -= ((int)graph.MeasureString(player.DamageDone.ToString(), Bigfont).Width / 2);
+                                h_x -= ((int)graph.MeasureString(player.DamageDone.ToString(), Smallfont_player).Width / 2);
                                 graph.DrawString(player.DamageDone.ToString(), Smallfont_player, new SolidBrush(color), h_x, h_y);
                             }
                             else
                             {
-                                h_x -= ((int)graph.MeasureString(player.Hit.ToString(), Bigfont).Width / 2);
+                                h_x -= ((int)graph.MeasureString(player.Hit.ToString(), Smallfont_player).Width / 2);
 
                                 graph.DrawString(player.Hit.ToString(), Smallfont_player, new SolidBrush(color), h_x, h_y);
                             }
 
 
                             h_x = 540;
-                            h_x -= ((int)graph.MeasureString(player.Deaths.ToString(), Bigfont).Width / 2);
+                            h_x -= ((int)graph.MeasureString(player.Deaths.ToString(), Smallfont_player).Width / 2);
                             graph.DrawString(player.Deaths.ToString(), Smallfont_player, new SolidBrush(color), h_x, h_y);
 
 
                             h_x = 630;
                             if (DamageShow == 0)
                             {
-                                h_x -= ((int)graph.MeasureString(player.ReceivedDamage.ToString(), Bigfont).Width / 2); ;
+                                h_x -= ((int)graph.MeasureString(player.ReceivedDamage.ToString(), Smallfont_player).Width / 2); ;
                                 graph.DrawString(player.ReceivedDamage.ToString(), Smallfont_player, new SolidBrush(color), h_x, h_y);
                             }
                             else
                             {
-                                h_x -= ((int)graph.MeasureString(player.Injured.ToString(), Bigfont).Width / 2);
+                                h_x -= ((int)graph.MeasureString(player.Injured.ToString(), Smallfont_player).Width / 2);
                                 graph.DrawString(player.Injured.ToString(), Smallfont_player, new SolidBrush(color), h_x, h_y);
                             }
 
                             h_x = 720;
-                            h_x -= ((int)graph.MeasureString(player.Accuracy.ToString(), Bigfont).Width / 2);
+                            h_x -= ((int)graph.MeasureString(player.Accuracy.ToString(), Smallfont_player).Width / 2);
                             graph.DrawString(player.Accuracy.ToString(), Smallfont_player, new SolidBrush(color), h_x, h_y);
 
                                             errormetka = "#12";
@@ -345,6 +346,7 @@ namespace RalvoTra
 
                     h_x = 0;
                     graph.DrawImage(picfoot, h_x, h_y, 800, 70);
+                    picfoot.Dispose();
                 }
 
 
@@ -365,6 +367,7 @@ namespace RalvoTra
 
                         h_x = 18;
                         graph.DrawImage(piclogo, h_x, h_y, 67, 67);
+                        piclogo.Dispose();
                     }
 
                     if (File.Exists(Application.StartupPath + "/conf/clubconf/clubinfo.txt"))
@@ -426,7 +429,6 @@ namespace RalvoTra
 
                 errormetka = "#16";
                 graph.Flush();
-                pic = Image.FromHbitmap(bmp.GetHbitmap());
                 System.Drawing.Imaging.Encoder myEncoder = System.Drawing.Imaging.Encoder.Quality;
                 System.Drawing.Imaging.EncoderParameters myEncoderParameters = new System.Drawing.Imaging.EncoderParameters(1);
                 System.Drawing.Imaging.EncoderParameter myEncoderParameter = new System.Drawing.Imaging.EncoderParameter(myEncoder, 100L);
