@@ -204,7 +204,8 @@ namespace RalvoTra
 
                 for (int i = 0; i < noclear_mass.Count; i++)
                 {
-                    this.panelProgress.Width = 0;
+                    if (i == 0)
+                        this.panelProgress.Width = 0;
 
                     foreach (Object team in this.MassTeams)
                     {//team
@@ -734,6 +735,7 @@ namespace RalvoTra
                     string resxml = xmlgen.GenXmlStat(dataGridView_Game, type_work, -1, file);
                     System.IO.File.WriteAllText(file, resxml);
                 }
+                saveFileDialog1.Dispose();
             }
             catch (Exception ex)
             {
@@ -972,7 +974,7 @@ namespace RalvoTra
                 else//диапазон не установился
                 {
                     //вернём старый диапазон
-                    if (nDr > 0)
+                    if (nDr >= 0)
                     {
                         try
                         {//если старышй диапазон все же не выставлен
