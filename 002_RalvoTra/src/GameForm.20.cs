@@ -72,7 +72,7 @@ namespace RalvoTra
       }
       is_load = 0;
       int t = -1;
-      if(this.MyTranslators[1]!=null)
+      if(this.MyTranslators[2]!=null)
       {
       t = this.MyTranslators[2].FrequencyBand;
       int cs = 0;
@@ -117,7 +117,7 @@ namespace RalvoTra
       }
       this.is_load = 0;
       int t = -1;
-      if(this.MyTranslators[1]!=null)
+      if(this.MyTranslators[3]!=null)
       {
       t = this.MyTranslators[3].FrequencyBand;
       int cs = 0;
@@ -219,7 +219,19 @@ namespace RalvoTra
         }
         this.EnableMenu(false);
         RenveRio.ConfOptionDeviceForm ConfOptionDeviceFormO = new RenveRio.ConfOptionDeviceForm();
+        ConfOptionDeviceFormO.FormClosed += (s, args) => ConfDopToolStripMenuItem_Closed(band);
         ConfOptionDeviceFormO.Show();
+      }
+      catch (Exception ex0)
+      {
+        LangReplace rep1 = new LangReplace(this.LangConf);
+        MessageBox.Show(rep1.replace("Ошибка C-17-2"), rep1.replace("Ошибка"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+      }
+    }
+    private void ConfDopToolStripMenuItem_Closed(int[] band)
+    {
+      try
+      {
         if (this.typereading == 0)
         {
           if (this.MyTranslator.ComPort != null && this.MyTranslator.ComPort.IsOpen)
