@@ -48,7 +48,7 @@ namespace RalvoTra
                     sh = "часов";
 
 
-            if ((n % 10) == 1)
+            if ((n % 10) == 1 && n != 11)
                 sm = "минуту";
             else
                 if ((n % 10) > 1 && (n % 10) < 5)
@@ -624,6 +624,12 @@ namespace RalvoTra
             catch (Exception ex)
             {
                 res = -1;
+                try
+                {
+                    PostResponseOnWebServer(id_Game, "0", timecommand);
+                }
+                catch (Exception)
+                { }
             }
             return res;
         }
@@ -827,6 +833,12 @@ namespace RalvoTra
             catch (Exception e)
             {
                 res = -1;
+                try
+                {
+                    WriteResponeWiFi("0", timecommand);
+                }
+                catch (Exception)
+                { }
             }
             return res;
         }
