@@ -497,12 +497,13 @@ namespace RalvoTra
                     //Вычисляем разницу в убийстве разных противников
                     if (RulesAF.ContainsKey("KILLDIFF"))
                     {
-                        if ((MassKills[KilledPlayer.Device.Id] as SortedList).Count == Convert.ToInt32((RulesAF["KILLDIFF"] as ArrayList)[1]))
+                        if ((MassKills[KilledPlayer.id_in_stat] as SortedList).Count == Convert.ToInt32((RulesAF["KILLDIFF"] as ArrayList)[1]))
                         {
                             int polcfdiff = Convert.ToInt32((RulesAF["KILLDIFF"] as ArrayList)[0]);
 
                             KilledPlayer.Frags = KilledPlayer.Frags + polcfdiff;
                             UpdateDataGrid(KilledPlayer.Name, KilledPlayer.Device.labtrans);
+                            gevent = new GameEvent();
                             gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + polcfdiff + " " + add_t.Decline(polcfdiff, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[2] + " " + Convert.ToInt32((RulesAF["KILLDIFF"] as ArrayList)[1]) + " " + vl_l[3], 1);
                             AllEventsCalc.Add(gevent);
                         }
@@ -575,12 +576,13 @@ namespace RalvoTra
                     //Вычисляем разницу в попадании в разных противников
                     if (RulesAF.ContainsKey("HITDIFF"))
                     {
-                        if ((MassHits[KilledPlayer.Device.Id] as SortedList).Count == Convert.ToInt32((RulesAF["HITDIFF"] as ArrayList)[1]))
+                        if ((MassHits[KilledPlayer.id_in_stat] as SortedList).Count == Convert.ToInt32((RulesAF["HITDIFF"] as ArrayList)[1]))
                         {
                             int polcfdiff = Convert.ToInt32((RulesAF["HITDIFF"] as ArrayList)[0]);
 
                             KilledPlayer.Frags = KilledPlayer.Frags + polcfdiff;
                             UpdateDataGrid(KilledPlayer.Name, KilledPlayer.Device.labtrans);
+                            gevent = new GameEvent();
                             gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + polcfdiff + " " + add_t.Decline(polcfdiff, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[5] + " " + Convert.ToInt32((RulesAF["HITDIFF"] as ArrayList)[1]) + " " + vl_l[3], 1);
                             AllEventsCalc.Add(gevent);
                         }
