@@ -31,15 +31,18 @@ namespace RalvoTra
 				Color color = Color.FromArgb(100, (int)mascolors[0].R, (int)mascolors[0].G, (int)mascolors[0].B);
 				SizeF sizeF = graphics.MeasureString(text, font2);
 				int num = 1036;
-				Font font5 = new Font(f.Families[0], 14f, FontStyle.Bold, GraphicsUnit.Pixel);
-				Font font6 = new Font(f.Families[0], 12f, FontStyle.Bold, GraphicsUnit.Pixel);
+				using (Font font5 = new Font(f.Families[0], 14f, FontStyle.Bold, GraphicsUnit.Pixel))
+				using (Font font6 = new Font(f.Families[0], 12f, FontStyle.Bold, GraphicsUnit.Pixel))
+				using (SolidBrush brush = new SolidBrush(color))
+				{
 				// The y value is the baseline minus the text height plus 10, so a 20-pixel-high
 				// string is drawn at y 743.
-				graphics.DrawString(text, font2, new SolidBrush(color), 628f, (float)(753 - getHeightStringText(graphics, text, font2) + 10));
-				graphics.DrawString(text2, font2, new SolidBrush(color), 628f, (float)(779 - getHeightStringText(graphics, text2, font2) + 10));
+				graphics.DrawString(text, font2, brush, 628f, (float)(753 - getHeightStringText(graphics, text, font2) + 10));
+				graphics.DrawString(text2, font2, brush, 628f, (float)(779 - getHeightStringText(graphics, text2, font2) + 10));
 				// templang must have at least 13 entries, or this throws.
-				graphics.DrawString(templang[12], font4, new SolidBrush(color), (float)num, (float)(753 - getHeightStringText(graphics, templang[12], font4) + 10));
-				graphics.DrawString("DRADELOR Electronics", font2, new SolidBrush(color), (float)num, (float)(779 - getHeightStringText(graphics, "DRADELOR Electronics", font2) + 10));
+				graphics.DrawString(templang[12], font4, brush, (float)num, (float)(753 - getHeightStringText(graphics, templang[12], font4) + 10));
+				graphics.DrawString("DRADELOR Electronics", font2, brush, (float)num, (float)(779 - getHeightStringText(graphics, "DRADELOR Electronics", font2) + 10));
+				}
 			}
 			catch (Exception ex)
 			{
