@@ -37,13 +37,24 @@ namespace RalvoTra
                         break;
                 }
                 i--;
-                f = new Font(font_family, i, FontStyle.Bold, GraphicsUnit.Pixel);
+                f.Dispose();
+                f = new Font(font_family, i, font_style, GraphicsUnit.Pixel);
                 size = graphics.MeasureString(text, f);
 
             }
             return f;
         }
 
+
+        private void SetFGImage(Bitmap bmp)
+        {
+            Image old_img = pictureBox_fgimg.Image;
+            pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+            if (old_img != null && old_img != pictureBox_fgimg.Image)
+                old_img.Dispose();
+            if (pictureBox_fgimg.Image != bmp)
+                bmp.Dispose();
+        }
 
         private void label_leftFGimage_Click(object sender, EventArgs e)
         {
@@ -74,7 +85,7 @@ namespace RalvoTra
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                 }
                 catch (Exception)
                 {
@@ -91,97 +102,97 @@ namespace RalvoTra
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 1:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame2.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 2:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-0.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 3:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-1.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 4:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-2.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 5:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-3.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 6:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-4.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 7:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-5.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 8:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-6.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 9:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-7.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 10:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-8.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 11:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-9.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 12:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-10.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 13:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-11.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 14:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-12.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 15:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-13.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
             }
             pictureBox_fgimg.Tag = curr;
@@ -206,97 +217,97 @@ namespace RalvoTra
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 1:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame2.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 2:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-0.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 3:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-1.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 4:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-2.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 5:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-3.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 6:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-4.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 7:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-5.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 8:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-6.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 9:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-7.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 10:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-8.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 11:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-9.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 12:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-10.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 13:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-11.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 14:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-12.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
                 case 15:
                     using (FileStream stream = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-13.jpg"))
                         bmp = new Bitmap(stream);
 
-                    pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+                    SetFGImage(bmp);
                     break;
             }
             pictureBox_fgimg.Tag = curr;
@@ -339,19 +350,9 @@ namespace RalvoTra
                 savejpg.InitialDirectory = Application.StartupPath + "\\Logs\\";
                 string[] msg_upd = new string[3];
 
-                if (LangConf.trueload == 1)
-                {
-
-                    msg_upd[0] = "Сохранение текущей карты игрока";
-                    msg_upd[1] = "Статистика игрока";
-                    msg_upd[2] = "Статистика_игрока";
-                }
-                else
-                {
-                    msg_upd[0] = "Сохранение текущей карты игрока";
-                    msg_upd[1] = "Статистика игрока";
-                    msg_upd[2] = "Статистика_игрока";
-                }
+                msg_upd[0] = LangConf.GetOr("label_saveFGcard1", "Сохранение текущей карты игрока");
+                msg_upd[1] = LangConf.GetOr("label_saveFGcard2", "Статистика игрока");
+                msg_upd[2] = LangConf.GetOr("label_saveFGcard3", "Статистика_игрока");
                 
                 savejpg.Title = msg_upd[0];
                 savejpg.Filter = msg_upd[1] + " (*.jpg)|*.jpg";
@@ -364,6 +365,7 @@ namespace RalvoTra
 
                     File.Copy(pathpng, filepath, true);
                 }
+                savejpg.Dispose();
                 return;
 
             }
@@ -450,6 +452,7 @@ namespace RalvoTra
 
                 File.Copy(source, filepath, true);
             }
+            savefile.Dispose();
         }
         private void label_savestattext_Click(object sender, EventArgs e)
         {
@@ -517,6 +520,7 @@ namespace RalvoTra
                     fileclasss.AddtoLog(filepath, dataGridView_Game, AllEventsCalc, Log, type_work, 0, summary_info);
                     Log.Clear();
                 }
+                savehtml.Dispose();
             }
             catch (Exception)
             {
@@ -630,6 +634,7 @@ namespace RalvoTra
                     File.WriteAllText(filepath, curcsv, Encoding.UTF8);
                 }
             }
+            savejpg.Dispose();
         }
         private void label_sharevk_Click(object sender, EventArgs e)
         {
@@ -699,7 +704,8 @@ namespace RalvoTra
                     string dtstr = DateTime.Now.Day.ToString() + "." + DateTime.Now.Month.ToString() + "." + DateTime.Now.Year.ToString();
                     textBox_captionpost.Text = "Статистика игры " + dtstr;
 
-                    ToolTip toolTip = new ToolTip();
+                    if (tt_vkpost == null) { tt_vkpost = new ToolTip(); }
+                    ToolTip toolTip = tt_vkpost;
                     toolTip.SetToolTip(this.radioButton_postimg0, "Генерация по умолчанию. Отображается информация о клубе.\n\rВысота картинки зависит от количества игроков.");
                     toolTip.SetToolTip(this.radioButton_screenshot, "Не отображается информация о клубе.\n\rЕсли игроков много - могут отобразиться не все.");
                 }
