@@ -543,27 +543,29 @@ namespace RalvoTra
 
             File.Delete(Application.StartupPath + "\\temp\\gs\\ufs-temp.dat");
 
-            state_upload = 1; //разрешено вывод текста
+            int state_res = 1; //разрешено вывод текста
 
             if (text_query == "-2")
             {
-                state_upload = -2;
+                state_res = -2;
             }
 
             if (text_query == "-3")
             {
-                state_upload = -3;
+                state_res = -3;
             }
 
             if (text_query == "-4")
             {
-                state_upload = -4;
+                state_res = -4;
             }
 
             if (text_query == "-5")
             {
-                state_upload = -5;
+                state_res = -5;
             }
+
+            state_upload = state_res;
 
             if (state_upload == 1) //не было ошибок при отправке
             {
@@ -647,6 +649,8 @@ namespace RalvoTra
             {
                 is_stop_finish_thread = 2;
 
+                pfc.Dispose();
+
                 FinishThread.Abort();
 
                 return;
@@ -658,6 +662,8 @@ namespace RalvoTra
             if (is_stop_finish_thread == 1)
             {
                 is_stop_finish_thread = 2;
+
+                pfc.Dispose();
 
                 FinishThread.Abort();
 
@@ -671,6 +677,8 @@ namespace RalvoTra
             if (is_stop_finish_thread == 1)
             {
                 is_stop_finish_thread = 2;
+
+                pfc.Dispose();
 
                 FinishThread.Abort();
 
@@ -695,6 +703,8 @@ namespace RalvoTra
                         {
                             is_stop_finish_thread = 2;
 
+                            pfc.Dispose();
+
                             FinishThread.Abort();
 
                             return;
@@ -702,6 +712,8 @@ namespace RalvoTra
                     }
                 }
             }
+
+            pfc.Dispose();
 
             is_running_tozip = 1;
 
@@ -809,6 +821,8 @@ namespace RalvoTra
                     inddb++;
                 }
             }
+
+            dataSet_players.Tables[0].EndInit();
 
                 #endregion
         }
