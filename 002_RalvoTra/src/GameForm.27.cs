@@ -187,11 +187,17 @@ namespace RalvoTra
                         el.AddError("Ошибка button_FinishGame_Click", "", exceptmymes.Message + " ET:" + ee);
                         LangReplace tr = new LangReplace(LangConf);
                         MessageBox.Show(tr.replace("Ошибка C-37"), tr.replace("Ошибка"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
                     FinishGameOperation();
                 }
-                catch (Exception)
+                catch (Exception exfin)
                 {
+                    ErrorLog el = new ErrorLog();
+                    el.startpath = Application.StartupPath;
+                    el.AddError("Ошибка button_FinishGame_Click", "", exfin.Message);
+                    LangReplace tr = new LangReplace(LangConf);
+                    MessageBox.Show(tr.replace("Ошибка C-37"), tr.replace("Ошибка"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -617,6 +623,8 @@ namespace RalvoTra
             }
             catch (Exception)
             {
+                buttonGetStats.Enabled = true;
+                buttonClearStats.Enabled = true;
                 LangReplace tr = new LangReplace(LangConf);
                 MessageBox.Show(tr.replace("Ошибка C-42"), tr.replace("Ошибка"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -824,6 +832,8 @@ namespace RalvoTra
                     EnableMenu(true);
                 };
                 OptDev.Show();
+                if (!is_closedfc)
+                    return;
 
                 if (typereading == 0)
                 {
