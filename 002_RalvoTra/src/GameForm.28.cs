@@ -479,6 +479,8 @@ namespace RalvoTra
                     this.EnableMenu(true);
                 };
                 Ps_Popt.Show();
+                if (!is_closedfc)
+                    return;
                 if (this.typereading == 0)
                 {
                     if (MyTranslator.ComPort != null)
