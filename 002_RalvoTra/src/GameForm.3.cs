@@ -389,7 +389,7 @@ namespace RalvoTra
                     if (per_int > 50 && per_int < 500)
                         startinterval = per_int;
                     else
-                        per_int = 150;
+                        startinterval = 150;
 
                     wf_stat = Convert.ToInt32(configuration.MasConfig["WFstat"].ToString());
                     xampp_dir = configuration.MasConfig["WFSdir"].ToString();
