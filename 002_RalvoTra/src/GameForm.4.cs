@@ -24,7 +24,9 @@ namespace RalvoTra
             }
             catch (Exception ex)
             {
-
+                Classes.ErrorLog ErrFile = new Classes.ErrorLog();
+                ErrFile.startpath = Application.StartupPath;
+                ErrFile.AddError("Ошибка FormationOfGameTemplates", "", ex.Message);
             }
         }
 
