@@ -670,6 +670,7 @@ namespace RalvoTra
                                         }
                                     }
                                 }
+                                ProcessFragOperation("ct_1", info25, -1, -1);
                                 string str24 = "";
                                 if (this.MasODN.ContainsKey("4-" + device_1))
                                 {
@@ -716,8 +717,8 @@ namespace RalvoTra
                         {
                             if (player.times_events.ContainsKey(0x10000 * CurrPacket.Time_hour_2 + 0x100 * CurrPacket.Time_min_2 + CurrPacket.Time_sec_2))
                             {
-                                event2.AddEvent(0xda, player.id_in_stat, player.Name, System.DateTime.Now, "Повторный пакет захвата контрольной точки игроком " + player.Name, 0);
-                                this.AllEventsCalc.Add(event2);
+                                event3.AddEvent(0xda, player.id_in_stat, player.Name, System.DateTime.Now, "Повторный пакет захвата контрольной точки игроком " + player.Name, 0);
+                                this.AllEventsCalc.Add(event3);
                             }
                             else
                             {
@@ -744,6 +745,7 @@ namespace RalvoTra
                                         }
                                     }
                                 }
+                                ProcessFragOperation("ct_1", info27, -1, -1);
                                 string str27 = "";
                                 if (this.MasODN.ContainsKey("4-" + device_1))
                                 {
@@ -776,13 +778,13 @@ namespace RalvoTra
                                 }
                                 if (this.typereading == 0)
                                 {
-                                    event2.AddEvent(0xda, player.id_in_stat, info27.Name, System.DateTime.Now, str29 + info27.Name + " (" + this.GetNameTeamById(hits_to_death_2) + ")" + str28 + hits_2, 1);
+                                    event3.AddEvent(0xda, player.id_in_stat, info27.Name, System.DateTime.Now, str29 + info27.Name + " (" + this.GetNameTeamById(hits_to_death_2) + ")" + str28 + hits_2, 1);
                                 }
                                 else
                                 {
-                                    event2.AddEvent(0xda, player.id_in_stat, info27.Name, System.DateTime.Now, str29 + info27.Name + " (" + this.GetNameTeamById(hits_to_death_2) + ")" + str28 + hits_2, 1);
+                                    event3.AddEvent(0xda, player.id_in_stat, info27.Name, System.DateTime.Now, str29 + info27.Name + " (" + this.GetNameTeamById(hits_to_death_2) + ")" + str28 + hits_2, 1);
                                 }
-                                this.AllEventsCalc.Add(event2);
+                                this.AllEventsCalc.Add(event3);
                             }
                             break;
                         }
@@ -831,6 +833,7 @@ namespace RalvoTra
                                 {
                                     info30.Name = num33.ToString();
                                 }
+                                ProcessFragOperation("ct_2", info30, -1, -1);
                                 string str30 = "";
                                 if (this.MasODN.ContainsKey("4-" + device_1))
                                 {
@@ -876,8 +879,8 @@ namespace RalvoTra
                         {
                             if (player.times_events.ContainsKey(0x10000 * CurrPacket.Time_hour_2 + 0x100 * CurrPacket.Time_min_2 + CurrPacket.Time_sec_2))
                             {
-                                event2.AddEvent(0xd8, player.id_in_stat, player.Name, System.DateTime.Now, "Повторный пакет определения активации контрольной точки", 0);
-                                this.AllEventsCalc.Add(event2);
+                                event3.AddEvent(0xd8, player.id_in_stat, player.Name, System.DateTime.Now, "Повторный пакет определения активации контрольной точки", 0);
+                                this.AllEventsCalc.Add(event3);
                             }
                             else
                             {
@@ -909,13 +912,13 @@ namespace RalvoTra
                                 player.times_events.Add(0x10000 * CurrPacket.Time_hour_2 + 0x100 * CurrPacket.Time_min_2 + CurrPacket.Time_sec_2, 1);
                                 if (this.typereading == 0)
                                 {
-                                    event2.AddEvent(0xd8, player.id_in_stat, "", System.DateTime.Now, str34 + str35, 1);
+                                    event3.AddEvent(0xd8, player.id_in_stat, "", System.DateTime.Now, str34 + str35, 1);
                                 }
                                 else
                                 {
-                                    event2.AddEvent(0xd8, player.id_in_stat, "", System.DateTime.Now, str34 + str35, 1);
+                                    event3.AddEvent(0xd8, player.id_in_stat, "", System.DateTime.Now, str34 + str35, 1);
                                 }
-                                this.AllEventsCalc.Add(event2);
+                                this.AllEventsCalc.Add(event3);
                             }
                             break;
                         }
@@ -940,6 +943,7 @@ namespace RalvoTra
                                         PlayerInfo info35 = obj22 as PlayerInfo;
                                         if (info35.Device.Id == num37)
                                         {
+                                            info35.BA_count += 1;
                                             info33 = info35;
                                             player2 = info35;
                                         }
@@ -949,6 +953,7 @@ namespace RalvoTra
                                 {
                                     info33.Name = num37.ToString();
                                 }
+                                ProcessFragOperation("bomb_act", info33, -1, -1);
                                 player.times_events.Add(0x10000 * CurrPacket.Time_hour_2 + 0x100 * CurrPacket.Time_min_2 + CurrPacket.Time_sec_2, 1);
                                 string str36 = "";
                                 string str37 = "";
@@ -995,6 +1000,7 @@ namespace RalvoTra
                                         PlayerInfo info38 = obj24 as PlayerInfo;
                                         if (info38.Device.Id == num40)
                                         {
+                                            info38.BD_count += 1;
                                             info36 = info38;
                                             player2 = info38;
                                         }
@@ -1004,6 +1010,7 @@ namespace RalvoTra
                                 {
                                     info36.Name = num40.ToString();
                                 }
+                                ProcessFragOperation("bomb_deact", info36, -1, -1);
                                 player.times_events.Add(0x10000 * CurrPacket.Time_hour_2 + 0x100 * CurrPacket.Time_min_2 + CurrPacket.Time_sec_2, 1);
                                 string str38 = "";
                                 string str39 = "";
@@ -1079,6 +1086,9 @@ namespace RalvoTra
                                     event3.AddEvent(0xd7, player.id_in_stat, info39.Name, System.DateTime.Now, str40, 1);
                                 }
                                 this.AllEventsCalc.Add(event3);
+                                string[] strArray4 = new string[] { "stop_question", "1;" + str40 };
+                                this.DirCallFuncInWC("SetVar", strArray4);
+                                this.StopQuestionOldStat(str40);
                             }
                             break;
                         }
