@@ -218,7 +218,7 @@ namespace RalvoTra
                                 // singlePacket replaces packets, so only that one packet is
                                 // applied. When the test set is empty, packets stays as that empty
                                 // set.
-                                singlePacket.Add(packets[rand_global.Next(0, packets.Count - 1)]);
+                                singlePacket.Add(packets[rand_global.Next(0, packets.Count)]);
                                 packets = singlePacket;
                             }
                             // Setting 1 makes the single-packet injection happen once. A later
@@ -899,7 +899,7 @@ namespace RalvoTra
                                                     revivalText = revivalText + " (" + GetNameTeamById(playerInfo.Device.Id_Team) + ")";
                                                 // The LogFull line is built before the suffix is
                                                 // appended, so the log line does not carry it.
-                                                logLine = string.Concat(new object[] { revivalText, playerInfo.Name, " (", playerInfo.Device.Id, "): ", DateTime.Now.ToString() });
+                                                logLine = string.Concat(new object[] { revivalText, " (", playerInfo.Device.Id, "): ", DateTime.Now.ToString() });
                                                 if (LangConf.trueload == 1)
                                                     revivalText = revivalText + " " + LangConf.LanguageBase["RevivalPlayerTV"];
                                                 else
@@ -1134,7 +1134,7 @@ namespace RalvoTra
                                             }
                                             else if (logAllEvents == 1)
                                             {
-                                                gameEvent.AddEvent(1, playerInfo.id_in_stat, playerInfo.Name, DateTime.Now, "Повторный пакет воздействия радиации на игрока " + playerInfo.Name, 0);
+                                                gameEvent.AddEvent(217, playerInfo.id_in_stat, playerInfo.Name, DateTime.Now, "Повторный пакет смены режима игрока " + playerInfo.Name, 0);
                                                 AllEventsCalc.Add(gameEvent);
                                             }
                                             break;
@@ -2067,7 +2067,7 @@ namespace RalvoTra
                                                 }
                                                 else if (logAllEvents == 1)
                                                 {
-                                                    secondEvent.AddEvent(1, secondPlayer.id_in_stat, secondPlayer.Name, DateTime.Now, "Повторный пакет воздействия радиации на игрока " + secondPlayer.Name, 0);
+                                                    secondEvent.AddEvent(217, secondPlayer.id_in_stat, secondPlayer.Name, DateTime.Now, "Повторный пакет смены режима игрока " + secondPlayer.Name, 0);
                                                     AllEventsCalc.Add(secondEvent);
                                                 }
                                                 break;
