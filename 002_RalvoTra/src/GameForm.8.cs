@@ -161,7 +161,7 @@ namespace RalvoTra
                 {
                     if (CurrPlayer.Deaths == 0)
                     {
-                        int min = (DateTime.Now - FirstStartTime).Minutes;
+                        int min = (int)(DateTime.Now - FirstStartTime).TotalMinutes;
 
                         CurrEvent.AddEvent(1, CurrPlayer.id_in_stat, CurrPlayer.Name, DateTime.Now, CurrPlayer.Device.Hits, CurrPlayer.Device.HitsToDeath, damage_s, CurrPlayer.Device.Id_Killer, tmp2, 1, "NODEATHTIME_" + min + "");
                     }
@@ -182,9 +182,9 @@ namespace RalvoTra
             {
                 if ((CurrPlayer.Device.is_ActiveInStat == 1) || (is_DisplayTheSecondaryWeapon))
                 {
-                    if (CurrPlayer.Injured == 0)
+                    if (CurrPlayer.Injured == 1)
                     {
-                        int min = (DateTime.Now - FirstStartTime).Minutes;
+                        int min = (int)(DateTime.Now - FirstStartTime).TotalMinutes;
 
                         CurrEvent.AddEvent(0, CurrPlayer.id_in_stat, CurrPlayer.Name, DateTime.Now, CurrPlayer.Device.Hits, CurrPlayer.Device.HitsToDeath, damage_s, CurrPlayer.Device.Id_Killer, tmp1, 1, "NOINJTIME_" + min + "");
                     }
@@ -258,14 +258,21 @@ namespace RalvoTra
                     for (int i = 0; i < MasBlinking.Count; i++)
                     {
                         Blinking TmpBlink = (MasBlinking.GetByIndex(i) as Blinking);
+                        if (TmpBlink.IndexRow < 0 || TmpBlink.IndexRow >= dataGridView_Game.Rows.Count)
+                        {
+                            continue;
+                        }
                         dataGridView_Game.Rows[TmpBlink.IndexRow].DefaultCellStyle.BackColor = Color.FromArgb(TmpBlink.ColorBase[0], TmpBlink.ColorBase[1], TmpBlink.ColorBase[2]);
                         dataGridView_Game.Rows[TmpBlink.IndexRow].DefaultCellStyle.SelectionBackColor = Color.FromArgb(TmpBlink.ColorBase[0], TmpBlink.ColorBase[1], TmpBlink.ColorBase[2]);
                     }
                     MasBlinking.Clear();
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-
+                    ErrorLog CurrErrorLog = new ErrorLog();
+                    CurrErrorLog.startpath = Application.StartupPath;
+                    CurrErrorLog.AddError("Ошибка StopBlinking", "", e.Message);
+                    MasBlinking.Clear();
                 }
             }
         }
@@ -289,7 +296,7 @@ namespace RalvoTra
                             PlayerInfo TmpPlayer = (TmpTeam.MassPlayers[n] as PlayerInfo);
                             if ((TmpPlayer.Device.GroupForMultiGamer == CurrPlayer.Device.GroupForMultiGamer) && (TmpPlayer.Device.is_ActiveInStat == 0))
                             {
-                                groupplayerhits = TmpPlayer.Hit;
+                                groupplayerhits += TmpPlayer.Hit;
                             }
                         }
                     }
@@ -661,6 +668,7 @@ namespace RalvoTra
             {
                 Graphics G = panelGame.CreateGraphics();
                 G.DrawLine(Pens.Black, splitContainer_tables.Width + 5, 0, splitContainer_tables.Width + 5, this.Height);
+                G.Dispose();
                 if (IsShortMenu)
                 {
                     buttonGetStats.Visible = true;
