@@ -58,7 +58,7 @@ namespace RalvoTra
 					Tr = new TranslatorInfo(false, 0);
 					int result_scaning = Tr.InitComPort(GetCom[i]);
 					TimeSpan time = DateTime.Now - start_time;
-					if(time.TotalSeconds>60) {break;}
+					if(time.TotalSeconds>60) {if(result_scaning >=0) {Tr.ComPort.Close();} break;}
 					
 					if(result_scaning >=0)
 					{
@@ -192,6 +192,7 @@ namespace RalvoTra
 						{
 							MyTranslators[i].ComPort.Close();
 						}
+						MyTranslators[i] = null;
 					}
 				}
 				logerr = "#3";
@@ -217,7 +218,7 @@ namespace RalvoTra
 					Tr = new TranslatorInfo(false, 0);
 					int result_scaning = Tr.InitComPort(GetCom[i]);
 					TimeSpan time = DateTime.Now - start_time;
-					if(time.TotalSeconds>120) {break;}
+					if(time.TotalSeconds>120) {if(result_scaning >=0) {Tr.ComPort.Close();} break;}
 					
 					if(result_scaning >=0)
 					{
@@ -710,7 +711,7 @@ namespace RalvoTra
 									                     	if(CurrPlayer.global_id>0 || CurrPlayer.global_id == -10)
 									                     	{
 									                     		DataGridViewCellStyle dcs = new DataGridViewCellStyle();
-									                     		dcs.Font = new Font("Arial",12, FontStyle.Bold);
+									                     		dcs.Font = globalPlayerNameFont;
 									                     		dataGridView_Game.Rows[CountRows].Cells[0].Style = dcs;
 									                     	}
 									                     }));
@@ -778,7 +779,7 @@ namespace RalvoTra
 					//Показываем контекстное меню
 					PlayerInfo PL = dataGridView_Game.Rows[e.RowIndex].Tag as PlayerInfo;
 					TeamInfo TI = dataGridView_Game.Rows[e.RowIndex].Tag as TeamInfo;
-					contextMenuStrip.Show(MousePos.X, MousePos.Y);
+					contextMenuStrip.Show(Cursor.Position);
 					//разберемся что нам надо: если эо игрок, то убьем, если нет, то сделаем команду другой, информацию, определяем все
 					
 					//Если это не команда
