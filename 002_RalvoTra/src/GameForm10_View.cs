@@ -464,8 +464,8 @@ namespace RalvoTra
             if (fl == 1)
             {
                 TeamInfo CurrTeam1 = new TeamInfo();
-                if (CurrPlayer.Device.Id_Team > 3) { CurrTeam1.Id_team = 4; }
-                else { CurrTeam1.Id_team = CurrPlayer.Device.Id_Team; }
+                if (newteam > 3) { CurrTeam1.Id_team = 4; }
+                else { CurrTeam1.Id_team = newteam; }
                 if (newteam == 3) { CurrTeam1.Id_team = 3; }
                 // если есть имя из парсинга телеметрии
                 GunConf gun = ListNames[CurrTeam1.Id_team] as GunConf;
@@ -952,6 +952,8 @@ namespace RalvoTra
 
         #region работа с группами VK
 
+        private ToolTip tt_vkpost;
+
         /// <summary>
         /// нажатие кнопки публикации результатов игры в группах VK
         /// </summary>
@@ -1007,7 +1009,8 @@ namespace RalvoTra
                     textBox_captionpost.Text = "Статистика игры " + currdatetime;
 
                     // подсказка к кнопкам способа генерации результатов
-                    ToolTip tt = new ToolTip();
+                    if (tt_vkpost == null) { tt_vkpost = new ToolTip(); }
+                    ToolTip tt = tt_vkpost;
                     tt.SetToolTip(this.radioButton_postimg0, "Генерация по умолчанию. Отображается информация о клубе.\n\r" +
                                   "Высота картинки зависит от количества игроков.");
                     tt.SetToolTip(this.radioButton_screenshot, "Не отображается информация о клубе.\n\r" +
