@@ -242,8 +242,11 @@ namespace RalvoTra
 
                 if (File.Exists(Application.StartupPath + "/conf/clubconf/clublogo.jpg"))
                 {
-                    Image logoClub = Image.FromFile(Application.StartupPath + "/conf/clubconf/clublogo.jpg");
+                    Image logoClub;
+                    using (Image src = Image.FromFile(Application.StartupPath + "/conf/clubconf/clublogo.jpg")) logoClub = new Bitmap(src);
+                    Image oldLogo = pictureBox_logoclub.BackgroundImage;
                     pictureBox_logoclub.BackgroundImage = logoClub;
+                    if (oldLogo != null) oldLogo.Dispose();
                 }
                 panel_settingGenImg.Visible = true;
             }
@@ -325,8 +328,11 @@ namespace RalvoTra
 
                 try
                 {
-                    Image img = Image.FromFile(fileName);
+                    Image img;
+                    using (Image src = Image.FromFile(fileName)) img = new Bitmap(src);
+                    Image oldImg = pictureBox_logoclub.BackgroundImage;
                     pictureBox_logoclub.BackgroundImage = img;
+                    if (oldImg != null) oldImg.Dispose();
                     pictureBox_logoclub.Tag = fileName;
                 }
                 catch (Exception ex)
@@ -336,6 +342,7 @@ namespace RalvoTra
                         System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error); 
                 }
             }
+            dialog.Dispose();
         }
 
         private void radioButton_inLpage_CheckedChanged(object sender, EventArgs e)
@@ -370,6 +377,7 @@ namespace RalvoTra
             {
                 if (dataGridView_Game.SelectedRows.Count == 0) return;
                 PlayerInfo MyPI = dataGridView_Game.SelectedRows[0].Tag as PlayerInfo;
+                if (MyPI == null) return;
                 string[] Allparh = new string[2];
                 if (LangConf.trueload == 1)
                 {
@@ -382,7 +390,7 @@ namespace RalvoTra
                     Allparh[1] = "Подтверждение";
                 }
                 Thread.Sleep(50); Application.DoEvents();
-                DialogResult result = System.Windows.Forms.MessageBox.Show(Allparh[0] + MyPI.Name + "?", "Вопрос",
+                DialogResult result = System.Windows.Forms.MessageBox.Show(Allparh[0] + MyPI.Name + "?", Allparh[1],
                                         MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 Application.DoEvents();
                 if (result == DialogResult.No) return;
