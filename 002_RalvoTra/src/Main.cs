@@ -763,9 +763,9 @@ namespace RalvoTra
                 }
                 else
                 {
-                    // On failure the previous band is restored only when it is above 0, and an
+                    // On failure the previous band is restored when it is 0 or above, and an
                     // index the combo rejects falls back to no selection.
-                    if (prevSelc > 0)
+                    if (prevSelc >= 0)
                     {
                         try
                         {
@@ -790,8 +790,10 @@ namespace RalvoTra
                 }
                 this.EnabledMenu(true);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.EnabledMenu(true);
+                MessageBox.Show(ex.Message);
             }
             // Re-arms the gate on every path that reaches the end. The early returns leave it at 0
             // until the next click on the combo sets it again.
@@ -821,6 +823,8 @@ namespace RalvoTra
         {
             // Locking the shared translator object keeps this command from running at the same
             // time as other code that locks the same instance.
+            if (MyTranslator == null)
+                return;
             lock (MyTranslator)
             {
                 MyTranslator.Respawn();
@@ -1255,8 +1259,11 @@ namespace RalvoTra
                     {
                         dataStream.Write(byteArray, 0, byteArray.Length);
                     }
-                    HttpWebResponse response_q = (HttpWebResponse)request.GetResponse();
-                    quest_upd = new StreamReader(response_q.GetResponseStream()).ReadToEnd();
+                    using (HttpWebResponse response_q = (HttpWebResponse)request.GetResponse())
+                    using (StreamReader reader_q = new StreamReader(response_q.GetResponseStream()))
+                    {
+                        quest_upd = reader_q.ReadToEnd();
+                    }
                 }
                 catch (Exception)
                 {
@@ -1279,23 +1286,21 @@ namespace RalvoTra
                 int n1 = 0;
                 int n2 = 0;
                 
-                // Each part is weighted 1000, 100, 10, 1 by position. Server "2.80" gives 2000 +
-                // 8000 = 10000 against 2000 + 7900 = 9900 for "2.79", so it counts as newer.
+                // Parts are compared in order and the first differing part decides. Server "2.80"
+                // differs from "2.79" in the second part, 80 against 79, so it counts as newer.
                 for (int i = 0; i < verNew.Length; i++)
                 {
-                    int tm = 1000;
-                    switch (i) { 
-                        case 0: tm = 1000; break;
-                        case 1: tm = 100; break;
-                        case 2: tm = 10; break;
-                        case 3: tm = 1; break;
+                    int partNew = Convert.ToInt32(verNew[i]);
+                    int partOld = Convert.ToInt32(verOld[i]);
+                    if (partNew != partOld)
+                    {
+                        n1 = partNew;
+                        n2 = partOld;
+                        break;
                     }
-
-                    n1 = n1 + (tm * Convert.ToInt32(verNew[i]));
-                    n2 = n2 + (tm * Convert.ToInt32(verOld[i]));
                 }
 
-                // The same string or a lower weighted sum means no notice; the check time is still
+                // The same string or a lower first differing part means no notice; the check time is still
                 // recorded, so the next request waits three days.
                 if (newversion_title == Version || n2 > n1)
                 {
