@@ -178,7 +178,7 @@ namespace RalvoTra
             ArrayList result = new ArrayList();
             for (int i = 0; i < mas.Length; i++)
             {
-                string[] str = mas[i].Split(':');
+                string[] str = mas[i].Split(new char[] { ':' }, 2);
                 if (str[0] == "!Command!")
                 {
                     Classes.GameCommand NewCommand = new Classes.GameCommand();
@@ -491,10 +491,13 @@ namespace RalvoTra
         {
             try
             {
-                // The buffer holds at most 10000 lines (teams plus players). Any exception in this
-                // block, including running past that size or failing to write the file, is caught
-                // and ignored, so the file stays as it was and callers get no signal.
-                string[] allinfo = new string[10000];
+                // The buffer holds one line per team and player. Any exception in this block,
+                // including failing to write the file, is caught and shown to the user, and the
+                // file stays as it was.
+                int total = 0;
+                for (int i = 0; i < MasCommands.Count; i++)
+                    total += 1 + (MasCommands[i] as Classes.GameCommand).Gamers.Count;
+                string[] allinfo = new string[total];
                 int iterator = 0;
                 for (int i = 0; i < MasCommands.Count; i++)
                 {
@@ -517,11 +520,16 @@ namespace RalvoTra
                 }
                 File.WriteAllLines(Application.StartupPath + "\\conf\\commands.dat", allinfocopy, Encoding.GetEncoding(1251));
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, LangConf.trueload == 1 ? LangConf.LanguageBase["texterror"] as string : "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void toolStripComboBox_changeCommandGamer_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (toolStripComboBox_changeCommandGamer.SelectedIndex < 0)
+                return;
             if (listView_Gamers.SelectedItems.Count == 0)
                 return;
             if (listViewCommands.SelectedItems.Count == 0)
@@ -556,6 +564,7 @@ namespace RalvoTra
             // Only the current team's player list is redrawn; the moved player shows up in the
             // target team when it is selected next.
             InitListViewGamer(CurrCommands);
+            toolStripComboBox_changeCommandGamer.SelectedIndex = -1;
         }
 
         private void labelExit_Click(object sender, EventArgs e)
