@@ -323,8 +323,8 @@ namespace RenveRio
             if (listViewManager.SelectedItems.Count == 0)
                 return;
             panelPIn.Width = 0;
-            EnabledMenu(false);
             ClearConf();
+            EnabledMenu(false);
             Application.DoEvents();
             int res = 0;
             Classes.OptionDeviceInfo DevVAR2;
@@ -426,10 +426,44 @@ namespace RenveRio
                     try
                     {
                         numericUpDown_timer_explosion_m.Value = (int)CurrDevice.ParametersDevice["timer-explosion-1"];
+                        numericUpDown_timer_explosion_m.BackColor = System.Drawing.Color.White;
+                    }
+                    catch (Exception)
+                    {
+                        numericUpDown_timer_explosion_m.BackColor = System.Drawing.Color.Red;
+                    }
+                    try
+                    {
                         numericUpDown_timer_explosion_s.Value = (int)CurrDevice.ParametersDevice["timer-explosion-2"];
+                        numericUpDown_timer_explosion_s.BackColor = System.Drawing.Color.White;
+                    }
+                    catch (Exception)
+                    {
+                        numericUpDown_timer_explosion_s.BackColor = System.Drawing.Color.Red;
+                    }
+                    try
+                    {
                         numericUpDown_time_installation.Value = (int)CurrDevice.ParametersDevice["time-installation"];
+                        numericUpDown_time_installation.BackColor = System.Drawing.Color.White;
+                    }
+                    catch (Exception)
+                    {
+                        numericUpDown_time_installation.BackColor = System.Drawing.Color.Red;
+                    }
+                    try
+                    {
                         numericUpDown_demining.Value = (int)CurrDevice.ParametersDevice["demining"];
+                        numericUpDown_demining.BackColor = System.Drawing.Color.White;
+                    }
+                    catch (Exception)
+                    {
+                        numericUpDown_demining.BackColor = System.Drawing.Color.Red;
+                    }
+                    try
+                    {
+                        numericUpDown_siren.BackColor = System.Drawing.Color.Red;
                         numericUpDown_siren.Value = (int)CurrDevice.ParametersDevice["siren"];
+                        numericUpDown_siren.BackColor = System.Drawing.Color.White;
                         String str111 = ""; String str112 = "";
                         if (LangConf.trueload == 1)
                         {
@@ -615,10 +649,10 @@ namespace RenveRio
                             aptb5 = aptb5.Insert(0, "0");
 
                         int tampapt5 = Convert.ToInt32("0000000" + aptb5[0].ToString(), 2);
-                        this.comboBox_apt5.SelectedIndex = tampapt5;
+                        this.comboBox_apt5.SelectedIndex = tampapt5 < comboBox_apt5.Items.Count ? tampapt5 : 0;
 
                         int tampapt6 = Convert.ToInt32("00000" + aptb5[1].ToString() + aptb5[2].ToString() + aptb5[3].ToString(), 2);
-                        this.comboBox_apt6.SelectedIndex = tampapt6;
+                        this.comboBox_apt6.SelectedIndex = tampapt6 < comboBox_apt6.Items.Count ? tampapt6 : 0;
 
                         int tampapt8 = Convert.ToInt32("0000000" + aptb5[4].ToString(), 2);
                         int tampapt9 = Convert.ToInt32("0000000" + aptb5[5].ToString(), 2);
@@ -677,7 +711,7 @@ namespace RenveRio
                         else 
                             this.comboBox_regimapt.SelectedIndex = 0;
                         Int32 tampapt19 = Convert.ToInt32("0000000" + aptb7[7].ToString(), 2);
-                        this.comboBox_types_apt.SelectedIndex = tampapt19;
+                        this.comboBox_types_apt.SelectedIndex = tampapt19 < comboBox_types_apt.Items.Count ? tampapt19 : 0;
 
                         int tampapt24 = Convert.ToInt32(CurrDevice.ParametersDevice["apt_b5-2"]);
                         numericUpDown_apt_medlife.Value = tampapt24;
@@ -689,13 +723,13 @@ namespace RenveRio
                             aptb9 = aptb9.Insert(0, "0");
 
                         int tampapt30 = Convert.ToInt32("00000" + aptb9[0].ToString() + aptb9[1].ToString() + aptb9[2].ToString(), 2);
-                        this.comboBox_intervalapt.SelectedIndex = tampapt30;
+                        this.comboBox_intervalapt.SelectedIndex = tampapt30 < comboBox_intervalapt.Items.Count ? tampapt30 : 0;
 
                         int tampapt31 = Convert.ToInt32("00000" + aptb9[3].ToString() + aptb9[4].ToString() + aptb9[5].ToString(), 2);
-                        this.comboBox_val_apt.SelectedIndex = tampapt31;
+                        this.comboBox_val_apt.SelectedIndex = tampapt31 < comboBox_val_apt.Items.Count ? tampapt31 : 0;
 
                         int tampapt32 = Convert.ToInt32("000000" + aptb9[6].ToString() + aptb9[7].ToString(), 2);
-                        this.comboBox_teamapt.SelectedIndex = tampapt32;
+                        this.comboBox_teamapt.SelectedIndex = tampapt32 < comboBox_teamapt.Items.Count ? tampapt32 : 0;
 
                     }
                     catch (Exception)
@@ -938,6 +972,12 @@ namespace RenveRio
         }
         private void timerClose_Tick(object sender, EventArgs e)
         {
+            System.Windows.Forms.Timer timerSender = sender as System.Windows.Forms.Timer;
+            if (timerSender != null)
+            {
+                timerSender.Stop();
+                timerSender.Dispose();
+            }
             try
             {
                 if (is_exit == 2)
