@@ -251,7 +251,7 @@ namespace RenveRio
                             break;
                         Thread.Sleep(10);
                     }
-                    int find_flag = 0;
+                    int find_flag = (result_send_command == 1) ? 0 : (-1);
                     for (int k = 0; k < ListOptionDevices.Count; k++)
                     {
                         if ((ListOptionDevices[k] as OptionDeviceInfo).Serial == CurrDevice.Serial)
@@ -330,7 +330,7 @@ namespace RenveRio
                 if (find_flag == 0)
                     find_all++;
             }
-            if (find_all < MasDevices.Length)
+            if (find_all < MasDevices.Length || kol_proh != 1)
                 kol_proh = -1;
             else
                 kol_proh = 1;
