@@ -116,6 +116,10 @@ namespace RenveRio
 					{
 						sendOk++;
 					}
+					else
+					{
+						OldInfoDevice.Id = NewInfoDevice.Id;
+					}
 					for(int s = 0; s <= sendSum; s++)
 					{
 						this.panelPIn.Width++;
