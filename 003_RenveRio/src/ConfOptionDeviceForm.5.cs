@@ -335,12 +335,12 @@ namespace RenveRio
             // Names are stored under the key TypeDevice + "-" + Id; for example, type 2 with Id 15
             // gives "2-15". The dialog opens pre-filled with the stored name, or empty when none
             // exists.
+            RenameForm Rename_fr = null;
             try
             {
                 if (this.listViewManager.SelectedItems.Count == 0)
                     return;
                 OptionDeviceInfo CurrDevice = this.listViewManager.SelectedItems[0].Tag as OptionDeviceInfo;
-                RenameForm Rename_fr;
 
                 if (this.MasODN.ContainsKey((CurrDevice.TypeDevice) + "-" + CurrDevice.Id.ToString()))
                 {
@@ -426,7 +426,7 @@ namespace RenveRio
                         // After a Yes, entries holding the name are removed so it ends up under
                         // this device's key only. The indexer then adds the key or replaces its
                         // value.
-                        for (int i = 0; i < this.MasODN.Count; i++)
+                        for (int i = this.MasODN.Count - 1; i >= 0; i--)
                         {
                             if (this.MasODN.GetByIndex(i).ToString() == Rename_fr.textBox_name.Text)
                             {
@@ -474,6 +474,11 @@ namespace RenveRio
                 // Any failure, including a failed file write, shows this fixed message. MasODN may
                 // already have been changed in memory by then.
                 MessageBox.Show("Не получилось переименовать доп.устройство", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                if (Rename_fr != null)
+                    Rename_fr.Dispose();
             }
         }
         #endregion
