@@ -677,7 +677,10 @@ namespace RenveRio
                                             // marks a group error, and the partner gets no further
                                             // attempt in this run.
                                             System.Threading.Thread.Sleep(150);
-                                            ws = MyTranslator.SetDeviceConfg(devGr, devNew2, panelPIn, labelInfo);
+                                            lock (MyTranslator)
+                                            {
+                                                ws = MyTranslator.SetDeviceConfg(devGr, devNew2, panelPIn, labelInfo);
+                                            }
                                             if (ws == 0)        //0 - Припятствий нет, 1-есть припятсвия
                                             {
                                                 devGr = devNew2;
@@ -787,13 +790,13 @@ namespace RenveRio
                                     // ListNames is looked up by serial to find a display name;
                                     // without one, the serial is shown instead.
                                     MyGunConf = ListNames[devSource.Serial] as GunConf;
+                                    if (DopInfo != "")
+                                        DopInfo = DopInfo + ", ";
+
                                     if (MyGunConf != null)
                                         DopInfo = DopInfo + MyGunConf.name + " (id=" + devSource.Id + ")";
                                     else
                                         DopInfo = DopInfo + devSource.Serial.ToString() + " (id=" + devSource.Id + ")";
-
-                                    if (i < (listViewManager.CheckedItems.Count - 1))
-                                        DopInfo = DopInfo + ", ";
                                     
                                 }
                                 else
