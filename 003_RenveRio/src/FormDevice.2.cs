@@ -19,8 +19,8 @@ namespace RenveRio {
                     return;
                 }
                 this.panelPIn.Width = 0;
-                this.EnabledMenu(false);
                 this.ClearConf();
+                this.EnabledMenu(false);
                 Application.DoEvents();
                 DeviceInfo tag = this.listViewManager.SelectedItems[0].Tag as DeviceInfo;
                 int num = 0;
@@ -50,14 +50,15 @@ namespace RenveRio {
             catch (Exception) {
                 LangReplace replace = new LangReplace(this.LangConf);
                 MessageBox.Show(replace.replace("Ошибка К-8"), replace.replace("Ошибка"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                this.EnabledMenu(true);
             }
         }
 
         private void GroupRefreshSettings() {
             try {
                 this.panelPIn.Width = 0;
-                this.EnabledMenu(false);
                 this.ClearConf();
+                this.EnabledMenu(false);
                 for (int i = 0; i < this.listViewManager.CheckedItems.Count; i++) {
                     this.panelPIn.Width = 0;
                     Application.DoEvents();
@@ -81,6 +82,7 @@ namespace RenveRio {
             catch (Exception) {
                 LangReplace replace = new LangReplace(this.LangConf);
                 MessageBox.Show(replace.replace("Ошибка К-9"), replace.replace("Ошибка"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                this.EnabledMenu(true);
             }
         }
 
@@ -154,17 +156,27 @@ namespace RenveRio {
                         DeviceInfo serialbuffer = new DeviceInfo();
                         DeviceInfo tag = this.listViewManager.SelectedItems[0].Tag as DeviceInfo;
                         if ((tag.Version_firmware > 40) && (this.MyTranslator.GenerationBase > 6)) {
+                            bool flagUnselected = false;
                             if (this.comboBox_slips.SelectedIndex == -1) {
                                 this.comboBox_slips.BackColor = Color.Red;
+                                flagUnselected = true;
                             }
                             if (this.comboBox_TypeBattaryS.SelectedIndex == -1) {
                                 this.comboBox_TypeBattaryS.BackColor = Color.Red;
+                                flagUnselected = true;
                             }
                             if (this.comboBox_TypeTransportStat.Enabled && (this.comboBox_TypeTransportStat.SelectedIndex == -1)) {
                                 this.comboBox_TypeTransportStat.BackColor = Color.Red;
+                                flagUnselected = true;
                             }
                             if ((tag.Povjazka != null) && (this.comboBox_TimerControlP.SelectedIndex == -1)) {
                                 this.comboBox_TimerControlP.BackColor = Color.Red;
+                                flagUnselected = true;
+                            }
+                            if (flagUnselected) {
+                                this.labelInfo.Text = "";
+                                this.EnabledMenu(true);
+                                return;
                             }
                         }
                         if (tag.Id.ToString() != this.textBoxID.Text) {
@@ -586,6 +598,7 @@ namespace RenveRio {
                         }
                         else {
                             this.ClearConf();
+                            this.EnabledMenu(true);
                             this.buttonRefresh_Click(null, e);
                             num2 = -1;
                         }
@@ -615,6 +628,7 @@ namespace RenveRio {
             catch (Exception) {
                 LangReplace replace = new LangReplace(this.LangConf);
                 MessageBox.Show(replace.replace("Ошибка К-10"), replace.replace("Ошибка"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                this.EnabledMenu(true);
             }
         }
     }
