@@ -608,7 +608,7 @@ namespace RenveRio
                 // индикация ворона
                 if (ElementsActiveInGroupChange.ContainsKey("comboBox_ravenindication"))
                 {
-                    if (NewDevice.Version != 115)
+                    if (NewDevice.Version != 113)
                         NewDevice.RavenIndication = comboBox_ravenindication.SelectedIndex;
                     else
                         NewDevice.RavenIndication = 1;
@@ -816,7 +816,7 @@ namespace RenveRio
             }
             catch (Exception e)
             {
-                return NewDevice;
+                return null;
             }
 
             return NewDevice;
@@ -896,6 +896,7 @@ namespace RenveRio
                 NewDevice.is_TimeShockHitInTheGun = CurrDevice.is_TimeShockHitInTheGun;
                 NewDevice.RavenIndication = CurrDevice.RavenIndication;
                 NewDevice.HandSensor = CurrDevice.HandSensor;
+                NewDevice.FullCycleOfRecharging = CurrDevice.FullCycleOfRecharging;
             }
             catch (Exception e)
             {
