@@ -240,7 +240,7 @@ namespace RenveRio
 
 
                 int er = 0;
-                if (NewDevices.Count > 0)
+                if (NewDevices.Count > 0 || status < 0)
                 {
                     for (int i = 0; i < NewDevices.Count; i++)
                     {
@@ -248,7 +248,7 @@ namespace RenveRio
                         if (curDevice.TypeDevice == 1)
                         {
 
-                            Classes.DeviceInfo devDef = GetNewDeviceForGroupUpNew(curDevice);
+                            Classes.DeviceInfo devDef = GetDeviceForRestoreDefault(curDevice);
                             if (devDef == null)
                             {
                                 status = -1;
@@ -263,10 +263,10 @@ namespace RenveRio
                                 if (oprosStatus < 0)
                                 {
                                     er++;
+                                    if (ErDevice != "") { ErDevice = ErDevice + ", "; }
                                     t = this.ListNames[curDevice.Serial] as Classes.GunConf;
                                     if (t != null) { ErDevice = ErDevice + t.name + " (id=" + curDevice.Id + ")"; }
                                     else { ErDevice = ErDevice + curDevice.Serial + " (id=" + curDevice.Id + ")"; }
-                                    if (i < listViewManager.CheckedItems.Count - 1) { ErDevice = ErDevice + ", "; }
                                 }
                                 else
                                 {
@@ -324,7 +324,7 @@ namespace RenveRio
                     Classes.DeviceInfo curDevice = listViewManager.CheckedItems[i].Tag as Classes.DeviceInfo;
                     if (curDevice.TypeDevice == 1)
                     {
-                        Classes.DeviceInfo devDef = GetNewDeviceForGroupUpNew(curDevice);
+                        Classes.DeviceInfo devDef = GetDeviceForRestoreDefault(curDevice);
                         if (devDef == null)
                         {
                             er++;
@@ -361,7 +361,7 @@ namespace RenveRio
 
                     if (System.Windows.Forms.MessageBox.Show(sbo + " Повторить групповую запись?", "Ошибка", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                     {
-                        GroupWriteSettings();
+                        RestoreDefaultGroup();
                     }
                     else
                     {
@@ -524,6 +524,7 @@ namespace RenveRio
             catch (Exception)
             {
                 Classes.LangReplace repLang = new Classes.LangReplace(LangConf);
+                EnabledMenu(true);
                 System.Windows.Forms.MessageBox.Show(repLang.replace("Ошибка К-33"), repLang.replace("Ошибка"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
