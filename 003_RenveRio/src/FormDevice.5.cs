@@ -10,7 +10,7 @@ namespace RenveRio {
 	public partial class FormDevice: Form {
 		void ToolStripMenuItem_LoadTemplate_Click(object sender, EventArgs e) {
 			try {
-				OpenFileDialog dialogOpenFile = new OpenFileDialog();
+				using (OpenFileDialog dialogOpenFile = new OpenFileDialog()) {
 				if (LangConf.trueload == 1) {
 					dialogOpenFile.Title = LangConf.LanguageBase["load_the_template"] as String;
 				} else {
@@ -426,6 +426,7 @@ namespace RenveRio {
 						}
 						System.Windows.Forms.MessageBox.Show(tes1, ete1);
 					}
+				}
 				}
 			} catch (Exception) {
 				Classes.LangReplace langReplace = new Classes.LangReplace(LangConf);
