@@ -35,6 +35,10 @@ namespace RenveRio
 						Config.Add(key, textBoxVersion.Text);
 					}
 				}
+				else
+				{
+					Config.Add(key, textBoxVersion.Text);
+				}
 
 				key = "CountHolder";
 				if (is_group_setting_change == 1)
@@ -1036,6 +1040,7 @@ namespace RenveRio
 			{
 				var lang = new LangReplace(LangConf);
 
+				EnabledMenu(true);
 				MessageBox.Show(lang.replace("Ошибка К-35"), lang.replace("Ошибка"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
