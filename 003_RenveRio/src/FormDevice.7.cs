@@ -285,7 +285,7 @@ namespace RenveRio
                                 }
                                 System.Threading.Thread.Sleep(10);
                             }
-                            int kk = 0;
+                            int kk = (n == 1) ? 0 : -1;
                             for (int k = 0; k < devices.Count; k++)
                             {
                                 if ((devices[k] as DeviceInfo).Serial == CurrDevice.Serial)
@@ -337,7 +337,7 @@ namespace RenveRio
                                 }
                                 System.Threading.Thread.Sleep(10);
                             }
-                            int kk = 0;
+                            int kk = (n == 1) ? 0 : -1;
                             for (int k = 0; k < devices.Count; k++)
                             {
                                 if ((devices[k] as DeviceInfo).Serial == CurrDevice.Serial)
@@ -368,6 +368,7 @@ namespace RenveRio
                             }
                         }
                     }
+                    int n_weapon = n;
                     for (int i = 0; i < n_try; i++)
                     {
                         n = MyTranslator.Opros_to(CommandInfo.SetFrequencyBands, 0, 0, CurrDevice.Povjazka.Serial, temp_FrequencyBand, 0);
@@ -385,7 +386,7 @@ namespace RenveRio
                                 }
                                 System.Threading.Thread.Sleep(10);
                             }
-                            int kk = 0;
+                            int kk = (n == 1) ? 0 : -1;
                             for (int k = 0; k < devices.Count; k++)
                             {
                                 if ((devices[k] as DeviceInfo).Serial == CurrDevice.Povjazka.Serial)
@@ -415,6 +416,10 @@ namespace RenveRio
                                 break;
                             }
                         }
+                    }
+                    if (n_weapon < 0)
+                    {
+                        n = n_weapon;
                     }
                 }
 
@@ -566,7 +571,7 @@ namespace RenveRio
                     }
                 }
 
-                if (n2 < MasDevices.Length)
+                if (n2 < MasDevices.Length || n != 1)
                 {
                     n = -1;
                 }
