@@ -632,7 +632,7 @@ namespace RenveRio
                 }
                 else
                 {
-                    if (idba > 0)
+                    if (idba >= 0)
                     {
                         try
                         {
@@ -660,6 +660,9 @@ namespace RenveRio
                 Classes.LangReplace lngr = new Classes.LangReplace(LangConf);
                 MessageBox.Show(lngr.replace("Ошибка в процессе изменения ID радиобазы"),
                               lngr.replace("Ошибка"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                labelInfo.Text = "";
+                menuStrip_Conf.Enabled = true;
+                EnabledMenu(true);
             }
         }
         private void numericUpDown_CountBullets_Click(object sender, EventArgs e)
