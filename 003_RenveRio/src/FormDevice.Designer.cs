@@ -121,7 +121,7 @@ namespace RenveRio
                     Application.DoEvents();
                 }
                 int error_count = 0;
-                if (errors.Count > 0)
+                if (errors.Count > 0 || sync_errors < 0)
                 {
                     for (int i = 0; i < errors.Count; i++)
                     {
@@ -139,10 +139,10 @@ namespace RenveRio
                                 if (MyTranslator.SetDeviceConfg(DevAddToData, DevNew, panelPIn, labelInfo) < 0)
                                 {
                                     error_count++;
+                                    if (error_list.Length > 0) error_list += ", ";
                                     gunconfx = ListNames[DevAddToData.Serial] as Classes.GunConf;
                                     if (gunconfx != null) error_list += gunconfx.name + " (id=" + DevAddToData.Id + ")";
                                     else error_list += DevAddToData.Serial.ToString() + " (id=" + DevAddToData.Id + ")";
-                                    if (i < listViewManager.CheckedItems.Count - 1) error_list += ", ";
                                 }
                                 else
                                 {
@@ -367,7 +367,7 @@ namespace RenveRio
                     Application.DoEvents();
                 }
                 int error_count = 0;
-                if (errors.Count > 0)
+                if (errors.Count > 0 || sync_errors < 0)
                 {
                     for (int i = 0; i < errors.Count; i++)
                     {
@@ -385,10 +385,10 @@ namespace RenveRio
                                 if (MyTranslator.SetDeviceConfg(DevAddToData, DevNew, panelPIn, labelInfo) < 0)
                                 {
                                     error_count++;
+                                    if (error_list.Length > 0) error_list += ", ";
                                     gunconfx = ListNames[DevAddToData.Serial] as Classes.GunConf;
                                     if (gunconfx != null) error_list += gunconfx.name + " (id=" + DevAddToData.Id + ")";
                                     else error_list += DevAddToData.Serial.ToString() + " (id=" + DevAddToData.Id + ")";
-                                    if (i < listViewManager.CheckedItems.Count - 1) error_list += ", ";
                                 }
                                 else
                                 {
@@ -485,7 +485,7 @@ namespace RenveRio
                     Classes.LangReplace ln = new Classes.LangReplace(LangConf);
                     if (MessageBox.Show(tx + " " + ln.replace("Повторить групповую запись?"), ln.replace("Ошибка"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        GroupWriteSettings();
+                        GroupWriteSettingsNew();
                     }
                     else
                     {
