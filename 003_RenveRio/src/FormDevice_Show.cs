@@ -6,6 +6,8 @@ namespace RenveRio
 {
     public partial class FormDevice : Form
     {
+        private ToolTip toolTip_TimerControlP = new ToolTip();
+
         public void ShowConf(Classes.DeviceInfo CurrDevice)
         {
             try
@@ -24,7 +26,12 @@ namespace RenveRio
                     }
 
                     string Filename = Application.StartupPath + "/img/" + GunConf_temp.id + ".jpg";
+                    System.Drawing.Image oldImage = pictureBoxGun.Image;
                     pictureBoxGun.Image = System.Drawing.Image.FromFile(Filename);
+                    if (oldImage != null)
+                    {
+                        oldImage.Dispose();
+                    }
                 }
                 else
                 {
@@ -36,7 +43,12 @@ namespace RenveRio
                     {
                         labelTypeDev.Text = "Тип оружия: неопределено";
                     }
+                    System.Drawing.Image oldImage = pictureBoxGun.Image;
                     pictureBoxGun.Image = null;
+                    if (oldImage != null)
+                    {
+                        oldImage.Dispose();
+                    }
                 }
 
                 Classes.GunConf name = ListNames[CurrDevice.Serial] as Classes.GunConf;
@@ -732,7 +744,7 @@ namespace RenveRio
                                 {
                                     checkBox_offvibro_p.Checked = false;
                                 }
-                                ToolTip tt = new ToolTip();
+                                ToolTip tt = toolTip_TimerControlP;
                                 tt.RemoveAll();
                                 if (CurrDevice.TimerControlP == CurrDevice.TimerControlP_P)
                                 {
@@ -928,7 +940,12 @@ namespace RenveRio
                 checkBox_ShutOffAllSounds.Checked = false;
                 progressBarBatteryP.Value = 0;
                 progressBarBatteryS.Value = 0;
+                System.Drawing.Image oldImage = pictureBoxGun.Image;
                 pictureBoxGun.Image = null;
+                if (oldImage != null)
+                {
+                    oldImage.Dispose();
+                }
                 label_CurrElement.Text = "-";
                 checkBox_theSoundOfAFlyingBullet.Checked = false;
                 checkBox_VibrationFlyingBullets.Checked = false;
