@@ -182,7 +182,7 @@ namespace Tests
     {
         public const string Club =
             "base name=LSD-RM8 band=0 id=5\n" +
-            "gun 0x100001 id=1 team=0 hitstodeath=10 fw=52 holders=50 bullets=30 battery=2 milage=120 timeauto=600 zombies=1 respawn=1\n" +
+            "gun 0x100001 id=1 team=0 hitstodeath=10 fw=52 holders=50 bullets=30 battery=2 milage=120 timeauto=600 zombies=1 respawn=1 sconf2=2\n" +
             "headband 0x700001 id=1 batteryp=3 fwp=4 timekill=6 pconf1=0x29 pconf2=0xC0 dc1=2 dc2=4 dc3=6 dc4=9\n" +
             "gun 0x100002 id=2 team=1 hitstodeath=8 fw=52 holders=60 bullets=40\n" +
             "gun 0x100003 id=3 team=0 hitstodeath=10 fw=52 holders=70 bullets=20\n" +
@@ -319,6 +319,38 @@ namespace Tests
             Assert.Empty(f.Dialogs);
             f.Click("ToolStripMenuItem_Deselect_Click");
             Assert.Equal(0, f.Get<int>("is_group_setting_change"));
+        }
+
+        [Fact]
+        public void GroupEditKeepsAGunsFullRechargeCycle()
+        {
+            f.Ui(() =>
+            {
+                foreach (ListViewItem i in f.List.Items) i.Checked = (i.Tag as DeviceInfo).Serial == 0x100001;
+                C<NumericUpDown>("numericUpDown_CountBullets").Value = 37;
+            });
+            f.Click("buttonSendToTranlator_Click");
+            Assert.Equal(37, rb.Field(0x100001, "bullets"));
+            Assert.Equal(2, rb.Field(0x100001, "sconf2") & 2);
+            Assert.Empty(f.Dialogs);
+            f.Click("ToolStripMenuItem_Deselect_Click");
+        }
+
+        [Fact]
+        public void GroupRestoreWritesTheFactorySettingsToEachCheckedGun()
+        {
+            var guns = new[] { 0x100002, 0x100003 };
+            f.Ui(() =>
+            {
+                foreach (ListViewItem i in f.List.Items) i.Checked = guns.Contains((i.Tag as DeviceInfo).Serial);
+                C<NumericUpDown>("numericUpDown_CountHolder").Value = 66;
+            });
+            f.Answers.Enqueue("No");
+            f.Click("ToolStripMenuItem_restore_the_default_Click");
+            Assert.Empty(f.Dialogs);
+            foreach (int s in guns)
+                Assert.Equal(new[] { 100, 30, 3, 0x88 }, new[] { "holders", "bullets", "hitstodeath", "confbyte" }.Select(k => rb.Field(s, k)).ToArray());
+            f.Click("ToolStripMenuItem_Deselect_Click");
         }
 
         [Fact]
