@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Classes;
@@ -34,7 +35,7 @@ namespace Tests
         [Fact]
         public void ConfigurationReadsKeysAndWritesOneByKey()
         {
-            using (new ConfIniScope("Language ru", "CountLoopGD 1", "WindowMode 0"))
+            using (new ConfIniScope("", "Language ru", "CountLoopGD 1", "WindowMode 0"))
             {
                 Configuration conf = new Configuration();
                 Assert.Equal("ru", conf.MasConfig["Language"]);
@@ -55,7 +56,7 @@ namespace Tests
         public void LanguageLoadsTheFileOfTheConfiguredLanguage()
         {
             string lng = Path.Combine(Application.StartupPath, "conf", "xx.lng");
-            File.WriteAllLines(lng, new[] { "// comment", "key1; Первая строка<br>вторая", "key2; Текст" }, Encoding.GetEncoding(1251));
+            File.WriteAllLines(lng, new[] { "// comment", "", "key1; Первая строка<br>вторая", "key2; Текст" }, Encoding.GetEncoding(1251));
             try
             {
                 using (new ConfIniScope("Language xx"))
@@ -113,9 +114,10 @@ namespace Tests
             red.MassPlayers.Add(Player(1001, 1, 0, "Иван", 3, 1));
             TeamInfo blue = new TeamInfo { Id_team = 1, TeamName = "Синие", Frags = 1, Deaths = 3 };
             blue.MassPlayers.Add(Player(1002, 2, 1, "Пётр", 1, 2));
-            blue.MassPlayers.Add(Player(1003, 3, 1, "Олег", 0, 1));
+            blue.MassPlayers.Add(Player(1003, 3, 1, "Tom & Jerry", 0, 1));
             teams.Add(red);
             teams.Add(blue);
+            teams.Add(new TeamInfo { Id_team = 2, TeamName = "Зелёные" });
 
             SortedList life = new SortedList();
             SortedList lifeOf1 = new SortedList();
@@ -137,13 +139,12 @@ namespace Tests
                 SortedList lifeBack = new SortedList();
                 new XmlGen().ParseXMLgame(path, teamsBack, eventsBack, lifeBack);
 
-                Assert.Equal(2, teamsBack.Count);
-                TeamInfo redBack = null, blueBack = null;
-                foreach (TeamInfo t in teamsBack) { if (t.Id_team == 0) redBack = t; else blueBack = t; }
+                Assert.Equal(new[] { 0, 1, 2 }, teamsBack.Cast<TeamInfo>().Select(t => t.Id_team).ToArray());
+                TeamInfo redBack = (TeamInfo)teamsBack[0], blueBack = (TeamInfo)teamsBack[1];
                 Assert.Equal("Красные", redBack.TeamName);
                 Assert.Equal(3, redBack.Frags);
                 Assert.Single(redBack.MassPlayers);
-                Assert.Equal(2, blueBack.MassPlayers.Count);
+                Assert.Equal("Tom & Jerry", ((PlayerInfo)blueBack.MassPlayers[1]).Name);
                 PlayerInfo ivan = (PlayerInfo)redBack.MassPlayers[0];
                 Assert.Equal("Иван", ivan.Name);
                 Assert.Equal(1001, ivan.Device.Serial);

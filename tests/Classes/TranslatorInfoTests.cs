@@ -32,13 +32,13 @@ namespace Tests
         [Fact]
         public void FindsBaseThenReadsAndChangesBandAndBaseId()
         {
-            using (RadioBase rb = RadioBase.Start(Com, Club, null, "--name LSD-RM7"))
+            using (RadioBase rb = RadioBase.Start(Com, Club, null, "--name LSD-RM6.5"))
             {
                 TranslatorInfo tr = new TranslatorInfo(false, 0);
                 Assert.Equal(-1, new TranslatorInfo(false, 0).InitComPort(99));
                 Assert.Equal(0, tr.InitComPort(Com));
-                Assert.Equal("LSD-RM7", tr.GetTranslator());
-                Assert.Equal(7, tr.GenerationBase);
+                Assert.Equal("LSD-RM6.5", tr.GetTranslator());
+                Assert.Equal(6.5, tr.GenerationBase);
                 Assert.Equal(2, tr.GetFrequencyBand());
 
                 // as Main.cs changes the band: set, wait 500 ms, read back
@@ -106,7 +106,7 @@ namespace Tests
                 want.TimeKill = 12; want.TimeInvulnerability = 6; want.SecureProtocol = 1;
                 want.Slips = 3; want.RegenerationLife = 5; want.TypeBattaryS = 1;
                 want.ReleasePriority = 17; want.RGBregim = 1; want.TypeBattaryP = 1;
-                want.DamageCoefficient1 = 3; want.DamageCoefficient4 = 9;
+                want.DamageCoefficient1 = 3; want.DamageCoefficient4 = 9; want.TypeTranportStat = -1;
                 Assert.Equal(0, tr.SetDeviceConfg(gun, want, null, null));
 
                 DeviceInfo again = new DeviceInfo { Serial = gun.Serial, Povjazka = new DeviceInfo { Serial = 0x700001, Id = 9 } };
