@@ -130,5 +130,66 @@ namespace Tests
                 Assert.Equal(-1, a.Frags);
             });
         }
+
+        [Fact]
+        public void KillerColumnNamesTheShownPlayerOfAPartnerDeviceOnAnotherTeam()
+        {
+            OnSta(g =>
+            {
+                var shown = Player(1, 0, group: 5);
+                var partner = Player(4, 1, group: 5, active: 0);
+                var c = Player(3, 1);
+                Teams(g, shown, partner, c);
+                var grid = (DataGridView)typeof(GameForm).GetField("dataGridView_Game", F).GetValue(g);
+                // the table fills as on a shown window: with a binding context and a window handle
+                grid.BindingContext = new BindingContext();
+                IntPtr handle = g.Handle;
+                Call(g, "AddTeamsToDataGrid");
+                Killed(c, partner);
+                Call(g, "UpdateDataGrid", c.Name, 0);
+                Assert.Equal("P1", grid.Rows.Cast<DataGridViewRow>().Single(r => r.Tag == c).Cells["Killer"].Value);
+            });
+        }
+
+        [Fact]
+        public void PointCaptureAndBombActivationScoreAlikeInEitherEventOfAPacket()
+        {
+            OnSta(g =>
+            {
+                Set(g, "currtempgame", "1");
+                Call(g, "ParseRulesAutoFrags");
+                var a = Player(1, 0); var c = Player(3, 1);
+                Teams(g, a, c);
+                Call(g, "CtPacketProc", new PacketInfo { Id_device_1 = 20, EventOrKiller_1 = 0xd3, Value_1 = 3, Hits_to_death_1 = 1, Time_sec_1 = 1,
+                    EventOrKiller_2 = 0xd3, Value_2 = 1, Hits_to_death_2 = 0, Time_sec_2 = 2 });
+                Assert.Equal(new[] { 1, 1 }, new[] { c.Frags, a.Frags });
+                Call(g, "CtPacketProc", new PacketInfo { Id_device_1 = 20, EventOrKiller_1 = 0xd5, Value_1 = 3, Hits_to_death_1 = 1, Time_sec_1 = 3,
+                    EventOrKiller_2 = 0xd5, Value_2 = 1, Hits_to_death_2 = 0, Time_sec_2 = 4 });
+                Assert.Equal(new[] { 4, 4 }, new[] { c.Frags, a.Frags });
+                Assert.Equal(new[] { 1, 1 }, new[] { c.BA_count, a.BA_count });
+            });
+        }
+
+        [Fact]
+        public void DiverseKillsBonusCountsTheKillersOwnVictimsWhenItsStatIdIsNotItsDeviceId()
+        {
+            OnSta(g =>
+            {
+                ((SortedList)typeof(GameForm).GetField("GameTemplates", F).GetValue(g))["9"] = new ArrayList { "", "", "", "", "KILLDIFF:5_2" };
+                Set(g, "currtempgame", "9");
+                Call(g, "ParseRulesAutoFrags");
+                var a = Player(1, 0); var b = Player(2, 1); var c = Player(3, 1);
+                a.id_in_stat = 11;
+                Teams(g, a, b, c);
+                var events = (List<GameEvent>)typeof(GameForm).GetField("AllEventsCalc", F).GetValue(g);
+
+                Call(g, "ProcessFragOperation", "death", b, a.Device.Id, a.Device.Id_Team);
+                Call(g, "ProcessFragOperation", "death", b, a.Device.Id, a.Device.Id_Team);
+                Assert.Equal(0, a.Frags);
+                Call(g, "ProcessFragOperation", "death", c, a.Device.Id, a.Device.Id_Team);
+                Assert.Equal(5, a.Frags);
+                Assert.Equal(new[] { 0, 0, 0, 1 }, events.Where(e => e.TypeEvent == 11).Select(e => e.is_showevent).ToArray());
+            });
+        }
     }
 }

@@ -169,6 +169,9 @@ namespace Tests
             Assert.True(W.WaitFor(g => events().Contains("Игрок 2 стал зомби")), string.Join("\n", events()));
             Assert.True(W.WaitFor(g => Column(W, "NameOrCommand").Contains("ЗОМБИ")), string.Join("|", Column(W, "NameOrCommand")));
             Assert.Equal(new[] { "ЛЮДИ", "1", "СИНИЕ", "3", "ЗОМБИ", "2" }, Column(W, "NameOrCommand"));
+            s.Base.AddEvents("event 3 217 2");
+            Assert.True(W.WaitFor(g => Column(W, "NameOrCommand").Contains("ЖЁЛТЫЕ")), string.Join("|", Column(W, "NameOrCommand")));
+            Assert.Equal(new[] { "ЛЮДИ", "1", "СИНИЕ", "ЖЁЛТЫЕ", "3", "ЗОМБИ", "2" }, Column(W, "NameOrCommand"));
         }
 
         [Fact]

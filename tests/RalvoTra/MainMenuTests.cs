@@ -218,11 +218,28 @@ namespace Tests
         }
 
         [Fact]
-        public void CommandsDatRoundTripKeepsTeamsPlayersAndCyrillicAndRejectsAPlayerBeforeAnyTeam()
+        public void TwoPlayersMovedInTurnToTheSameTeamBothMove()
+        {
+            List<string> dialogs;
+            string[] after = Run(new[] { "!Command!:Волки", "Gamer:Алексей", "Gamer:Борис", "!Command!:Медведи" }, h =>
+            {
+                SelectTeam(h, "Волки");
+                for (int i = 0; i < 2; i++)
+                    h.Do(() =>
+                    {
+                        h.Get<ListView>("listView_Gamers").Items[0].Selected = true;
+                        h.Get<ToolStripComboBox>("toolStripComboBox_changeCommandGamer").SelectedIndex = 1;
+                    });
+            }, out dialogs);
+            Assert.Equal(new[] { "!Command!:Волки", "!Command!:Медведи", "Gamer:Алексей", "Gamer:Борис" }, after);
+        }
+
+        [Fact]
+        public void CommandsDatRoundTripKeepsTeamsPlayersCyrillicAndColonsAndRejectsAPlayerBeforeAnyTeam()
         {
             using (new KeptFile("conf", "commands.dat"))
             {
-                string[] dat = { "!Command!:Волки", "Gamer:Алексей", "Gamer:Ёж", "!Command!:-no team (no-commands)-", "Gamer:Вера" };
+                string[] dat = { "!Command!:Волки: север", "Gamer:Алексей", "Gamer:Ёж:2", "!Command!:-no team (no-commands)-", "Gamer:Вера" };
                 File.WriteAllLines(DatPath, dat, Cp1251);
                 ManagerPlayers mp = null;
                 var t = new Thread(() =>
@@ -235,7 +252,7 @@ namespace Tests
                 t.Start();
                 t.Join();
                 // the bucket comes back under the label of the current language (ru)
-                Assert.Equal(new[] { "!Command!:Волки", "Gamer:Алексей", "Gamer:Ёж", "!Command!:-без команды (no-commands)-", "Gamer:Вера" },
+                Assert.Equal(new[] { "!Command!:Волки: север", "Gamer:Алексей", "Gamer:Ёж:2", "!Command!:-без команды (no-commands)-", "Gamer:Вера" },
                     File.ReadAllLines(DatPath, Cp1251));
 
                 File.WriteAllLines(DatPath, new[] { "Gamer:Вера", "!Command!:Волки" }, Cp1251);
@@ -359,12 +376,16 @@ namespace Tests
         {
             using (new KeptFile("conf", "swti", "updinfo.bin"))
             {
-                File.Delete(Path.Combine(Application.StartupPath, "conf", "swti", "updinfo.bin"));
                 int requests;
-                object main = Check("2.80", 8795, out requests);
-                Assert.Equal(1, requests);
-                Assert.Equal(1, Shown(main));
-                Assert.Equal("2.80", typeof(Main).GetField("newversion_title", F).GetValue(main));
+                object main = null;
+                foreach (string version in new[] { "3.0", "2.80" })
+                {
+                    File.Delete(Path.Combine(Application.StartupPath, "conf", "swti", "updinfo.bin"));
+                    main = Check(version, 8795, out requests);
+                    Assert.Equal(1, requests);
+                    Assert.Equal(1, Shown(main));
+                    Assert.Equal(version, typeof(Main).GetField("newversion_title", F).GetValue(main));
+                }
                 Assert.StartsWith("http://", (string)typeof(Main).GetField("newversion_link", F).GetValue(main));
 
                 // updinfo.bin now holds the time of this check: no request within three days
