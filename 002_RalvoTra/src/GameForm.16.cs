@@ -47,14 +47,16 @@ namespace RalvoTra
                             {
                                 srcbitmap = new Bitmap(fs);
                             }
-                            img4 = Image.FromHbitmap(srcbitmap.GetHbitmap());
+                            img4 = new Bitmap(srcbitmap);
+                            srcbitmap.Dispose();
                             break;
                         case 1:
                             using (FileStream fs2 = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame2.jpg"))
                             {
                                 srcbitmap = new Bitmap(fs2);
                             }
-                            img4 = Image.FromHbitmap(srcbitmap.GetHbitmap());
+                            img4 = new Bitmap(srcbitmap);
+                            srcbitmap.Dispose();
                             break;
                         case 2:
                             using (FileStream fs22 = File.OpenRead(Application.StartupPath + "\\Games\\Results\\currgame3-0.jpg"))
