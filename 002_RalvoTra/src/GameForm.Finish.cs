@@ -320,13 +320,16 @@ namespace RalvoTra
         /// </summary>
         private void ShowFGImage(string path)
         {
+            Image old_img = pictureBox_fgimg.Image;
             pictureBox_fgimg.Image = null;
+            if (old_img != null)
+                old_img.Dispose();
             if (!File.Exists(path))
                 return;
             Bitmap bmp;
             using (FileStream stream = File.OpenRead(path))
                 bmp = new Bitmap(stream);
-            pictureBox_fgimg.Image = ScaleImage(bmp, pictureBox_fgimg.Width, pictureBox_fgimg.Height);
+            SetFGImage(bmp);
         }
 
         /// <summary>
