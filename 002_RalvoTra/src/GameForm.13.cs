@@ -519,6 +519,7 @@ namespace RalvoTra
 				{									
 					dataSetEvents.Tables[0].BeginInit();
 					dataSetEvents.Tables[0].Rows.Clear();
+					dataSetEvents.Tables[0].EndInit();
 				}));
 			}
 			catch(Exception)
