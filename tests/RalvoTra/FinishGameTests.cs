@@ -173,9 +173,14 @@ namespace Tests
                 Assert.Equal(1, Get(g, "is_finish_game_panel_show"));
                 var pic = (PictureBox)Get(g, "pictureBox_fgimg");
                 Assert.NotNull(pic.Image);
+                var shown = pic.Image;
+                Call(g, "PanelWinSizeTransform");
+                Assert.Throws<ArgumentException>(() => shown.Width);
+                shown = pic.Image;
                 for (int i = 0; i < 4; i++)
                     Call(g, "label_rightFGimage_Click", g, EventArgs.Empty);
                 Assert.Equal(3, Convert.ToInt32(pic.Tag));
+                Assert.Throws<ArgumentException>(() => shown.Width);
 
                 g.FinishNGS();
                 Assert.Equal(0, Get(g, "is_finish_game_panel_show"));

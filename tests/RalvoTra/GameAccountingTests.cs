@@ -106,6 +106,73 @@ namespace Tests
         }
 
         [Fact]
+        public void FirstKillOfAGameShowingSecondaryWeaponsIsLogged()
+        {
+            OnSta(g =>
+            {
+                Set(g, "is_DisplayTheSecondaryWeapon", true);
+                var a = Player(1, 0); var c = Player(3, 1);
+                Teams(g, a, c);
+                Killed(c, a);
+                Call(g, "CalculateHitGamers", c, 1, 1, new GameEvent());
+                Assert.Single((ArrayList)typeof(GameForm).GetField("Log", F).GetValue(g));
+            });
+        }
+
+        [Fact]
+        public void PointCapturedByHitsInThePacketsSecondEventScores()
+        {
+            OnSta(g =>
+            {
+                Set(g, "currtempgame", "1");
+                Call(g, "ParseRulesAutoFrags");
+                var a = Player(1, 0);
+                Teams(g, a);
+                Call(g, "CtPacketProc", new PacketInfo { Id_device_1 = 20, EventOrKiller_2 = 0xda, Value_2 = 1, Time_sec_2 = 2 });
+                Assert.Equal(1, a.Frags);
+            });
+        }
+
+        /// <summary>The players' rows of the game table, filled as the game window fills it.</summary>
+        static DataGridViewRow[] Rows(GameForm g, params PlayerInfo[] players)
+        {
+            Teams(g, players);
+            var grid = (DataGridView)typeof(GameForm).GetField("dataGridView_Game", F).GetValue(g);
+            grid.BindingContext = new BindingContext();
+            var handle = g.Handle;
+            Call(g, "AddTeamsToDataGrid");
+            return grid.Rows.Cast<DataGridViewRow>().Where(r => r.Tag is PlayerInfo).ToArray();
+        }
+
+        [Fact]
+        public void GlobalPlayersShareOneBoldNameFont()
+        {
+            OnSta(g =>
+            {
+                var a = Player(1, 0); var b = Player(2, 0);
+                a.global_id = b.global_id = 7;
+                var rows = Rows(g, a, b);
+                Assert.NotNull(rows[0].Cells[0].Style.Font);
+                Assert.Same(rows[0].Cells[0].Style.Font, rows[1].Cells[0].Style.Font);
+            });
+        }
+
+        [Fact]
+        public void BlinkingThatFailsRestoresTheRowColour()
+        {
+            OnSta(g =>
+            {
+                var row = Rows(g, Player(1, 0), Player(2, 0))[1];
+                var blink = new SortedList();
+                blink.Add(row.Index, new Blinking { IndexRow = row.Index, CountPastBlink = 1, ColorBase = new[] { 1, 2, 3 } });
+                blink.Add(99, new Blinking { IndexRow = 99 });
+                Set(g, "MasBlinking", blink);
+                Call(g, "ProcessingBlinking");
+                Assert.Equal(System.Drawing.Color.FromArgb(1, 2, 3).ToArgb(), row.DefaultCellStyle.BackColor.ToArgb());
+            });
+        }
+
+        [Fact]
         public void PointsTemplateTakesAPointForATeammateAndGivesOneForACapturedPoint()
         {
             OnSta(g =>

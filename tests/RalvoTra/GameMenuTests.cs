@@ -406,6 +406,17 @@ namespace Tests
             Assert.True(W.WaitFor(g => GameMenu.Field<Button>(g, "buttonGetStats").Enabled, 20000));
             Assert.True(W.Invoke(g => GameMenu.Field<TranslatorInfo>(g, "MyTranslator").ComPort.IsOpen));
         }
+
+        [Fact]
+        public void OptionalDevicesWindowFromTheNewStylePageKeepsTheMenuOffUntilItCloses()
+        {
+            W.Call("OpenDopConfNI");
+            var f = GameMenu.WaitForm<RenveRio.ConfOptionDeviceForm>(W);
+            Assert.False(W.Invoke(g => GameMenu.Field<Button>(g, "buttonGetStats").Enabled));
+            W.Invoke(g => f.Close());
+            Assert.True(W.WaitFor(g => GameMenu.Field<Button>(g, "buttonGetStats").Enabled, 20000));
+            Assert.True(W.Invoke(g => GameMenu.Field<TranslatorInfo>(g, "MyTranslator").ComPort.IsOpen));
+        }
     }
 }
 

@@ -250,6 +250,7 @@ namespace Tests
             W.Answer = DialogResult.Yes;
             W.Click("buttonClearStats");
             Assert.True(W.WaitFor(g => Cell(W, "1", "Frags") == "0" && Cell(W, "3", "Death") == "0"), Cell(W, "1", "Frags"));
+            Assert.True(W.Invoke(g => ((System.ComponentModel.ISupportInitializeNotification)W.Get<System.Data.DataSet>("dataSetEvents").Tables[0]).IsInitialized));
             var frames = s.Base.Received().Skip(before).ToArray();
             foreach (var f in new[] { "19 01 01 19", "19 02 02 19", "19 03 03 19" }) Assert.Contains(f, frames);
             // stopping the game aborts its polling thread, which logs the abort (as it always did)

@@ -298,6 +298,15 @@ namespace Tests
                     Assert.Contains(" - выполнено", page);
                     Assert.Equal("", File.ReadAllText(Path.Combine(htdocs, "command.data")));
                     Assert.Contains("\"name\":\"1\"", File.ReadAllText(Path.Combine(htdocs, "players.data")));
+                    // a command the program cannot carry out is answered as not done
+                    wc.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                    wc.UploadString("http://" + listen + "/admin.php", "password=admin&idcommand=5&values=x");
+                    Assert.True(Until(() =>
+                    {
+                        wc.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                        page = wc.UploadString("http://" + listen + "/admin.php", "password=admin");
+                        return page.Contains(" - не выполнено");
+                    }), page);
                     StopGame(w);
                 }
                 // closing the window stops the server
