@@ -6,7 +6,7 @@ set -e
 cd "$(dirname "$0")"
 here=$PWD
 chmod +x apache_start.bat apache_stop.bat
-for out in ../../tests/bin/Debug ../../002_RalvoTra/bin/Debug "$@"; do
+for out in ../../tests/bin/Debug ../../RalvoTra/bin/Debug "$@"; do
   mkdir -p "$out/xampp/htdocs"
   ln -sf "$here/apache_start.bat" "$out/xampp/apache_start.bat"
   ln -sf "$here/apache_stop.bat" "$out/xampp/apache_stop.bat"
