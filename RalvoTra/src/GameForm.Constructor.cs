@@ -149,7 +149,7 @@ namespace RalvoTra
         System.Collections.SortedList MasLifePlayers = new System.Collections.SortedList();
         Classes.Configuration config_g = new Classes.Configuration();
 
-        System.Collections.Generic.List<int> MTVTF = new System.Collections.Generic.List<int>();
+        System.Collections.Generic.List<int> MasStatsPassMs = new System.Collections.Generic.List<int>();
         System.Windows.Forms.FormWindowState prev_fws = FormWindowState.Maximized;
         int fsv = 1;
 

@@ -63,7 +63,7 @@ namespace RalvoTra
                     // The loop below reads each item as PacketInfo.
                     ArrayList packets = new ArrayList();
                     // Start time of the pass. At the end it is subtracted from the end time, and
-                    // the difference in milliseconds goes into MTVTF.
+                    // the difference in milliseconds goes into MasStatsPassMs.
                     DateTime startTime = DateTime.Now;
                     string logLine = "";
                     // nnullmp is a one-shot request to drop buffered packets. The AllMassPackets
@@ -2320,7 +2320,7 @@ namespace RalvoTra
                     DateTime endTime = DateTime.Now;
                     // The recorded time covers polling, the 25 ms confirmation pauses and packet
                     // processing, but not the 150 ms sleep that follows.
-                    MTVTF.Add((int)(endTime - startTime).TotalMilliseconds);
+                    MasStatsPassMs.Add((int)(endTime - startTime).TotalMilliseconds);
                 }
                 catch (Exception ex)
                 {
