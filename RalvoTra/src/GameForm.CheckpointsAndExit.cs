@@ -38,7 +38,7 @@ namespace RalvoTra
                         }));
                     }
                 }
-                MasTMTDT.Add(timecontr);
+                MasStatShowTimes.Add(timecontr);
                 if (!panel_gamenewstyle.Visible)
                 {
                     Thread.Sleep(150);

@@ -121,7 +121,7 @@ namespace RalvoTra
         int period_wffile_up3 = 5;
 
         System.Windows.Forms.Panel[] panels_events = new System.Windows.Forms.Panel[5];
-        System.Collections.ArrayList MasTMTDT = new System.Collections.ArrayList();
+        System.Collections.ArrayList MasStatShowTimes = new System.Collections.ArrayList();
         System.Windows.Forms.Timer TimerNewEvents = new System.Windows.Forms.Timer();
         int index_postevents = -1;
         string urlpostonlineevents = "";
