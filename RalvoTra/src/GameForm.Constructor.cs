@@ -128,7 +128,7 @@ namespace RalvoTra
         int id_team_winner_g = -1;
         int id_player_winner_g = -1;
         int is_start_and_loadform = 1;
-        Classes.InteractionWithServers IWF_g = new Classes.InteractionWithServers();
+        Classes.InteractionWithServers InteractionServers_g = new Classes.InteractionWithServers();
         System.Collections.SortedList MasODN = new System.Collections.SortedList();
         /// <summary>
         /// Массив, который используется для проигрывания звука   при появлении имени флага в массиве имени, для которых и разрешено это.
@@ -300,8 +300,8 @@ namespace RalvoTra
         {
             try
             {
-                IWF_g.ULDBP_result = -10;
-                IWF_g.UpdateLocalDBPlayers();
+                InteractionServers_g.ULDBP_result = -10;
+                InteractionServers_g.UpdateLocalDBPlayers();
             }
             catch (Exception)
             { }
@@ -331,7 +331,7 @@ namespace RalvoTra
 
                 while (true)
                 {
-                    if (IWF_g.ULDBP_result == 1)
+                    if (InteractionServers_g.ULDBP_result == 1)
                     {
                         label_serverinfo.Invoke(new Action(() => 
                         {
@@ -341,7 +341,7 @@ namespace RalvoTra
                     }
                     else
                     {
-                        if (IWF_g.ULDBP_result == -10)
+                        if (InteractionServers_g.ULDBP_result == -10)
                         {
                             label_serverinfo.Invoke(new Action(() => 
                             {
@@ -351,7 +351,7 @@ namespace RalvoTra
                         }
                         else
                         {
-                            if (IWF_g.ULDBP_result == -3)
+                            if (InteractionServers_g.ULDBP_result == -3)
                             {
                                 label_serverinfo.Invoke(new Action(() => 
                                 {
@@ -361,7 +361,7 @@ namespace RalvoTra
                             }
                             else
                             {
-                                if (IWF_g.ULDBP_result == -2)
+                                if (InteractionServers_g.ULDBP_result == -2)
                                 {
                                     label_serverinfo.Invoke(new Action(() => 
                                     {

@@ -433,7 +433,7 @@ namespace RalvoTra
                 "&resp=" + response +
                 "&tc=" + timecommand;
 
-            string response_string = IWF_g.PostQueryOnServer(p);
+            string response_string = InteractionServers_g.PostQueryOnServer(p);
 
             return res;
         }
@@ -446,7 +446,7 @@ namespace RalvoTra
                 "&idu=" + id_Game.ToString() +
                 "&state=" + state.ToString() +
                 "&tc=" + timecommand;
-            string response_string = IWF_g.PostQueryOnServer(p);
+            string response_string = InteractionServers_g.PostQueryOnServer(p);
 
             return res;
         }
@@ -459,7 +459,7 @@ namespace RalvoTra
                 "&idu=" + id_Game.ToString() +
                 "&ccd=" + ccd +
                 "&tc=" + timecommand;
-            string response_string = IWF_g.PostQueryOnServer(p);
+            string response_string = InteractionServers_g.PostQueryOnServer(p);
 
             return res;
         }
@@ -468,7 +468,7 @@ namespace RalvoTra
         private void ReadNewCommandWebServer(int id_Game)
         {
             string p = "act=2&idu=" + id_Game.ToString();
-            string response_string = IWF_g.PostQueryOnServer(p);
+            string response_string = InteractionServers_g.PostQueryOnServer(p);
             if (response_string == "")
                 return;
             ExecWebServerCommands(id_Game, response_string);

@@ -30,12 +30,12 @@ namespace RalvoTra
                     ReadNewCommandWiFi();
                     UpdateWifiData();
                 }
-                if (IWF_g.uniq_id_game > 0 && (DateTime.UtcNow - dt_last_up3).TotalSeconds >= period_wffile_up3)
+                if (InteractionServers_g.uniq_id_game > 0 && (DateTime.UtcNow - dt_last_up3).TotalSeconds >= period_wffile_up3)
                 {
                     dt_last_up3 = DateTime.UtcNow;
-                    ReadNewCommandWebServer(IWF_g.uniq_id_game);
+                    ReadNewCommandWebServer(InteractionServers_g.uniq_id_game);
                     InteractionWithServers src = new InteractionWithServers();
-                    IWF_g.PostQueryOnServer("act=1&idu=" + IWF_g.uniq_id_game.ToString()
+                    InteractionServers_g.PostQueryOnServer("act=1&idu=" + InteractionServers_g.uniq_id_game.ToString()
                         + "&players=" + src.GetPlayerInfoToJSON(this.AllEventsCalc, this.MassTeams));
                 }
             }

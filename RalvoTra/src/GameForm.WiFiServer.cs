@@ -477,27 +477,27 @@ namespace RalvoTra
       int is_start_game = 0;
       if (this.Run) { is_start_game = 1; }
       data_str = "act=0&idpo=" + id_po.ToString() + "&hash=" + GetMd5Hash(MD5.Create(), hash_pass) + "&pd=" + str8 + "&isstartgame=" + is_start_game.ToString();
-      string resp_server = this.IWF_g.PostQueryOnServer(data_str);
+      string resp_server = this.InteractionServers_g.PostQueryOnServer(data_str);
       if (resp_server == "-2")
       {
         System.Windows.Forms.MessageBox.Show("Нет связи с сервером. Проверьте интернет-соединение.");
         this.label_serverinfo.Text = "Нажмите здесь для перепроверки соединения";
-        this.IWF_g.uniq_id_game = -2;
+        this.InteractionServers_g.uniq_id_game = -2;
         return;
       }
       string[] ret = resp_server.Split('#');
       int id_po_n = Convert.ToInt32(ret[1]);
       int uniq_id_game = Convert.ToInt32(ret[2]);
-      this.IWF_g.uniq_id_game = uniq_id_game;
+      this.InteractionServers_g.uniq_id_game = uniq_id_game;
       string id_game = ret[3];
-      this.IWF_g.id_game = id_game;
+      this.InteractionServers_g.id_game = id_game;
       if (id_po == 0 && id_po_n > 0)
       {
         ipo.SetId(Application.StartupPath + "\\conf\\swti\\ipo.bin", id_po_n);
       }
       this.timer_wificommands.Enabled = true;
       this.timer_wificommands.Start();
-      this.label_serverinfo.Text = "http://stats.example/game/ " + this.IWF_g.id_game;
+      this.label_serverinfo.Text = "http://stats.example/game/ " + this.InteractionServers_g.id_game;
     }
     static string GetMd5Hash(MD5 md5Hash, string input)
     {
@@ -555,7 +555,7 @@ namespace RalvoTra
 
     private void label_serverinfo_Click(object sender, EventArgs e)
     {
-      if(this.IWF_g.uniq_id_game==-2)
+      if(this.InteractionServers_g.uniq_id_game==-2)
       {
       InitWebServerStat();
       }

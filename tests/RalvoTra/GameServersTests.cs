@@ -120,7 +120,7 @@ namespace Tests
                 {
                     // act=0 at the window's start: hash of wifi-pass.txt, device parameter types; idu and game code kept
                     Assert.Single(Records(web, "act0", "\"hash\": \"" + Md5("admin") + "\"", "HitsToDeath", "\"isstartgame\": \"0\""));
-                    var iwf = w.Get<InteractionWithServers>("IWF_g");
+                    var iwf = w.Get<InteractionWithServers>("InteractionServers_g");
                     Assert.Equal(1, iwf.uniq_id_game);
                     Assert.Equal("101", iwf.id_game);
                     Assert.Equal(1000, new WebStId().GetId(Path.Combine(Swti, "ipo.bin")));
@@ -177,7 +177,7 @@ namespace Tests
                     // act=6 at the start of the window: players and teams of the club into wsptlocal.bin
                     Assert.True(w.WaitFor(g => w.Get<Label>("label_synchronize_info").Text == "Синхронизировано"));
                     Assert.Single(Records(web, "act6", "\"login\": \"club\""));
-                    Assert.Equal(1, w.Get<InteractionWithServers>("IWF_g").ULDBP_result);
+                    Assert.Equal(1, w.Get<InteractionWithServers>("InteractionServers_g").ULDBP_result);
 
                     // player 2 takes a club player: list, filter, pick
                     var grid = w.Get<DataGridView>("dataGridView_Game");
