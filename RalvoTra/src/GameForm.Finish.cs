@@ -110,9 +110,9 @@ namespace RalvoTra
                     id_player_winner_g = plwin.id_in_stat;
 
                 ee = "MKH";
-                MKH = GetMasKillsOrMasHits();
-                MasKills_g = MKH[0];
-                MasHits_g = MKH[1];
+                MasKillsHits = GetMasKillsOrMasHits();
+                MasKills_g = MasKillsHits[0];
+                MasHits_g = MasKillsHits[1];
 
                 // средняя жизнь (%) и средние на игрока: очки, убийства, смерти, попадания, ранения, точность, урон ->, урон <-
                 ee = "avglife";

@@ -219,7 +219,7 @@ namespace RalvoTra
 		int is_stop_finish_thread;
 		int is_running_tozip;
 		bool finish_from_ngs;
-		SortedList[] MKH;
+		SortedList[] MasKillsHits;
 
 		// нужно ли расчитывать список Team для новых игроков
 		bool is_NonSetGI = false;
