@@ -204,7 +204,7 @@ namespace RalvoTra
                     }
                 }
                 UpdDataGrid();
-                nnullmp = 1; // Чтобы по новой не отображалось что таймер закончился!
+                is_droppackets = 1; // Чтобы по новой не отображалось что таймер закончился!
                 ClearEvents();
                 buttonClearStats.Enabled = true;
 

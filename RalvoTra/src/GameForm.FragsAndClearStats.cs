@@ -1275,7 +1275,7 @@ namespace RalvoTra
 					StadiaCod = "17";
 
 
-					nnullmp = 1;
+					is_droppackets = 1;
 
 
 					ClearEvents();

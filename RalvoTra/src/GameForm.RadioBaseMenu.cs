@@ -301,7 +301,7 @@ namespace RalvoTra
                 }
                 this.UpdDataGrid();
 
-                nnullmp = 1;
+                is_droppackets = 1;
 
                 //зачиска массива значений усилений
                 ClearEvents();

@@ -66,11 +66,11 @@ namespace RalvoTra
                     // the difference in milliseconds goes into MasStatsPassMs.
                     DateTime startTime = DateTime.Now;
                     string logLine = "";
-                    // nnullmp is a one-shot request to drop buffered packets. The AllMassPackets
+                    // is_droppackets is a one-shot request to drop buffered packets. The AllMassPackets
                     // buffer of the single translator, or of each non-null translator among the
                     // four slots, is cleared. The flag is then reset to 0, so one request causes
                     // one clear before this pass polls.
-                    if (nnullmp == 1)
+                    if (is_droppackets == 1)
                     {
                         if (typereading == 0)
                             MyTranslator.AllMassPackets.Clear();
@@ -85,7 +85,7 @@ namespace RalvoTra
                                 if (MyTranslators[i] != null)
                                     MyTranslators[i].AllMassPackets.Clear();
                             }
-                        nnullmp = 0;
+                        is_droppackets = 0;
                     }
                     MyStrErr2 = "2";
                     // typereading 0 means one translator in MyTranslator. Any other value means

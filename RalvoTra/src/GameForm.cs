@@ -75,7 +75,7 @@ namespace RalvoTra
 		private int takt_rt = 0;
 		DateTime TimeLastSave = DateTime.UtcNow;
 
-		private int nnullmp = 0;			// количество необработанных изменений в штатном режиме (для авторасчёта жизней)
+		private int is_droppackets = 0;			// 1 - одноразовый запрос сбросить накопленные пакеты баз (сбрасывается потоком статистики)
 
 		private int count_showevents = 0;	// количество показов в таблице events
 		private int count_setWBevents = 0;	// количество показов сообщений
