@@ -40,9 +40,9 @@ namespace RalvoTra
         bool is_break = true;
         int Round = 1;
         /// <summary>
-        /// Length for request of protocole
+        /// Interval of timer_refreshtables, ms
         /// </summary>
-        int ptrt = 300;
+        int period_refreshtables = 300;
         /// <summary>
         /// Time after synchronization with game.
         /// </summary>
@@ -223,8 +223,8 @@ namespace RalvoTra
                 this.Cursor = new Cursor(LoadCursorFromFile(Classes.Consts.CursorAK));
                 contextMenuStrip.Cursor = new Cursor(LoadCursorFromFile(Classes.Consts.CursorAK));
 
-                msrdel = msr / ptrt;
-                timer_refreshtables.Interval = ptrt;
+                msrdel = msr / period_refreshtables;
+                timer_refreshtables.Interval = period_refreshtables;
                 if ((bool)MainForm.sndPlayer.Tag)
                     pictureBoxSound.ImageLocation = Classes.Consts.ImageSoundOn;
                 else
