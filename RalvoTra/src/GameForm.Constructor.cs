@@ -48,9 +48,9 @@ namespace RalvoTra
         /// </summary>
         int msr = 600;
         /// <summary>
-        /// Multiplier for determining the clock frequency of the local and global.
+        /// Refresh-timer ticks per blink phase (msr / period_refreshtables).
         /// </summary>
-        int msrdel = 4;
+        int takts_per_blink = 4;
         public int[] diap = new int[4];
         /// <summary>
         ///  "Режимы параллельных игр (реальное время)"
@@ -223,7 +223,7 @@ namespace RalvoTra
                 this.Cursor = new Cursor(LoadCursorFromFile(Classes.Consts.CursorAK));
                 contextMenuStrip.Cursor = new Cursor(LoadCursorFromFile(Classes.Consts.CursorAK));
 
-                msrdel = msr / period_refreshtables;
+                takts_per_blink = msr / period_refreshtables;
                 timer_refreshtables.Interval = period_refreshtables;
                 if ((bool)MainForm.sndPlayer.Tag)
                     pictureBoxSound.ImageLocation = Classes.Consts.ImageSoundOn;

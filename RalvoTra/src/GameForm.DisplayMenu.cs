@@ -656,14 +656,14 @@ namespace RalvoTra
 				
 				Hashtable BlinkingRows = new Hashtable();
 				CurrentOperation = "1";
-				if (takt_rt%msrdel != 0)
+				if (takt_rt%takts_per_blink != 0)
 				{
 					return;
 				}
 				
 				int Flip = 0;
-				if(takt_rt%msrdel == 0 && (takt_rt%(msrdel*2) != 0)) Flip = 1;
-				if(takt_rt%msrdel == 0 && (takt_rt%(msrdel*2) == 0)) Flip = 0;
+				if(takt_rt%takts_per_blink == 0 && (takt_rt%(takts_per_blink*2) != 0)) Flip = 1;
+				if(takt_rt%takts_per_blink == 0 && (takt_rt%(takts_per_blink*2) == 0)) Flip = 0;
 				
 				for (int i = 0; i < MasBlinking.Count; i++)
 				{
