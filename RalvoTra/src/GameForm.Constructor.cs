@@ -151,7 +151,7 @@ namespace RalvoTra
 
         System.Collections.Generic.List<int> MasStatsPassMs = new System.Collections.Generic.List<int>();
         System.Windows.Forms.FormWindowState prev_fws = FormWindowState.Maximized;
-        int fsv = 1;
+        int is_resizepending = 1;
 
         System.Random rand_global = new Random(System.DateTime.Now.Second);
 

@@ -1129,7 +1129,7 @@ namespace RalvoTra
             if(config_g.MasConfig["WindowMode"].ToString() == "1")
             {
 
-            if (this.WindowState != prev_fws || fsv == 1)
+            if (this.WindowState != prev_fws || is_resizepending == 1)
             {
 
                 ChangeFormForSize(); //перерисовка окна при необходимости изменить размеры контролов
@@ -1139,7 +1139,7 @@ namespace RalvoTra
 
             if (this.WindowState == FormWindowState.Maximized && this.WindowState != prev_fws)
             {
-                fsv = 0;
+                is_resizepending = 0;
             }
 
             prev_fws = this.WindowState;

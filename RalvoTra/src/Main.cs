@@ -1358,8 +1358,8 @@ namespace RalvoTra
         }
 
         /// <summary>
-        /// In windowed mode, re-runs the layout when the window state changes or while fsv is still
-        /// 1. fsv is cleared the first time the window turns maximized from another state. prev_fws
+        /// In windowed mode, re-runs the layout when the window state changes or while is_resizepending is still
+        /// 1. is_resizepending is cleared the first time the window turns maximized from another state. prev_fws
         /// keeps the last state for the next comparison.
         /// </summary>
         private void Main_Resize(object sender, EventArgs e)
@@ -1368,14 +1368,14 @@ namespace RalvoTra
             {
                 if (WindowMode == 1)
                 {
-                    if (WindowState != prev_fws || fsv == 1)
+                    if (WindowState != prev_fws || is_resizepending == 1)
                     {
                         ElemMap();
                     }
 
                     if (WindowState == System.Windows.Forms.FormWindowState.Maximized && WindowState != prev_fws)
                     {
-                        fsv = 0;
+                        is_resizepending = 0;
                     }
 
                     prev_fws = WindowState;
@@ -1413,7 +1413,7 @@ namespace RalvoTra
          /// 1 until the window is first re-maximized; while it is 1, every Resize event re-runs
          /// ElemMap.
          /// </summary>
-         int fsv = 1;
+         int is_resizepending = 1;
 
         /// <summary>
         /// In windowed mode a change of maximized bounds re-centres the menu.
