@@ -596,7 +596,7 @@ namespace RalvoTra
 
         private void NewStartGameToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            is_lfc = false;
+            is_ngsloaded = false;
             this._jsObject = (Awesomium.Core.JSObject)webControl_NGS.CreateGlobalJavascriptObject("ScriptInterface");
             this._jsObject.Bind("call", false, new JavascriptMethodEventHandler(this.OnJsCall));
             webControl_NGS.ContextMenu = new ContextMenu();

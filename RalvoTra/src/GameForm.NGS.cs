@@ -23,7 +23,7 @@ namespace RalvoTra
         {
             try
             {
-                if (!is_lfc || webControl_NGS == null || webControl_NGS.IsDisposed)
+                if (!is_ngsloaded || webControl_NGS == null || webControl_NGS.IsDisposed)
                     return;
                 if (webControl_NGS.InvokeRequired)
                 {
@@ -227,7 +227,7 @@ namespace RalvoTra
         private void webControl_NGS_LoadingFrameComplete(object sender, FrameEventArgs e)
         {
             if (e.IsMainFrame)
-                is_lfc = true;
+                is_ngsloaded = true;
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace RalvoTra
         {
             if (!e.IsMainFrame)
                 return;
-            is_lfc = true;
+            is_ngsloaded = true;
             DirCallFuncInWC("SetVar", new string[] { "is_startGame", Run ? "1" : "0" });
             SetMasTeamWB();
         }

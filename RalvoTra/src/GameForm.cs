@@ -231,8 +231,8 @@ namespace RalvoTra
 		// 200 - сбой при выгрузке
 		int state_upload = 0;
 
-		// возможноли ещё новые FineLner?
-		bool is_lfc = false;
+		// основной фрейм страницы webControl_NGS загружен
+		bool is_ngsloaded = false;
 
 		Awesomium.Core.JSObject window;
 
