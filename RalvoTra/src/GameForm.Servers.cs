@@ -64,7 +64,7 @@ namespace RalvoTra
         private void button_upload_to_server_Click(object sender, EventArgs e)
         {
             state_upload = 0;
-            is_NonSetGI = false;
+            is_notloggedin = false;
             label_lfsInfo.Visible = false;
             pictureBox_loadfromserv.Visible = true;
 

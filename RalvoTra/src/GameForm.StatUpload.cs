@@ -394,7 +394,7 @@ namespace RalvoTra
                     {
                         state_upload = -5;
                         ianl = 1;
-                        is_NonSetGI = true; //неавторизован
+                        is_notloggedin = true; //неавторизован
                     }
 
                 }
@@ -402,7 +402,7 @@ namespace RalvoTra
                 {
                     state_upload = -5;
                     ianl = 1;
-                    is_NonSetGI = true; //неавторизован
+                    is_notloggedin = true; //неавторизован
                 }
 
             }
@@ -410,7 +410,7 @@ namespace RalvoTra
             {
                 state_upload = -5;
                 ianl = 1;
-                is_NonSetGI = true; //неавторизован
+                is_notloggedin = true; //неавторизован
             }
 
             if (ianl == 1 && !config_g.MasConfig.ContainsKey("UrlExtrUpload"))
@@ -513,7 +513,7 @@ namespace RalvoTra
             string text_query = "";
 
 
-            if (!is_NonSetGI)
+            if (!is_notloggedin)
             {
                 if (config_g.MasConfig.ContainsKey("is_UploadToServerLSD"))
                 {

@@ -221,8 +221,8 @@ namespace RalvoTra
 		bool finish_from_ngs;
 		SortedList[] MasKillsHits;
 
-		// нужно ли расчитывать список Team для новых игроков
-		bool is_NonSetGI = false;
+		// клуб не авторизован для выгрузки статистики на сервер
+		bool is_notloggedin = false;
 
 		// состояние выгрузки
 		// 0 - можно выгружать
