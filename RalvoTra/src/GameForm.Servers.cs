@@ -19,9 +19,9 @@ namespace RalvoTra
         /// </summary>
         private void timer_wificommands_Tick(object sender, EventArgs e)
         {
-            if (is_exwfcom == 1)
+            if (is_wfcomrunning == 1)
                 return;
-            is_exwfcom = 1;
+            is_wfcomrunning = 1;
             try
             {
                 if (is_server_work == 1 && (DateTime.UtcNow - dt_last_up2).TotalSeconds >= period_wffile_up2)
@@ -45,7 +45,7 @@ namespace RalvoTra
                 elog.startpath = Application.StartupPath;
                 elog.AddError("Ошибка timer_wificommands_Tick", "", ex.Message);
             }
-            is_exwfcom = 0;
+            is_wfcomrunning = 0;
         }
 
         #endregion

@@ -127,7 +127,7 @@ namespace RalvoTra
 
 		System.DateTime LastChangedFileWiFiCommand = DateTime.UtcNow;	// время последнего редактирования файла WiFi команд
 
-		int is_exwfcom = 0;		// существуют ли новые WiFi команды на сервере?
+		int is_wfcomrunning = 0;		// 1 - идёт опрос Wi-Fi команд (защита от повторного входа)
 
 		// 0 - публичный игровой режим стандартные правила
 		// 1 - Зомби режим, люди (красные) бесконечно могут умереть
