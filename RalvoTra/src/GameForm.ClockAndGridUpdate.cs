@@ -253,10 +253,10 @@ namespace RalvoTra
                         }
                         FirstStartTime = System.DateTime.MinValue;
 
-                        if (epoThread != null)
+                        if (EventPostThread != null)
                         {
-                            epoThread.Abort();
-                            epoThread = null;
+                            EventPostThread.Abort();
+                            EventPostThread = null;
                         }
                         timer_real_second = 0;
                         finsoundplay = false;

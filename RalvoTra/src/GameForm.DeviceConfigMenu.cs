@@ -102,10 +102,10 @@ namespace RalvoTra
                                 // Для таймера
                                 FirstStartTime = DateTime.MinValue;
                                 TimerValue = TimeSpan.Zero;
-                                if (epoThread != null)
+                                if (EventPostThread != null)
                                 {
-                                    epoThread.Abort();
-                                    epoThread = null;
+                                    EventPostThread.Abort();
+                                    EventPostThread = null;
                                 }
                                 is_pausetimer = false;
                             }
@@ -177,10 +177,10 @@ namespace RalvoTra
                                         // Для таймера
                                         FirstStartTime = DateTime.MinValue;
                                         TimerValue = TimeSpan.Zero;
-                                        if (epoThread != null)
+                                        if (EventPostThread != null)
                                         {
-                                            epoThread.Abort();
-                                            epoThread = null;
+                                            EventPostThread.Abort();
+                                            EventPostThread = null;
                                         }
                                         is_pausetimer = false;
                                     }

@@ -371,11 +371,11 @@ namespace RalvoTra
 
             index_postevents = -1;
 
-            epoThread = new Thread(EventPostOnline_Thr);
-            epoThread.IsBackground = true;
-            epoThread.Priority = ThreadPriority.Normal;
-            epoThread.SetApartmentState(ApartmentState.MTA);
-            epoThread.Start();            
+            EventPostThread = new Thread(EventPostOnline_Thr);
+            EventPostThread.IsBackground = true;
+            EventPostThread.Priority = ThreadPriority.Normal;
+            EventPostThread.SetApartmentState(ApartmentState.MTA);
+            EventPostThread.Start();            
         }
 
         private void EventPostOnline_Thr()

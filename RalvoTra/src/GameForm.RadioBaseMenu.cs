@@ -132,10 +132,10 @@ namespace RalvoTra
                                 p.Device.Hits = 0;
                                 this.UpdateDataGrid(p.Name, p.Device.labtrans);
                                 FirstStartTime = DateTime.MinValue;
-                                if (epoThread != null)
+                                if (EventPostThread != null)
                                 {
-                                    epoThread.Abort();
-                                    epoThread = null;
+                                    EventPostThread.Abort();
+                                    EventPostThread = null;
                                 }
 
                                 this.timer_real_second = 0;
@@ -175,10 +175,10 @@ namespace RalvoTra
                             p.Device.Hits = 0;
                             this.UpdateDataGrid(p.Name, p.Device.labtrans);
                             FirstStartTime = DateTime.MinValue;
-                            if (epoThread != null)
+                            if (EventPostThread != null)
                             {
-                                epoThread.Abort();
-                                epoThread = null;
+                                EventPostThread.Abort();
+                                EventPostThread = null;
                             }
 
                             this.timer_real_second = 0;
@@ -257,10 +257,10 @@ namespace RalvoTra
                                         p.Device.Hits = 0;
                                         this.UpdateDataGrid(p.Name, p.Device.labtrans);
                                         FirstStartTime = DateTime.MinValue;
-                                        if (epoThread != null)
+                                        if (EventPostThread != null)
                                         {
-                                            epoThread.Abort();
-                                            epoThread = null;
+                                            EventPostThread.Abort();
+                                            EventPostThread = null;
                                         }
 
                                         this.timer_real_second = 0;

@@ -212,7 +212,7 @@ namespace RalvoTra
 		int sec_test = 0;
 		int hour_test = 0;
 		int in_tst = -1;
-		Thread epoThread;
+		Thread EventPostThread;
 
 		// поток завершения игры
 		Thread FinishThread;
