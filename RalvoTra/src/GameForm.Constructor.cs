@@ -106,7 +106,7 @@ namespace RalvoTra
         int startinterval = 150;
         int server_stat = 1;
         string xampp_dir = "";
-        string ngsshowsetm = "";
+        string ngs_showdetail = "";
 
         /// <summary>
         /// Имена неигроков.

@@ -804,7 +804,7 @@ namespace RalvoTra
                 //настройка отображения кнопки смотреть карточку
                 if (config_g.MasConfig.ContainsKey("ShowDetailNVS"))
                 {
-                    ngsshowsetm = config_g.MasConfig["ShowDetailNVS"].ToString();
+                    ngs_showdetail = config_g.MasConfig["ShowDetailNVS"].ToString();
                 }
 
                 ET = "21";
