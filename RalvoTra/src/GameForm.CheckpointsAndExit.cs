@@ -130,9 +130,9 @@ namespace RalvoTra
             }
 
             string KillerName = "";
-            if (MasODN.ContainsKey("4-" + CurrPlayer.Device.Id_Killer.ToString() + ""))
+            if (OptionDeviceNames.ContainsKey("4-" + CurrPlayer.Device.Id_Killer.ToString() + ""))
             {
-                KillerName = MasODN["4-" + CurrPlayer.Device.Id_Killer.ToString() + ""].ToString();
+                KillerName = OptionDeviceNames["4-" + CurrPlayer.Device.Id_Killer.ToString() + ""].ToString();
             }
 
             String HitNameChecker_s = CurrPlayer.Device.Id_Killer.ToString();

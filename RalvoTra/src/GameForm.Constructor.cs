@@ -129,7 +129,7 @@ namespace RalvoTra
         int id_player_winner_g = -1;
         int is_start_and_loadform = 1;
         Classes.InteractionWithServers InteractionServers_g = new Classes.InteractionWithServers();
-        System.Collections.SortedList MasODN = new System.Collections.SortedList();
+        System.Collections.SortedList OptionDeviceNames = new System.Collections.SortedList();
         /// <summary>
         /// Массив, который используется для проигрывания звука   при появлении имени флага в массиве имени, для которых и разрешено это.
         /// [название гаджета][игрок,команда] =  0 если нет, 1 если да.
@@ -254,7 +254,7 @@ namespace RalvoTra
                     foreach (string dcv in File.ReadAllLines(Application.StartupPath + @"\conf\names\optiondev.dat"))
                     {
                         string[] ff = dcv.Split(new[] { '|' });
-                        MasODN.Add(ff[0], ff[1]);
+                        OptionDeviceNames.Add(ff[0], ff[1]);
                     }
                 }
                 catch (Exception)

@@ -465,12 +465,12 @@ namespace RalvoTra
                     }
                     try
                     {
-                        MasODN = new SortedList();
+                        OptionDeviceNames = new SortedList();
                         string[] MasType = System.IO.File.ReadAllLines(System.Windows.Forms.Application.StartupPath + "\\conf\\names\\optiondev.dat");
                         foreach (string stro in MasType)
                         {
                             string[] Mas = stro.Split('|');
-                            MasODN.Add(Mas[0], Mas[1]);
+                            OptionDeviceNames.Add(Mas[0], Mas[1]);
                         }
                     }
                     catch (System.Exception Exc)

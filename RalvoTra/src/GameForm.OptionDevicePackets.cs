@@ -61,9 +61,9 @@ namespace RalvoTra
                             }
                             ProcessFragOperation("ct_1", info3, -1, -1);
                             string str = "";
-                            if (this.MasODN.ContainsKey("4-" + device_1))
+                            if (this.OptionDeviceNames.ContainsKey("4-" + device_1))
                             {
-                                str = this.MasODN["4-" + device_1].ToString();
+                                str = this.OptionDeviceNames["4-" + device_1].ToString();
                             }
                             if ((info3.Name == null) || (info3.Name == ""))
                             {
@@ -136,9 +136,9 @@ namespace RalvoTra
                             }
                             ProcessFragOperation("ct_1", info5, -1, -1);
                             string str4 = "";
-                            if (this.MasODN.ContainsKey("4-" + device_1))
+                            if (this.OptionDeviceNames.ContainsKey("4-" + device_1))
                             {
-                                str4 = this.MasODN["4-" + device_1].ToString();
+                                str4 = this.OptionDeviceNames["4-" + device_1].ToString();
                             }
                             if ((info5.Name == null) || (info5.Name == ""))
                             {
@@ -225,9 +225,9 @@ namespace RalvoTra
                             }
                             ProcessFragOperation("ct_2", info8, -1, -1);
                             string str7 = "";
-                            if (this.MasODN.ContainsKey("4-" + device_1))
+                            if (this.OptionDeviceNames.ContainsKey("4-" + device_1))
                             {
-                                str7 = this.MasODN["4-" + device_1].ToString();
+                                str7 = this.OptionDeviceNames["4-" + device_1].ToString();
                             }
                             player.times_events.Add(0x10000 * CurrPacket.Time_hour_1 + 0x100 * CurrPacket.Time_min_1 + CurrPacket.Time_sec_1, 1);
                             string str8 = "";
@@ -275,9 +275,9 @@ namespace RalvoTra
                         if (!player.times_events.ContainsKey(0x10000 * CurrPacket.Time_hour_1 + 0x100 * CurrPacket.Time_min_1 + CurrPacket.Time_sec_1))
                         {
                             string str10 = "";
-                            if (this.MasODN.ContainsKey("4-" + device_1))
+                            if (this.OptionDeviceNames.ContainsKey("4-" + device_1))
                             {
-                                str10 = this.MasODN["4-" + device_1].ToString();
+                                str10 = this.OptionDeviceNames["4-" + device_1].ToString();
                             }
                             string str11 = "";
                             string str12 = "";
@@ -495,9 +495,9 @@ namespace RalvoTra
                             int num19 = CurrPacket.Value_1;
                             int num20 = CurrPacket.Hits_1;
                             string str18 = "";
-                            if (this.MasODN.ContainsKey("3-" + device_1))
+                            if (this.OptionDeviceNames.ContainsKey("3-" + device_1))
                             {
-                                str18 = this.MasODN["3-" + device_1].ToString();
+                                str18 = this.OptionDeviceNames["3-" + device_1].ToString();
                             }
                             player.times_events.Add(0x10000 * CurrPacket.Time_hour_1 + 0x100 * CurrPacket.Time_min_1 + CurrPacket.Time_sec_1, 1);
                             string str19 = "";
@@ -542,9 +542,9 @@ namespace RalvoTra
                             int num22 = CurrPacket.Value_1;
                             int num23 = CurrPacket.Hits_1;
                             string str20 = "";
-                            if (this.MasODN.ContainsKey("3-" + device_1))
+                            if (this.OptionDeviceNames.ContainsKey("3-" + device_1))
                             {
-                                str20 = this.MasODN["3-" + device_1].ToString();
+                                str20 = this.OptionDeviceNames["3-" + device_1].ToString();
                             }
                             player.times_events.Add(0x10000 * CurrPacket.Time_hour_1 + 0x100 * CurrPacket.Time_min_1 + CurrPacket.Time_sec_1, 1);
                             string str21 = "";
@@ -589,9 +589,9 @@ namespace RalvoTra
                             int num25 = CurrPacket.Value_1;
                             int num26 = CurrPacket.Hits_1;
                             string str22 = "";
-                            if (this.MasODN.ContainsKey("3-" + device_1))
+                            if (this.OptionDeviceNames.ContainsKey("3-" + device_1))
                             {
-                                str22 = this.MasODN["3-" + device_1].ToString();
+                                str22 = this.OptionDeviceNames["3-" + device_1].ToString();
                             }
                             player.times_events.Add(0x10000 * CurrPacket.Time_hour_1 + 0x100 * CurrPacket.Time_min_1 + CurrPacket.Time_sec_1, 1);
                             string str23 = "";
@@ -672,9 +672,9 @@ namespace RalvoTra
                                 }
                                 ProcessFragOperation("ct_1", info25, -1, -1);
                                 string str24 = "";
-                                if (this.MasODN.ContainsKey("4-" + device_1))
+                                if (this.OptionDeviceNames.ContainsKey("4-" + device_1))
                                 {
-                                    str24 = this.MasODN["4-" + device_1].ToString();
+                                    str24 = this.OptionDeviceNames["4-" + device_1].ToString();
                                 }
                                 if ((info25.Name == null) || (info25.Name == ""))
                                 {
@@ -747,9 +747,9 @@ namespace RalvoTra
                                 }
                                 ProcessFragOperation("ct_1", info27, -1, -1);
                                 string str27 = "";
-                                if (this.MasODN.ContainsKey("4-" + device_1))
+                                if (this.OptionDeviceNames.ContainsKey("4-" + device_1))
                                 {
-                                    str27 = this.MasODN["4-" + device_1].ToString();
+                                    str27 = this.OptionDeviceNames["4-" + device_1].ToString();
                                 }
                                 if ((info27.Name == null) || (info27.Name == ""))
                                 {
@@ -835,9 +835,9 @@ namespace RalvoTra
                                 }
                                 ProcessFragOperation("ct_2", info30, -1, -1);
                                 string str30 = "";
-                                if (this.MasODN.ContainsKey("4-" + device_1))
+                                if (this.OptionDeviceNames.ContainsKey("4-" + device_1))
                                 {
-                                    str30 = this.MasODN["4-" + device_1].ToString();
+                                    str30 = this.OptionDeviceNames["4-" + device_1].ToString();
                                 }
                                 player.times_events.Add(0x10000 * CurrPacket.Time_hour_2 + 0x100 * CurrPacket.Time_min_2 + CurrPacket.Time_sec_2, 1);
                                 string str31 = "";
@@ -885,9 +885,9 @@ namespace RalvoTra
                             else
                             {
                                 string str33 = "";
-                                if (this.MasODN.ContainsKey("4-" + device_1))
+                                if (this.OptionDeviceNames.ContainsKey("4-" + device_1))
                                 {
-                                    str33 = this.MasODN["4-" + device_1].ToString();
+                                    str33 = this.OptionDeviceNames["4-" + device_1].ToString();
                                 }
                                 string str34 = "";
                                 string str35 = "";
@@ -1105,9 +1105,9 @@ namespace RalvoTra
                                 int num46 = CurrPacket.Value_2;
                                 int num47 = CurrPacket.Hits_2;
                                 string str41 = "";
-                                if (this.MasODN.ContainsKey("3-" + device_1))
+                                if (this.OptionDeviceNames.ContainsKey("3-" + device_1))
                                 {
-                                    str41 = this.MasODN["3-" + device_1].ToString();
+                                    str41 = this.OptionDeviceNames["3-" + device_1].ToString();
                                 }
                                 player.times_events.Add(0x10000 * CurrPacket.Time_hour_2 + 0x100 * CurrPacket.Time_min_2 + CurrPacket.Time_sec_2, 1);
                                 string str42 = "";
@@ -1152,9 +1152,9 @@ namespace RalvoTra
                                 int num49 = CurrPacket.Value_2;
                                 int num50 = CurrPacket.Hits_2;
                                 string str43 = "";
-                                if (this.MasODN.ContainsKey("3-" + device_1))
+                                if (this.OptionDeviceNames.ContainsKey("3-" + device_1))
                                 {
-                                    str43 = this.MasODN["3-" + device_1].ToString();
+                                    str43 = this.OptionDeviceNames["3-" + device_1].ToString();
                                 }
                                 player.times_events.Add(0x10000 * CurrPacket.Time_hour_2 + 0x100 * CurrPacket.Time_min_2 + CurrPacket.Time_sec_2, 1);
                                 string str44 = "";
@@ -1199,9 +1199,9 @@ namespace RalvoTra
                                 int num52 = CurrPacket.Value_2;
                                 int num53 = CurrPacket.Hits_2;
                                 string str45 = "";
-                                if (this.MasODN.ContainsKey("3-" + device_1))
+                                if (this.OptionDeviceNames.ContainsKey("3-" + device_1))
                                 {
-                                    str45 = this.MasODN["3-" + device_1].ToString();
+                                    str45 = this.OptionDeviceNames["3-" + device_1].ToString();
                                 }
                                 player.times_events.Add(0x10000 * CurrPacket.Time_hour_2 + 0x100 * CurrPacket.Time_min_2 + CurrPacket.Time_sec_2, 1);
                                 string str46 = "";

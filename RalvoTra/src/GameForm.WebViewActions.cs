@@ -818,12 +818,12 @@ namespace RalvoTra
                     }
                     try
                     {
-                        MasODN = new SortedList();
+                        OptionDeviceNames = new SortedList();
                         string[] lines = File.ReadAllLines(Application.StartupPath + "\\conf\\names\\optiondev.dat");
                         foreach (string str1 in lines)
                         {
                             string[] devOpt = str1.Split('|');
-                            MasODN.Add(devOpt[0], devOpt[1]);
+                            OptionDeviceNames.Add(devOpt[0], devOpt[1]);
                         }
                     }
                     catch (Exception)

@@ -292,11 +292,11 @@ namespace RalvoTra
         }
         try
         {
-          MasODN = new SortedList();
+          OptionDeviceNames = new SortedList();
           foreach (string line in File.ReadAllLines(Application.StartupPath + "\\conf\\names\\optiondev.dat"))
           {
             string[] getm = line.Split('|');
-            MasODN.Add(getm[0], getm[1]);
+            OptionDeviceNames.Add(getm[0], getm[1]);
           }
         }
         catch (Exception)

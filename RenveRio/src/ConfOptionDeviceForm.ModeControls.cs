@@ -2,7 +2,7 @@
  * Event handlers and helpers for a Windows Forms dialog that configures auxiliary devices. It
  * sends commands through the shared MyTranslator object, always under a lock on that object, and
  * skips them while IsWork is true. It checks typed addresses against a range that depends on the
- * device type. It keeps device names in MasODN under keys of the form "type-id", rewrites the
+ * device type. It keeps device names in OptionDeviceNames under keys of the form "type-id", rewrites the
  * names file after each change, then rebuilds the list and reselects the device. The rest toggles
  * control visibility for the selected mode and pushes the control-point type flag to the
  * translator. Captions come from LangConf when trueload is 1, otherwise from built-in Russian
@@ -342,9 +342,9 @@ namespace RenveRio
                     return;
                 OptionDeviceInfo CurrDevice = this.listViewManager.SelectedItems[0].Tag as OptionDeviceInfo;
 
-                if (this.MasODN.ContainsKey((CurrDevice.TypeDevice) + "-" + CurrDevice.Id.ToString()))
+                if (this.OptionDeviceNames.ContainsKey((CurrDevice.TypeDevice) + "-" + CurrDevice.Id.ToString()))
                 {
-                    Rename_fr = new RenameForm(this.MasODN[(CurrDevice.TypeDevice) + "-" + CurrDevice.Id.ToString()].ToString());
+                    Rename_fr = new RenameForm(this.OptionDeviceNames[(CurrDevice.TypeDevice) + "-" + CurrDevice.Id.ToString()].ToString());
                 }
                 else
                 {
@@ -363,17 +363,17 @@ namespace RenveRio
                 // rename.
                 if (Rename_fr.textBox_name.Text == "=== reset name ===")
                 {
-                    this.MasODN.Remove((CurrDevice.TypeDevice) + "-" + CurrDevice.Id);
+                    this.OptionDeviceNames.Remove((CurrDevice.TypeDevice) + "-" + CurrDevice.Id);
 
                     //обновляем файл имен
-                    string[] dat_array = new string[this.MasODN.Count];
+                    string[] dat_array = new string[this.OptionDeviceNames.Count];
                     // Writes one line per entry as key|name, for example "2-15|Bomb A".
                     // File.WriteAllLines replaces the whole file at conf\names\optiondev.dat under
                     // the startup folder, in UTF-8.
-                    for (int i = 0; i < this.MasODN.Count; i++)
+                    for (int i = 0; i < this.OptionDeviceNames.Count; i++)
                     {
-                        string AdrName = this.MasODN.GetKey(i).ToString();
-                        string BandName = this.MasODN.GetByIndex(i).ToString();
+                        string AdrName = this.OptionDeviceNames.GetKey(i).ToString();
+                        string BandName = this.OptionDeviceNames.GetByIndex(i).ToString();
                         string ALLData = AdrName + "|" + BandName;
                         dat_array[i] = ALLData;
                     }
@@ -388,10 +388,10 @@ namespace RenveRio
                 //проверяем не повторяет ли имя других имен полос
                 int check_err = 0;
                 DialogResult dres = DialogResult.No;
-                for (int i = 0; i < this.MasODN.Count; i++)
+                for (int i = 0; i < this.OptionDeviceNames.Count; i++)
                 {
-                    string BandName = this.MasODN.GetByIndex(i).ToString();
-                    string AdrName = this.MasODN.GetKey(i).ToString();
+                    string BandName = this.OptionDeviceNames.GetByIndex(i).ToString();
+                    string AdrName = this.OptionDeviceNames.GetKey(i).ToString();
                     if (Rename_fr.textBox_name.Text == BandName)
                     {
                         if (AdrName == (CurrDevice.TypeDevice) + "-" + CurrDevice.Id)
@@ -426,14 +426,14 @@ namespace RenveRio
                         // After a Yes, entries holding the name are removed so it ends up under
                         // this device's key only. The indexer then adds the key or replaces its
                         // value.
-                        for (int i = this.MasODN.Count - 1; i >= 0; i--)
+                        for (int i = this.OptionDeviceNames.Count - 1; i >= 0; i--)
                         {
-                            if (this.MasODN.GetByIndex(i).ToString() == Rename_fr.textBox_name.Text)
+                            if (this.OptionDeviceNames.GetByIndex(i).ToString() == Rename_fr.textBox_name.Text)
                             {
-                                this.MasODN.RemoveAt(i);
+                                this.OptionDeviceNames.RemoveAt(i);
                             }
                         }
-                        this.MasODN[(CurrDevice.TypeDevice) + "-" + CurrDevice.Id] = Rename_fr.textBox_name.Text;
+                        this.OptionDeviceNames[(CurrDevice.TypeDevice) + "-" + CurrDevice.Id] = Rename_fr.textBox_name.Text;
                     }
                     else
                     {
@@ -448,16 +448,16 @@ namespace RenveRio
                     if (check_err == 2)
                         return;
 
-                    this.MasODN[(CurrDevice.TypeDevice) + "-" + CurrDevice.Id] = Rename_fr.textBox_name.Text;
+                    this.OptionDeviceNames[(CurrDevice.TypeDevice) + "-" + CurrDevice.Id] = Rename_fr.textBox_name.Text;
                 }
 
                 //обновляем файл имен
-                string[] data_array = new string[this.MasODN.Count];
+                string[] data_array = new string[this.OptionDeviceNames.Count];
                 // Same key|name format and the same full rewrite as in the reset branch.
-                for (int i = 0; i < this.MasODN.Count; i++)
+                for (int i = 0; i < this.OptionDeviceNames.Count; i++)
                 {
-                    string AdrName = this.MasODN.GetKey(i).ToString();
-                    string BandName = this.MasODN.GetByIndex(i).ToString();
+                    string AdrName = this.OptionDeviceNames.GetKey(i).ToString();
+                    string BandName = this.OptionDeviceNames.GetByIndex(i).ToString();
                     string ALLData = AdrName + "|" + BandName;
                     data_array[i] = ALLData;
                 }
@@ -471,7 +471,7 @@ namespace RenveRio
             }
             catch (Exception)
             {
-                // Any failure, including a failed file write, shows this fixed message. MasODN may
+                // Any failure, including a failed file write, shows this fixed message. OptionDeviceNames may
                 // already have been changed in memory by then.
                 MessageBox.Show("Не получилось переименовать доп.устройство", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

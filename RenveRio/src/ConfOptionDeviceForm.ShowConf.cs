@@ -281,9 +281,9 @@ namespace RenveRio
             foreach (OptionDeviceInfo item in NewMassDev)
             {
                 string ss = "";
-                if (MasODN.ContainsKey(item.TypeDevice.ToString() + "-" + item.Id))
+                if (OptionDeviceNames.ContainsKey(item.TypeDevice.ToString() + "-" + item.Id))
                 {
-                    ss = MasODN[(item.TypeDevice.ToString() + "-" + item.Id)].ToString();
+                    ss = OptionDeviceNames[(item.TypeDevice.ToString() + "-" + item.Id)].ToString();
                 }
                 else
                 {

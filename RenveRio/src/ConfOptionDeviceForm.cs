@@ -33,7 +33,7 @@ namespace RenveRio
 
             base.WndProc(ref m);
         }
-        private SortedList MasODN = new SortedList();
+        private SortedList OptionDeviceNames = new SortedList();
 
 
         private Classes.Language LangConf;
@@ -249,7 +249,7 @@ namespace RenveRio
                 {
 
                     string[] z = s.Split('|');
-                    MasODN.Add(z[0], z[1]);
+                    OptionDeviceNames.Add(z[0], z[1]);
                 }
             }
             catch (Exception)
