@@ -194,9 +194,9 @@ namespace RenveRio
             {
                 DeviceInfo MyDev = (listViewManager.Items[i].Tag as DeviceInfo);
 
-                // Point devices (ECONST_POUNT) get no record. Every other type is saved, though
+                // Headbands (ECONST_HEADBAND) get no record. Every other type is saved, though
                 // the loader applies records only to guns.
-                if (MyDev.TypeDevice != (int)EConstParam.ECONST_POUNT)
+                if (MyDev.TypeDevice != (int)EConstParam.ECONST_HEADBAND)
                 {
                     #region Формирование строки с данными объекта
 
@@ -585,8 +585,8 @@ namespace RenveRio
                             {
                                 DeviceInfo devGr = MassDevices[i2] as DeviceInfo;    //Устройство, старое
 
-                                // Point devices are never treated as partners.
-                                if (devGr.TypeDevice == (int)EConstParam.ECONST_POUNT)
+                                // Headbands are never treated as partners.
+                                if (devGr.TypeDevice == (int)EConstParam.ECONST_HEADBAND)
                                     continue;
 
                                 #region работа для группового устройства

@@ -14,7 +14,7 @@ namespace RenveRio
     /// </summary>
     public enum EConstParam
     {
-        ECONST_POUNT = 0,
+        ECONST_HEADBAND = 0,
         ECONST_GUN = 1
     }
 
