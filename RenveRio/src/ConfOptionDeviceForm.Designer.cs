@@ -69,7 +69,7 @@ namespace RenveRio
             this.pictureBoxGun = new System.Windows.Forms.PictureBox();
             this.label26 = new System.Windows.Forms.Label();
             this.labelTypeDev = new System.Windows.Forms.Label();
-            this.panelPOunt = new System.Windows.Forms.Panel();
+            this.panelPOut = new System.Windows.Forms.Panel();
             this.panelPIn = new System.Windows.Forms.Panel();
             this.labelTypeRetrasl = new System.Windows.Forms.Label();
             this.buttonFindTranslator = new System.Windows.Forms.Button();
@@ -193,7 +193,7 @@ namespace RenveRio
             this.groupBox_SystemSettings.SuspendLayout();
             this.panelInfo.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxGun)).BeginInit();
-            this.panelPOunt.SuspendLayout();
+            this.panelPOut.SuspendLayout();
             this.panel1.SuspendLayout();
             this.menuStrip_Conf.SuspendLayout();
             this.groupBox_settingbomb.SuspendLayout();
@@ -231,7 +231,7 @@ namespace RenveRio
             this.panelConf.Controls.Add(this.groupBox_SystemSettings);
             this.panelConf.Controls.Add(this.labelExit);
             this.panelConf.Controls.Add(this.panelInfo);
-            this.panelConf.Controls.Add(this.panelPOunt);
+            this.panelConf.Controls.Add(this.panelPOut);
             this.panelConf.Controls.Add(this.labelTypeRetrasl);
             this.panelConf.Controls.Add(this.buttonFindTranslator);
             this.panelConf.Controls.Add(this.buttonSendToTranlator);
@@ -834,15 +834,15 @@ namespace RenveRio
             this.labelTypeDev.Text = "Тип устройства: Неопределено";
             this.labelTypeDev.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // panelPOunt
+            // panelPOut
             // 
-            this.panelPOunt.BackColor = System.Drawing.SystemColors.ControlDark;
-            this.panelPOunt.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.panelPOunt.Controls.Add(this.panelPIn);
-            this.panelPOunt.Location = new System.Drawing.Point(31, 530);
-            this.panelPOunt.Name = "panelPOunt";
-            this.panelPOunt.Size = new System.Drawing.Size(659, 21);
-            this.panelPOunt.TabIndex = 68;
+            this.panelPOut.BackColor = System.Drawing.SystemColors.ControlDark;
+            this.panelPOut.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.panelPOut.Controls.Add(this.panelPIn);
+            this.panelPOut.Location = new System.Drawing.Point(31, 530);
+            this.panelPOut.Name = "panelPOut";
+            this.panelPOut.Size = new System.Drawing.Size(659, 21);
+            this.panelPOut.TabIndex = 68;
             // 
             // panelPIn
             // 
@@ -2110,7 +2110,7 @@ namespace RenveRio
             this.panelInfo.ResumeLayout(false);
             this.panelInfo.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxGun)).EndInit();
-            this.panelPOunt.ResumeLayout(false);
+            this.panelPOut.ResumeLayout(false);
             this.panel1.ResumeLayout(false);
             this.menuStrip_Conf.ResumeLayout(false);
             this.menuStrip_Conf.PerformLayout();

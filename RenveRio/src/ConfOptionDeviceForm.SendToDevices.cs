@@ -88,7 +88,7 @@ namespace RenveRio
 			
 				int sendOk = 0;
 				int Sum = 2;
-				int sendSum = Convert.ToInt32((double)this.panelPOunt.Width / (double)Sum);
+				int sendSum = Convert.ToInt32((double)this.panelPOut.Width / (double)Sum);
 				DeviceInfo deviceread = new DeviceInfo();
 				deviceread.Id = OldInfoDevice.Id;
 				deviceread.Serial = OldInfoDevice.Serial;

@@ -62,7 +62,7 @@ namespace RenveRio
         private PictureBox pictureBoxGun;
         private Label label26;
         private Label labelTypeDev;
-        private Panel panelPOunt;
+        private Panel panelPOut;
         private Panel panelPIn;
         private Label labelTypeRetrasl;
         private Button buttonFindTranslator;
@@ -486,7 +486,7 @@ namespace RenveRio
 
             if (IsFind)
             {
-                while (panelPIn.Width < panelPOunt.Width)
+                while (panelPIn.Width < panelPOut.Width)
                 {
                     panelPIn.Width += 10;
                     Application.DoEvents();

@@ -175,7 +175,7 @@ namespace RenveRio
         private System.Windows.Forms.Panel panel_priority;
         private System.Windows.Forms.Panel panel_volume;
         private System.Windows.Forms.Panel panelPIn;
-        private System.Windows.Forms.Panel panelPOunt;
+        private System.Windows.Forms.Panel panelPOut;
         private System.Windows.Forms.PictureBox pictureBoxGun;
         private System.Windows.Forms.ProgressBar progressBarBatteryP;
         private System.Windows.Forms.ProgressBar progressBarBatteryS;
@@ -383,7 +383,7 @@ namespace RenveRio
             this.panel_priority = new System.Windows.Forms.Panel();
             this.panel_volume = new System.Windows.Forms.Panel();
             this.panelPIn = new System.Windows.Forms.Panel();
-            this.panelPOunt = new System.Windows.Forms.Panel();
+            this.panelPOut = new System.Windows.Forms.Panel();
             this.pictureBoxGun = new System.Windows.Forms.PictureBox();
             this.progressBarBatteryP = new System.Windows.Forms.ProgressBar();
             this.progressBarBatteryS = new System.Windows.Forms.ProgressBar();
@@ -466,7 +466,7 @@ namespace RenveRio
             this.panel_priority.SuspendLayout();
             this.panel_volume.SuspendLayout();
             this.panelPIn.SuspendLayout();
-            this.panelPOunt.SuspendLayout();
+            this.panelPOut.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxGun)).BeginInit();
             this.tabControl_set.SuspendLayout();
             this.tabPage1.SuspendLayout();
@@ -1911,14 +1911,14 @@ namespace RenveRio
             this.panelPIn.Name = "panelPIn";
             this.panelPIn.BackColor = System.Drawing.Color.SteelBlue;
             // 
-            // panelPOunt
+            // panelPOut
             // 
-            this.panelPOunt.Controls.AddRange(new System.Windows.Forms.Control[] {
+            this.panelPOut.Controls.AddRange(new System.Windows.Forms.Control[] {
                 this.panelPIn});
-            this.panelPOunt.Location = new System.Drawing.Point(8, 663);
-            this.panelPOunt.Size = new System.Drawing.Size(840, 18);
-            this.panelPOunt.Name = "panelPOunt";
-            this.panelPOunt.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.panelPOut.Location = new System.Drawing.Point(8, 663);
+            this.panelPOut.Size = new System.Drawing.Size(840, 18);
+            this.panelPOut.Name = "panelPOut";
+            this.panelPOut.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             // 
             // pictureBoxGun
             // 
@@ -2384,7 +2384,7 @@ namespace RenveRio
                 this.buttonFindTranslator,
                 this.buttonRefresh,
                 this.buttonSendToTranlator,
-                this.panelPOunt,
+                this.panelPOut,
                 this.labelInfo});
             this.panelConf.Location = new System.Drawing.Point(8, 651);
             this.panelConf.Size = new System.Drawing.Size(860, 727);
@@ -2472,8 +2472,8 @@ namespace RenveRio
             this.tabPage1.PerformLayout();
             this.tabControl_set.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxGun)).EndInit();
-            this.panelPOunt.ResumeLayout(false);
-            this.panelPOunt.PerformLayout();
+            this.panelPOut.ResumeLayout(false);
+            this.panelPOut.PerformLayout();
             this.panelPIn.ResumeLayout(false);
             this.panelPIn.PerformLayout();
             this.panel_volume.ResumeLayout(false);

@@ -117,7 +117,7 @@ namespace RenveRio
                             continue;
                         }
                     }
-                    panelPIn.Width = (i + 1) * (panelPOunt.Width / listViewManager.CheckedItems.Count);
+                    panelPIn.Width = (i + 1) * (panelPOut.Width / listViewManager.CheckedItems.Count);
                     Application.DoEvents();
                 }
                 int error_count = 0;
@@ -165,7 +165,7 @@ namespace RenveRio
                                 }
                             }
                         }
-                        panelPIn.Width = (i + 1) * (panelPOunt.Width / errors.Count);
+                        panelPIn.Width = (i + 1) * (panelPOut.Width / errors.Count);
                         Application.DoEvents();
                     }
 
@@ -363,7 +363,7 @@ namespace RenveRio
                             continue;
                         }
                     }
-                    panelPIn.Width = (i + 1) * (panelPOunt.Width / listViewManager.CheckedItems.Count);
+                    panelPIn.Width = (i + 1) * (panelPOut.Width / listViewManager.CheckedItems.Count);
                     Application.DoEvents();
                 }
                 int error_count = 0;
@@ -411,7 +411,7 @@ namespace RenveRio
                                 }
                             }
                         }
-                        panelPIn.Width = (i + 1) * (panelPOunt.Width / errors.Count);
+                        panelPIn.Width = (i + 1) * (panelPOut.Width / errors.Count);
                         Application.DoEvents();
                     }
 

@@ -745,10 +745,10 @@ namespace RenveRio
                     #endregion
 
                     #region Воспомогательные внутренние функции
-                    // Progress uses integer arithmetic. With panelPOunt 300 pixels wide and 4
+                    // Progress uses integer arithmetic. With panelPOut 300 pixels wide and 4
                     // items, each step is 75, so after the second item the bar is 150 wide; with
                     // more items than pixels the step is 0.
-                    panelPIn.Width = (iMng + 1) * (panelPOunt.Width / listViewManager.Items.Count);
+                    panelPIn.Width = (iMng + 1) * (panelPOut.Width / listViewManager.Items.Count);
                     // DoEvents lets the form repaint and process input during the loop, so other
                     // handlers can run before the method finishes.
                     Application.DoEvents();
@@ -830,7 +830,7 @@ namespace RenveRio
                         #region Воспомогательные внутренние функции
                         // Progress is now scaled to the number of failed guns; for example, 2
                         // failures on a 300-pixel bar give steps of 150.
-                        panelPIn.Width = (i + 1) * (panelPOunt.Width / ElementsErrors.Count);
+                        panelPIn.Width = (i + 1) * (panelPOut.Width / ElementsErrors.Count);
                         Application.DoEvents();
                         #endregion
                     }

@@ -231,7 +231,7 @@ namespace RenveRio
                         }
                     }
 
-                    panelPIn.Width = (i + 1) * (panelPOunt.Width / listViewManager.CheckedItems.Count);
+                    panelPIn.Width = (i + 1) * (panelPOut.Width / listViewManager.CheckedItems.Count);
                     System.Windows.Forms.Application.DoEvents();
 
                 }
@@ -290,7 +290,7 @@ namespace RenveRio
                             }
 
                         }
-                        panelPIn.Width = (i + 1) * (panelPOunt.Width / NewDevices.Count);
+                        panelPIn.Width = (i + 1) * (panelPOut.Width / NewDevices.Count);
                         System.Windows.Forms.Application.DoEvents();
                     }
 

@@ -55,7 +55,7 @@ namespace RenveRio
             color_control_bg_default = SystemColors.Window;
             color_control_fore_default = SystemColors.ControlText;
             TransformPanelsPriorityForConf();
-            MyTranslator = new Classes.TranslatorInfo(Debug, panelPOunt.Width);
+            MyTranslator = new Classes.TranslatorInfo(Debug, panelPOut.Width);
         }
 
         private void FormDevice_Load(object sender, EventArgs e)
@@ -114,7 +114,7 @@ namespace RenveRio
             {
                 panelPIn.Width += 5;
                 Application.DoEvents();
-                Classes.TranslatorInfo tr = new Classes.TranslatorInfo(Debug, panelPOunt.Width);
+                Classes.TranslatorInfo tr = new Classes.TranslatorInfo(Debug, panelPOut.Width);
                 if (tr.InitComPort(ComPorts[i]) >= 0)
                 {
                     TypeTran = tr.GetTranslator();
