@@ -562,18 +562,18 @@ namespace RenveRio
                 int sel_rb = toolStripComboBox_IDradiobase.SelectedIndex;
                 int idba = MyTranslator.IdBase;
                 if (sel_rb == idba) return;
-                string qwer, asdf;
+                string msgtext, msgcaption;
                 if (LangConf.trueload == 1)
                 {
-                    qwer = "Вы уверены, что хотите изменить ID радиобазы на ";
-                    asdf = "Изменение ID радиобазы";
+                    msgtext = "Вы уверены, что хотите изменить ID радиобазы на ";
+                    msgcaption = "Изменение ID радиобазы";
                 }
                 else
                 {
-                    qwer = "Вы уверены, что хотите изменить ID радиобазы на ";
-                    asdf = "Изменение ID радиобазы";
+                    msgtext = "Вы уверены, что хотите изменить ID радиобазы на ";
+                    msgcaption = "Изменение ID радиобазы";
                 }
-                if (MessageBox.Show(qwer + sel_rb.ToString(), asdf, MessageBoxButtons.YesNo, MessageBoxIcon.Question) ==
+                if (MessageBox.Show(msgtext + sel_rb.ToString(), msgcaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) ==
                               DialogResult.No)
                 {
                     if (idba >= 0)
@@ -608,15 +608,15 @@ namespace RenveRio
                 {
                     if (LangConf.trueload == 1)
                     {
-                        qwer = "ID радиобазы успешно изменён!";
-                        asdf = "Успешно";
+                        msgtext = "ID радиобазы успешно изменён!";
+                        msgcaption = "Успешно";
                     }
                     else
                     {
-                        qwer = "ID радиобазы успешно изменён!";
-                        asdf = "Успешно";
+                        msgtext = "ID радиобазы успешно изменён!";
+                        msgcaption = "Успешно";
                     }
-                    MessageBox.Show(qwer, asdf);
+                    MessageBox.Show(msgtext, msgcaption);
                     IsWork = false;
                     if (is_exit == 1)
                     {
@@ -645,10 +645,10 @@ namespace RenveRio
                     }
                     if (LangConf.trueload == 1)
                     {
-                        qwer = "ID радиобазы не изменён!"; asdf = LangConf.LanguageBase["Ich3-1"] as string;
+                        msgtext = "ID радиобазы не изменён!"; msgcaption = LangConf.LanguageBase["Ich3-1"] as string;
                     }
-                    else { qwer = "ID радиобазы не изменён!"; asdf = "Ошибка"; }
-                    MessageBox.Show(qwer, asdf, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    else { msgtext = "ID радиобазы не изменён!"; msgcaption = "Ошибка"; }
+                    MessageBox.Show(msgtext, msgcaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     EnabledMenu(true);
                 }
                 labelInfo.Text = "";
