@@ -231,13 +231,13 @@ namespace RenveRio
             Classes.OptionDevice dev = new Classes.OptionDevice();
             foreach (var item in MassDevices)
             {
-                Classes.OptionDeviceInfo Derb = item as Classes.OptionDeviceInfo;
-                if (Derb.Id == 0)
+                Classes.OptionDeviceInfo curdev = item as Classes.OptionDeviceInfo;
+                if (curdev.Id == 0)
                 {
-                    Derb.InNeedUpd = true;
+                    curdev.InNeedUpd = true;
                 }
 
-                if (Derb.InNeedUpd)
+                if (curdev.InNeedUpd)
                 {
                     panelPIn.Width = 0;
                     Application.DoEvents();
@@ -246,28 +246,28 @@ namespace RenveRio
                     int cm = 0;
                     lock (MyTranslator)
                     {
-                        while (re < 0 || Derb.Id == 0)
+                        while (re < 0 || curdev.Id == 0)
                         {
                             if (cm == 5) break;
-                            re = MyTranslator.GetOptionDeviceConfig(Derb, panelPIn);
+                            re = MyTranslator.GetOptionDeviceConfig(curdev, panelPIn);
                             cm++;
                             Thread.Sleep(50);
                         }
                         String TEMp = "";
-                        var DevType = dev.GetDevForNum(Derb.TypeDevice);
+                        var DevType = dev.GetDevForNum(curdev.TypeDevice);
                         if (LangConf.trueload == 1)
                         {
                             TEMp = LangConf.LanguageBase[DevType[1]] as string;
                         }
                         else
                             TEMp = DevType[0];
-                        Derb.NameTypeDevice = TEMp as string;
+                        curdev.NameTypeDevice = TEMp as string;
                     }
                     panelPIn.Width = 0;
                     Application.DoEvents();
                     if (re >= 0)// is_last_operation_established
                     {
-                        Derb.InNeedUpd = false;
+                        curdev.InNeedUpd = false;
                         Thread.Sleep(100);
                     }
                 }

@@ -250,41 +250,41 @@ namespace RenveRio
             for (int pass = 0; pass < 2; pass++)
             {
                 // сначала повязки (pass 0), затем оружие (pass 1)
-                foreach (DeviceInfo Derb in MassDevices)
+                foreach (DeviceInfo curdev in MassDevices)
                 {
-                    if (Derb.TypeDevice != pass)
+                    if (curdev.TypeDevice != pass)
                         continue;
-                    if (Derb.Id == 0)
-                        Derb.InNeedUpd = true;
-                    if (Derb.TypeDevice == 1)
+                    if (curdev.Id == 0)
+                        curdev.InNeedUpd = true;
+                    if (curdev.TypeDevice == 1)
                     {
-                        if (Derb.InNeedUpd)
+                        if (curdev.InNeedUpd)
                         {
                             lock (MyTranslator)
                             {
-                                MyTranslator.OprosCommand(Derb, null, CommandInfo.GET_ID);
+                                MyTranslator.OprosCommand(curdev, null, CommandInfo.GET_ID);
                             }
                         }
-                        Derb.Povjazka = null;
+                        curdev.Povjazka = null;
                         foreach (DeviceInfo P in MassDevices)
                         {
-                            if (P.TypeDevice == 0 && P.Id != 0 && P.Id == Derb.Id)
+                            if (P.TypeDevice == 0 && P.Id != 0 && P.Id == curdev.Id)
                             {
-                                Derb.Povjazka = P;
+                                curdev.Povjazka = P;
                                 break;
                             }
                         }
                     }
-                    if (!Derb.InNeedUpd)
+                    if (!curdev.InNeedUpd)
                         continue;
                     panelPIn.Width = 0;
                     Application.DoEvents();
                     int re;
                     lock (MyTranslator)
                     {
-                        re = MyTranslator.GetDeviceConfg(Derb, panelPIn, labelInfo);
+                        re = MyTranslator.GetDeviceConfg(curdev, panelPIn, labelInfo);
                     }
-                    Derb.InNeedUpd = re < 0 || !CheckDataFromDev(Derb);
+                    curdev.InNeedUpd = re < 0 || !CheckDataFromDev(curdev);
                     panelPIn.Width = 0;
                     Application.DoEvents();
                 }
