@@ -717,51 +717,51 @@ namespace RalvoTra
             SortedList AllHits = new SortedList();
             for (int i = 0; i < AllEventsCalc.Count; i++)
             {
-                GameEvent gveg = AllEventsCalc[i];
-                if (gveg.TypeEvent == 1)
+                GameEvent curevent = AllEventsCalc[i];
+                if (curevent.TypeEvent == 1)
                 {
-                    if (AllPlayersSys_ID.ContainsKey(gveg.Killer))
+                    if (AllPlayersSys_ID.ContainsKey(curevent.Killer))
                     {
-                        PlayerInfo nowplkiller = AllPlayersSys_ID[gveg.Killer] as PlayerInfo;
-                        if (AllKills.ContainsKey(nowplkiller.id_in_stat + "-" + gveg.IdDevice))
+                        PlayerInfo nowplkiller = AllPlayersSys_ID[curevent.Killer] as PlayerInfo;
+                        if (AllKills.ContainsKey(nowplkiller.id_in_stat + "-" + curevent.IdDevice))
                         {
-                            int nowtvkm = Convert.ToInt32(AllKills[nowplkiller.id_in_stat + "-" + gveg.IdDevice]);
-                            nowtvkm++;
-                            AllKills[nowplkiller.id_in_stat + "-" + gveg.IdDevice] = nowtvkm;
+                            int count = Convert.ToInt32(AllKills[nowplkiller.id_in_stat + "-" + curevent.IdDevice]);
+                            count++;
+                            AllKills[nowplkiller.id_in_stat + "-" + curevent.IdDevice] = count;
                         }
                         else
                         {
-                            AllKills.Add(nowplkiller.id_in_stat + "-" + gveg.IdDevice, 1);
+                            AllKills.Add(nowplkiller.id_in_stat + "-" + curevent.IdDevice, 1);
                         }
 
-                        if (AllHits.ContainsKey(nowplkiller.id_in_stat + "-" + gveg.IdDevice))
+                        if (AllHits.ContainsKey(nowplkiller.id_in_stat + "-" + curevent.IdDevice))
                         {
-                            int nowtvkm = Convert.ToInt32(AllHits[nowplkiller.id_in_stat + "-" + gveg.IdDevice]);
-                            nowtvkm++;
-                            AllHits[nowplkiller.id_in_stat + "-" + gveg.IdDevice] = nowtvkm;
+                            int count = Convert.ToInt32(AllHits[nowplkiller.id_in_stat + "-" + curevent.IdDevice]);
+                            count++;
+                            AllHits[nowplkiller.id_in_stat + "-" + curevent.IdDevice] = count;
                         }
                         else
                         {
-                            AllHits.Add(nowplkiller.id_in_stat + "-" + gveg.IdDevice, 1);
+                            AllHits.Add(nowplkiller.id_in_stat + "-" + curevent.IdDevice, 1);
                         }
                     }
 
                 }
-                else if (gveg.TypeEvent == 0)
+                else if (curevent.TypeEvent == 0)
                 {
-                    if (AllPlayersSys_ID.ContainsKey(gveg.Killer))
+                    if (AllPlayersSys_ID.ContainsKey(curevent.Killer))
                     {
-                        PlayerInfo nowplkiller = AllPlayersSys_ID[gveg.Killer] as PlayerInfo;
+                        PlayerInfo nowplkiller = AllPlayersSys_ID[curevent.Killer] as PlayerInfo;
 
-                        if (AllHits.ContainsKey(nowplkiller.id_in_stat + "-" + gveg.IdDevice))
+                        if (AllHits.ContainsKey(nowplkiller.id_in_stat + "-" + curevent.IdDevice))
                         {
-                            int nowtvkm = Convert.ToInt32(AllHits[nowplkiller.id_in_stat + "-" + gveg.IdDevice]);
-                            nowtvkm++;
-                            AllHits[nowplkiller.id_in_stat + "-" + gveg.IdDevice] = nowtvkm;
+                            int count = Convert.ToInt32(AllHits[nowplkiller.id_in_stat + "-" + curevent.IdDevice]);
+                            count++;
+                            AllHits[nowplkiller.id_in_stat + "-" + curevent.IdDevice] = count;
                         }
                         else
                         {
-                            AllHits.Add(nowplkiller.id_in_stat + "-" + gveg.IdDevice, 1);
+                            AllHits.Add(nowplkiller.id_in_stat + "-" + curevent.IdDevice, 1);
                         }
                     }
                 }
