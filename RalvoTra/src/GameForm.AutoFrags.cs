@@ -460,7 +460,7 @@ namespace RalvoTra
                         MassKills.Add(KilledPlayer.id_in_stat, new_list);
                     }
 
-                    int polc = 0;
+                    int pts_killfriend = 0;
 
                     //Вычисляем убийство своего игрока
                     if (RulesAF.ContainsKey("KILLFRIEND"))
@@ -468,10 +468,10 @@ namespace RalvoTra
 
                         if (CurrPlayer.Device.Id_Team == KilledPlayer.Device.Id_Team)
                         {
-                            polc = Convert.ToInt32((RulesAF["KILLFRIEND"] as ArrayList)[0]);
-                            KilledPlayer.Frags = KilledPlayer.Frags + polc;
+                            pts_killfriend = Convert.ToInt32((RulesAF["KILLFRIEND"] as ArrayList)[0]);
+                            KilledPlayer.Frags = KilledPlayer.Frags + pts_killfriend;
                             UpdateDataGrid(KilledPlayer.Name, KilledPlayer.Device.labtrans);
-                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + polc + " " + add_t.Decline(polc, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[1], 1, "KILLFRIEND");
+                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + pts_killfriend + " " + add_t.Decline(pts_killfriend, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[1], 1, "KILLFRIEND");
                             AllEventsCalc.Add(gevent);
                         }
                         else
@@ -499,12 +499,12 @@ namespace RalvoTra
                     {
                         if ((MassKills[KilledPlayer.id_in_stat] as SortedList).Count == Convert.ToInt32((RulesAF["KILLDIFF"] as ArrayList)[1]))
                         {
-                            int polcfdiff = Convert.ToInt32((RulesAF["KILLDIFF"] as ArrayList)[0]);
+                            int pts_diff = Convert.ToInt32((RulesAF["KILLDIFF"] as ArrayList)[0]);
 
-                            KilledPlayer.Frags = KilledPlayer.Frags + polcfdiff;
+                            KilledPlayer.Frags = KilledPlayer.Frags + pts_diff;
                             UpdateDataGrid(KilledPlayer.Name, KilledPlayer.Device.labtrans);
                             gevent = new GameEvent();
-                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + polcfdiff + " " + add_t.Decline(polcfdiff, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[2] + " " + Convert.ToInt32((RulesAF["KILLDIFF"] as ArrayList)[1]) + " " + vl_l[3], 1);
+                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + pts_diff + " " + add_t.Decline(pts_diff, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[2] + " " + Convert.ToInt32((RulesAF["KILLDIFF"] as ArrayList)[1]) + " " + vl_l[3], 1);
                             AllEventsCalc.Add(gevent);
                         }
                     }
@@ -540,17 +540,17 @@ namespace RalvoTra
 
                     }
 
-                    int polc2 = 0;
+                    int pts_hitfriend = 0;
                     //Вычисляем ранение своего игрока
                     if (RulesAF.ContainsKey("HITFRIEND"))
                     {
 
                         if (CurrPlayer.Device.Id_Team == KilledPlayer.Device.Id_Team)
                         {
-                            polc2 = Convert.ToInt32((RulesAF["HITFRIEND"] as ArrayList)[0]);
-                            KilledPlayer.Frags = KilledPlayer.Frags + polc2;
+                            pts_hitfriend = Convert.ToInt32((RulesAF["HITFRIEND"] as ArrayList)[0]);
+                            KilledPlayer.Frags = KilledPlayer.Frags + pts_hitfriend;
                             UpdateDataGrid(KilledPlayer.Name, KilledPlayer.Device.labtrans);
-                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + polc2 + " " + add_t.Decline(polc2, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[4], 1, "HITFRIEND");
+                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + pts_hitfriend + " " + add_t.Decline(pts_hitfriend, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[4], 1, "HITFRIEND");
                             AllEventsCalc.Add(gevent);
                         }
                         else
@@ -578,12 +578,12 @@ namespace RalvoTra
                     {
                         if ((MassHits[KilledPlayer.id_in_stat] as SortedList).Count == Convert.ToInt32((RulesAF["HITDIFF"] as ArrayList)[1]))
                         {
-                            int polcfdiff = Convert.ToInt32((RulesAF["HITDIFF"] as ArrayList)[0]);
+                            int pts_diff = Convert.ToInt32((RulesAF["HITDIFF"] as ArrayList)[0]);
 
-                            KilledPlayer.Frags = KilledPlayer.Frags + polcfdiff;
+                            KilledPlayer.Frags = KilledPlayer.Frags + pts_diff;
                             UpdateDataGrid(KilledPlayer.Name, KilledPlayer.Device.labtrans);
                             gevent = new GameEvent();
-                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + polcfdiff + " " + add_t.Decline(polcfdiff, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[5] + " " + Convert.ToInt32((RulesAF["HITDIFF"] as ArrayList)[1]) + " " + vl_l[3], 1);
+                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + pts_diff + " " + add_t.Decline(pts_diff, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[5] + " " + Convert.ToInt32((RulesAF["HITDIFF"] as ArrayList)[1]) + " " + vl_l[3], 1);
                             AllEventsCalc.Add(gevent);
                         }
                     }
