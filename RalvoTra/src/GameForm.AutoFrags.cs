@@ -285,26 +285,26 @@ namespace RalvoTra
                 return;
             }
 
-            string[] vl_l = new string[7];
+            string[] lng_words = new string[7];
             if (LangConf.trueload == 1)
             {
-                vl_l[0] = LangConf.LanguageBase[ "RegularProcessFragOperation_U1" ]as string;
-                vl_l[1] = LangConf.LanguageBase[ "RegularProcessFragOperation_U2" ]as string;
-                vl_l[2] = LangConf.LanguageBase[ "RegularProcessFragOperation1" ]as string;
-                vl_l[3] = LangConf.LanguageBase[ "RegularProcessFragOperation2" ]as string;
-                vl_l[4] = LangConf.LanguageBase[ "gamer1" ]as string;
-                vl_l[5] = LangConf.LanguageBase[ "RegularProcessFragOperation_U3" ]as string;
-                vl_l[6] = LangConf.LanguageBase[ "RegularProcessFragOperation_U4" ]as string;
+                lng_words[0] = LangConf.LanguageBase[ "RegularProcessFragOperation_U1" ]as string;
+                lng_words[1] = LangConf.LanguageBase[ "RegularProcessFragOperation_U2" ]as string;
+                lng_words[2] = LangConf.LanguageBase[ "RegularProcessFragOperation1" ]as string;
+                lng_words[3] = LangConf.LanguageBase[ "RegularProcessFragOperation2" ]as string;
+                lng_words[4] = LangConf.LanguageBase[ "gamer1" ]as string;
+                lng_words[5] = LangConf.LanguageBase[ "RegularProcessFragOperation_U3" ]as string;
+                lng_words[6] = LangConf.LanguageBase[ "RegularProcessFragOperation_U4" ]as string;
             }
             else
             {
-                vl_l[0] = "очков за";
-                vl_l[1] = "минут игры";
-                vl_l[2] = "выживание в первые";
-                vl_l[3] = "отсутствие ранений в первые";
-                vl_l[4] = "Игрок";
-                vl_l[5] = "очка за";
-                vl_l[6] = "очко за";
+                lng_words[0] = "очков за";
+                lng_words[1] = "минут игры";
+                lng_words[2] = "выживание в первые";
+                lng_words[3] = "отсутствие ранений в первые";
+                lng_words[4] = "Игрок";
+                lng_words[5] = "очка за";
+                lng_words[6] = "очко за";
             }
 
             AdditionalTools add_t = new AdditionalTools();
@@ -328,7 +328,7 @@ namespace RalvoTra
                                 NowPlayer.Frags += Convert.ToInt32((RulesAF["NODEATHTIME"] as ArrayList)[0]);
                                 UpdateDataGrid(NowPlayer.Name, NowPlayer.Device.labtrans);
                                 GameEvent gevent = new GameEvent();
-                                gevent.AddEvent(11, NowPlayer.id_in_stat, NowPlayer.Name, DateTime.Now, vl_l[4] + " " + NowPlayer.Name + ": " + Convert.ToInt32((RulesAF["NODEATHTIME"] as ArrayList)[0]) + " " + add_t.Decline(Convert.ToInt32((RulesAF["NODEATHTIME"] as ArrayList)[0]), vl_l[6], vl_l[5], vl_l[0]) + " " + vl_l[2] + " " + Convert.ToInt32((RulesAF["NODEATHTIME"] as ArrayList)[1]) + " " + vl_l[1], 1);
+                                gevent.AddEvent(11, NowPlayer.id_in_stat, NowPlayer.Name, DateTime.Now, lng_words[4] + " " + NowPlayer.Name + ": " + Convert.ToInt32((RulesAF["NODEATHTIME"] as ArrayList)[0]) + " " + add_t.Decline(Convert.ToInt32((RulesAF["NODEATHTIME"] as ArrayList)[0]), lng_words[6], lng_words[5], lng_words[0]) + " " + lng_words[2] + " " + Convert.ToInt32((RulesAF["NODEATHTIME"] as ArrayList)[1]) + " " + lng_words[1], 1);
                                 AllEventsCalc.Add(gevent);
                                 itm = 1;
                             }
@@ -356,7 +356,7 @@ namespace RalvoTra
                                 NowPlayer.Frags += Convert.ToInt32((RulesAF["NOINJTIME"] as ArrayList)[0]);
                                 UpdateDataGrid(NowPlayer.Name, NowPlayer.Device.labtrans);
                                 GameEvent gevent = new GameEvent();
-                                gevent.AddEvent(11, NowPlayer.id_in_stat, NowPlayer.Name, DateTime.Now, vl_l[4] + " " + NowPlayer.Name + ": " + Convert.ToInt32((RulesAF["NOINJTIME"] as ArrayList)[0]) + " " + add_t.Decline(Convert.ToInt32((RulesAF["NOINJTIME"] as ArrayList)[0]), vl_l[6], vl_l[5], vl_l[0]) + " " + vl_l[3] + " " + Convert.ToInt32((RulesAF["NOINJTIME"] as ArrayList)[1]) + " " + vl_l[1], 1);
+                                gevent.AddEvent(11, NowPlayer.id_in_stat, NowPlayer.Name, DateTime.Now, lng_words[4] + " " + NowPlayer.Name + ": " + Convert.ToInt32((RulesAF["NOINJTIME"] as ArrayList)[0]) + " " + add_t.Decline(Convert.ToInt32((RulesAF["NOINJTIME"] as ArrayList)[0]), lng_words[6], lng_words[5], lng_words[0]) + " " + lng_words[3] + " " + Convert.ToInt32((RulesAF["NOINJTIME"] as ArrayList)[1]) + " " + lng_words[1], 1);
                                 AllEventsCalc.Add(gevent);
                                 itm = 1;
                             }
@@ -392,38 +392,38 @@ namespace RalvoTra
                 KilledPlayer = GetPlayerForIdAndIdTeam(id_killer, id_teamkiller);
             }
 
-            string[] vl_l = new string[13];
+            string[] lng_words = new string[13];
             if (LangConf.trueload == 1)
             {
-                vl_l[0] = LangConf.LanguageBase[ "RegularProcessFragOperation_U1" ]as string;
-                vl_l[1] = LangConf.LanguageBase[ "ProcessFragOperation1" ]as string;
-                vl_l[2] = LangConf.LanguageBase[ "ProcessFragOperation2" ]as string;
-                vl_l[3] = LangConf.LanguageBase[ "ProcessFragOperation3" ]as string;
-                vl_l[4] = LangConf.LanguageBase[ "ProcessFragOperation4" ]as string;
-                vl_l[5] = LangConf.LanguageBase[ "ProcessFragOperation5" ]as string;
-                vl_l[6] = LangConf.LanguageBase[ "ProcessFragOperation6" ]as string;
-                vl_l[7] = LangConf.LanguageBase[ "ProcessFragOperation7" ]as string;
-                vl_l[8] = LangConf.LanguageBase[ "ProcessFragOperation8" ]as string;
-                vl_l[9] = LangConf.LanguageBase[ "ProcessFragOperation9" ]as string;
-                vl_l[10] = LangConf.LanguageBase[ "gamer1" ]as string;
-                vl_l[11] = LangConf.LanguageBase[ "ProcessFragOperation10" ]as string;
-                vl_l[12] = LangConf.LanguageBase[ "ProcessFragOperation11" ]as string;
+                lng_words[0] = LangConf.LanguageBase[ "RegularProcessFragOperation_U1" ]as string;
+                lng_words[1] = LangConf.LanguageBase[ "ProcessFragOperation1" ]as string;
+                lng_words[2] = LangConf.LanguageBase[ "ProcessFragOperation2" ]as string;
+                lng_words[3] = LangConf.LanguageBase[ "ProcessFragOperation3" ]as string;
+                lng_words[4] = LangConf.LanguageBase[ "ProcessFragOperation4" ]as string;
+                lng_words[5] = LangConf.LanguageBase[ "ProcessFragOperation5" ]as string;
+                lng_words[6] = LangConf.LanguageBase[ "ProcessFragOperation6" ]as string;
+                lng_words[7] = LangConf.LanguageBase[ "ProcessFragOperation7" ]as string;
+                lng_words[8] = LangConf.LanguageBase[ "ProcessFragOperation8" ]as string;
+                lng_words[9] = LangConf.LanguageBase[ "ProcessFragOperation9" ]as string;
+                lng_words[10] = LangConf.LanguageBase[ "gamer1" ]as string;
+                lng_words[11] = LangConf.LanguageBase[ "ProcessFragOperation10" ]as string;
+                lng_words[12] = LangConf.LanguageBase[ "ProcessFragOperation11" ]as string;
             }
             else
             {
-                vl_l[0] = "очков за";
-                vl_l[1] = "убийство игрока своей команды";
-                vl_l[2] = "убийство";
-                vl_l[3] = "разных противников";
-                vl_l[4] = "попадание в игрока своей команды";
-                vl_l[5] = "попадание в";
-                vl_l[6] = "попытку захвата контрольной точки";
-                vl_l[7] = "удержание контрольной точки";
-                vl_l[8] = "активацию бомбы";
-                vl_l[9] = "разминирование бомбы";
-                vl_l[10] = "Игрок";
-                vl_l[11] = "очка за";
-                vl_l[12] = "очко за";
+                lng_words[0] = "очков за";
+                lng_words[1] = "убийство игрока своей команды";
+                lng_words[2] = "убийство";
+                lng_words[3] = "разных противников";
+                lng_words[4] = "попадание в игрока своей команды";
+                lng_words[5] = "попадание в";
+                lng_words[6] = "попытку захвата контрольной точки";
+                lng_words[7] = "удержание контрольной точки";
+                lng_words[8] = "активацию бомбы";
+                lng_words[9] = "разминирование бомбы";
+                lng_words[10] = "Игрок";
+                lng_words[11] = "очка за";
+                lng_words[12] = "очко за";
 
             }
 
@@ -471,7 +471,7 @@ namespace RalvoTra
                             pts_killfriend = Convert.ToInt32((RulesAF["KILLFRIEND"] as ArrayList)[0]);
                             KilledPlayer.Frags = KilledPlayer.Frags + pts_killfriend;
                             UpdateDataGrid(KilledPlayer.Name, KilledPlayer.Device.labtrans);
-                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + pts_killfriend + " " + add_t.Decline(pts_killfriend, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[1], 1, "KILLFRIEND");
+                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, lng_words[10] + " " + KilledPlayer.Name + ": " + pts_killfriend + " " + add_t.Decline(pts_killfriend, lng_words[12], lng_words[11], lng_words[0]) + " " + lng_words[1], 1, "KILLFRIEND");
                             AllEventsCalc.Add(gevent);
                         }
                         else
@@ -504,7 +504,7 @@ namespace RalvoTra
                             KilledPlayer.Frags = KilledPlayer.Frags + pts_diff;
                             UpdateDataGrid(KilledPlayer.Name, KilledPlayer.Device.labtrans);
                             gevent = new GameEvent();
-                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + pts_diff + " " + add_t.Decline(pts_diff, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[2] + " " + Convert.ToInt32((RulesAF["KILLDIFF"] as ArrayList)[1]) + " " + vl_l[3], 1);
+                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, lng_words[10] + " " + KilledPlayer.Name + ": " + pts_diff + " " + add_t.Decline(pts_diff, lng_words[12], lng_words[11], lng_words[0]) + " " + lng_words[2] + " " + Convert.ToInt32((RulesAF["KILLDIFF"] as ArrayList)[1]) + " " + lng_words[3], 1);
                             AllEventsCalc.Add(gevent);
                         }
                     }
@@ -550,7 +550,7 @@ namespace RalvoTra
                             pts_hitfriend = Convert.ToInt32((RulesAF["HITFRIEND"] as ArrayList)[0]);
                             KilledPlayer.Frags = KilledPlayer.Frags + pts_hitfriend;
                             UpdateDataGrid(KilledPlayer.Name, KilledPlayer.Device.labtrans);
-                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + pts_hitfriend + " " + add_t.Decline(pts_hitfriend, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[4], 1, "HITFRIEND");
+                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, lng_words[10] + " " + KilledPlayer.Name + ": " + pts_hitfriend + " " + add_t.Decline(pts_hitfriend, lng_words[12], lng_words[11], lng_words[0]) + " " + lng_words[4], 1, "HITFRIEND");
                             AllEventsCalc.Add(gevent);
                         }
                         else
@@ -583,7 +583,7 @@ namespace RalvoTra
                             KilledPlayer.Frags = KilledPlayer.Frags + pts_diff;
                             UpdateDataGrid(KilledPlayer.Name, KilledPlayer.Device.labtrans);
                             gevent = new GameEvent();
-                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, vl_l[10] + " " + KilledPlayer.Name + ": " + pts_diff + " " + add_t.Decline(pts_diff, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[5] + " " + Convert.ToInt32((RulesAF["HITDIFF"] as ArrayList)[1]) + " " + vl_l[3], 1);
+                            gevent.AddEvent(11, KilledPlayer.id_in_stat, KilledPlayer.Name, DateTime.Now, lng_words[10] + " " + KilledPlayer.Name + ": " + pts_diff + " " + add_t.Decline(pts_diff, lng_words[12], lng_words[11], lng_words[0]) + " " + lng_words[5] + " " + Convert.ToInt32((RulesAF["HITDIFF"] as ArrayList)[1]) + " " + lng_words[3], 1);
                             AllEventsCalc.Add(gevent);
                         }
                     }
@@ -597,7 +597,7 @@ namespace RalvoTra
                         int pgh1 = Convert.ToInt32((RulesAF["KTZ"] as ArrayList)[0]);
                         CurrPlayer.Frags = CurrPlayer.Frags + pgh1;
                         UpdateDataGrid(CurrPlayer.Name, CurrPlayer.Device.labtrans);
-                        gevent.AddEvent(11, CurrPlayer.id_in_stat, CurrPlayer.Name, DateTime.Now, vl_l[10] + " " + CurrPlayer.Name + ": " + pgh1 + " " + add_t.Decline(pgh1, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[6], 1, "KTZ");
+                        gevent.AddEvent(11, CurrPlayer.id_in_stat, CurrPlayer.Name, DateTime.Now, lng_words[10] + " " + CurrPlayer.Name + ": " + pgh1 + " " + add_t.Decline(pgh1, lng_words[12], lng_words[11], lng_words[0]) + " " + lng_words[6], 1, "KTZ");
                         AllEventsCalc.Add(gevent);
                     }
                     else
@@ -616,7 +616,7 @@ namespace RalvoTra
                         int pgh = Convert.ToInt32((RulesAF["KTU"] as ArrayList)[0]);
                         CurrPlayer.Frags = CurrPlayer.Frags + pgh;
                         UpdateDataGrid(CurrPlayer.Name, CurrPlayer.Device.labtrans);
-                        gevent.AddEvent(11, CurrPlayer.id_in_stat, CurrPlayer.Name, DateTime.Now, vl_l[10] + " " + CurrPlayer.Name + ": " + pgh + " " + add_t.Decline(pgh, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[7], 1, "KTU");
+                        gevent.AddEvent(11, CurrPlayer.id_in_stat, CurrPlayer.Name, DateTime.Now, lng_words[10] + " " + CurrPlayer.Name + ": " + pgh + " " + add_t.Decline(pgh, lng_words[12], lng_words[11], lng_words[0]) + " " + lng_words[7], 1, "KTU");
                         AllEventsCalc.Add(gevent);
                     }
                     else
@@ -634,7 +634,7 @@ namespace RalvoTra
                         int pgh = Convert.ToInt32((RulesAF["BOMBACT"] as ArrayList)[0]);
                         CurrPlayer.Frags = CurrPlayer.Frags + pgh;
                         UpdateDataGrid(CurrPlayer.Name, CurrPlayer.Device.labtrans);
-                        gevent.AddEvent(11, CurrPlayer.id_in_stat, CurrPlayer.Name, DateTime.Now, vl_l[10] + " " + CurrPlayer.Name + ": " + pgh + " " + add_t.Decline(pgh, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[8], 1, "BOMBACT");
+                        gevent.AddEvent(11, CurrPlayer.id_in_stat, CurrPlayer.Name, DateTime.Now, lng_words[10] + " " + CurrPlayer.Name + ": " + pgh + " " + add_t.Decline(pgh, lng_words[12], lng_words[11], lng_words[0]) + " " + lng_words[8], 1, "BOMBACT");
                         AllEventsCalc.Add(gevent);
                     }
                     else
@@ -651,7 +651,7 @@ namespace RalvoTra
                         int pgh = Convert.ToInt32((RulesAF["BOMBRM"] as ArrayList)[0]);
                         CurrPlayer.Frags = CurrPlayer.Frags + pgh;
                         UpdateDataGrid(CurrPlayer.Name, CurrPlayer.Device.labtrans);
-                        gevent.AddEvent(11, CurrPlayer.id_in_stat, CurrPlayer.Name, DateTime.Now, vl_l[10] + " " + CurrPlayer.Name + ": " + pgh + " " + add_t.Decline(pgh, vl_l[12], vl_l[11], vl_l[0]) + " " + vl_l[9], 1, "BOMBRM");
+                        gevent.AddEvent(11, CurrPlayer.id_in_stat, CurrPlayer.Name, DateTime.Now, lng_words[10] + " " + CurrPlayer.Name + ": " + pgh + " " + add_t.Decline(pgh, lng_words[12], lng_words[11], lng_words[0]) + " " + lng_words[9], 1, "BOMBRM");
                         AllEventsCalc.Add(gevent);
                     }
                     else
