@@ -302,24 +302,24 @@ namespace RalvoTra
                 contextMenuStrip.Hide();
                 Application.DoEvents();
                 int count_try = 5;
-                int luu = 0;
-                int hitloos = CurrPlayer.Device.HitLose;
+                int setres = 0;
+                int hitlose = CurrPlayer.Device.HitLose;
                 if (typereading == 0)
                 {
                     for (int i = 0; i < count_try; i++)
                     {
-                        luu = MyTranslator.SetCommand(CurrPlayer.Device, CommandInfo.write_team, CommandInfo.write_out_team, newteam, hitloos, 0);
-                        if (luu < 0)
+                        setres = MyTranslator.SetCommand(CurrPlayer.Device, CommandInfo.write_team, CommandInfo.write_out_team, newteam, hitlose, 0);
+                        if (setres < 0)
                         {
                             continue;
                         }
-                        if (CurrPlayer.Device.Id_Team == newteam && CurrPlayer.Device.HitLose == hitloos)
+                        if (CurrPlayer.Device.Id_Team == newteam && CurrPlayer.Device.HitLose == hitlose)
                         {
                             break;
                         }
                         else
                         {
-                            luu = -1;
+                            setres = -1;
                             Thread.Sleep(100);
                         }
                     }
@@ -328,18 +328,18 @@ namespace RalvoTra
                 {
                     for (int i = 0; i < count_try; i++)
                     {
-                        luu = MyTranslators[CurrPlayer.Device.labtrans].SetCommand(CurrPlayer.Device, CommandInfo.write_team, CommandInfo.write_out_team, newteam, hitloos, 0);
-                        if (luu < 0)
+                        setres = MyTranslators[CurrPlayer.Device.labtrans].SetCommand(CurrPlayer.Device, CommandInfo.write_team, CommandInfo.write_out_team, newteam, hitlose, 0);
+                        if (setres < 0)
                         {
                             continue;
                         }
-                        if (CurrPlayer.Device.Id_Team == newteam && CurrPlayer.Device.HitLose == hitloos)
+                        if (CurrPlayer.Device.Id_Team == newteam && CurrPlayer.Device.HitLose == hitlose)
                         {
                             break;
                         }
                         else
                         {
-                            luu = -1;
+                            setres = -1;
                             Thread.Sleep(100);
                         }
                     }
@@ -357,7 +357,7 @@ namespace RalvoTra
                     errorMSG[1] = "Ошибка";
                     errorMSG[2] = "Произошла ошибка при изменении команды оружию в группе";
                 }
-                if (luu < 0)
+                if (setres < 0)
                 {
                     MessageBox.Show(errorMSG[0], errorMSG[1]);
                     buttonGetStats.Enabled = true;
@@ -379,8 +379,8 @@ namespace RalvoTra
                                 {
                                     for (int y = 0; y < count_try; y++)
                                     {
-                                        luu = MyTranslator.SetCommand(_Player.Device, CommandInfo.write_team, CommandInfo.write_out_team, newteam, _Player.Device.HitLose, 0);
-                                        if (luu < 0)
+                                        setres = MyTranslator.SetCommand(_Player.Device, CommandInfo.write_team, CommandInfo.write_out_team, newteam, _Player.Device.HitLose, 0);
+                                        if (setres < 0)
                                         {
                                             continue;
                                         }
@@ -390,7 +390,7 @@ namespace RalvoTra
                                         }
                                         else
                                         {
-                                            luu = -1;
+                                            setres = -1;
                                             Thread.Sleep(100);
                                         }
                                     }
@@ -399,8 +399,8 @@ namespace RalvoTra
                                 {
                                     for (int y = 0; y < count_try; y++)
                                     {
-                                        luu = MyTranslators[_Player.Device.labtrans].SetCommand(_Player.Device, CommandInfo.write_team, CommandInfo.write_out_team, newteam, _Player.Device.HitLose, 0);
-                                        if (luu < 0)
+                                        setres = MyTranslators[_Player.Device.labtrans].SetCommand(_Player.Device, CommandInfo.write_team, CommandInfo.write_out_team, newteam, _Player.Device.HitLose, 0);
+                                        if (setres < 0)
                                         {
                                             continue;
                                         }
@@ -410,12 +410,12 @@ namespace RalvoTra
                                         }
                                         else
                                         {
-                                            luu = -1;
+                                            setres = -1;
                                             Thread.Sleep(100);
                                         }
                                     }
                                 }
-                                if (luu < 0)
+                                if (setres < 0)
                                 {
                                     flge = -1;
                                 }
