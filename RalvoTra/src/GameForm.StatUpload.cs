@@ -373,7 +373,7 @@ namespace RalvoTra
 
             WebStId web = new WebStId();
 
-            int ianl = 0;
+            int nologin = 0;
 
 
 
@@ -393,7 +393,7 @@ namespace RalvoTra
                     else
                     {
                         state_upload = -5;
-                        ianl = 1;
+                        nologin = 1;
                         is_notloggedin = true; //неавторизован
                     }
 
@@ -401,7 +401,7 @@ namespace RalvoTra
                 else
                 {
                     state_upload = -5;
-                    ianl = 1;
+                    nologin = 1;
                     is_notloggedin = true; //неавторизован
                 }
 
@@ -409,11 +409,11 @@ namespace RalvoTra
             else
             {
                 state_upload = -5;
-                ianl = 1;
+                nologin = 1;
                 is_notloggedin = true; //неавторизован
             }
 
-            if (ianl == 1 && !config_g.MasConfig.ContainsKey("UrlExtrUpload"))
+            if (nologin == 1 && !config_g.MasConfig.ContainsKey("UrlExtrUpload"))
             {
                 state_upload = -5;
                 return;
