@@ -507,7 +507,7 @@ namespace RalvoTra
             File.WriteAllText(Application.StartupPath + "\\temp\\gs\\ufs-temp.dat", cs);
 
 
-            bool udiss = false;
+            bool keepAlive = false;
 
 
             string text_query = "";
@@ -522,14 +522,14 @@ namespace RalvoTra
                     {
 
                         text_query = ws.HttpUploadFile("https://stats-server.example/control/control.php", Application.StartupPath + "\\temp\\gs\\ufs-temp.dat",
- "upl", "application/json", udiss);
+ "upl", "application/json", keepAlive);
 
                     }
                 }
                 else
                 {
                     text_query = ws.HttpUploadFile("https://stats-server.example/control/control.php", Application.StartupPath + "\\temp\\gs\\ufs-temp.dat",
-"upl", "application/json", udiss);
+"upl", "application/json", keepAlive);
                 }
             }
 
