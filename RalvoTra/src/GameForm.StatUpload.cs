@@ -921,12 +921,12 @@ namespace RalvoTra
         /// </summary>
         private void PauseOnToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Thread tth = new Thread(PauseOnInThr);
+            Thread pauseThread = new Thread(PauseOnInThr);
 
-            tth.IsBackground = true;
-            tth.Priority = ThreadPriority.Normal;
-            tth.SetApartmentState(ApartmentState.MTA);
-            tth.Start();
+            pauseThread.IsBackground = true;
+            pauseThread.Priority = ThreadPriority.Normal;
+            pauseThread.SetApartmentState(ApartmentState.MTA);
+            pauseThread.Start();
         }
 
         private void PauseOnInThr()
@@ -956,12 +956,12 @@ namespace RalvoTra
         /// </summary>
         private void PauseOffToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Thread tth = new Thread(PauseOffInThr);
+            Thread pauseThread = new Thread(PauseOffInThr);
 
-            tth.IsBackground = true;
-            tth.Priority = ThreadPriority.Normal;
-            tth.SetApartmentState(ApartmentState.MTA);
-            tth.Start();
+            pauseThread.IsBackground = true;
+            pauseThread.Priority = ThreadPriority.Normal;
+            pauseThread.SetApartmentState(ApartmentState.MTA);
+            pauseThread.Start();
         }
         #endregion
 
