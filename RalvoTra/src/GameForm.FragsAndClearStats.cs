@@ -907,7 +907,7 @@ namespace RalvoTra
 		/// </summary>
 		private void buttonClearStats_Click(object sender, System.EventArgs e)
 		{
-			string StadiaCod = "1";
+			string errstage = "1";
 			try
 			{
 				EnableMenu(false);
@@ -919,13 +919,13 @@ namespace RalvoTra
 				count = 0;
 
 
-				StadiaCod = "2";
+				errstage = "2";
 
 				if (type_work == 0)
 					{
 						buttonNewRound_Click(sender, e);
 
-						StadiaCod = "2-1";
+						errstage = "2-1";
 
 						foreach (object MyObjTeam in MassTeams)
 						{
@@ -952,7 +952,7 @@ namespace RalvoTra
 							MyTeam.CountSpentCartridges = 0;
 
 
-							StadiaCod = "2-2";
+							errstage = "2-2";
 
 							int count1 = 0;
 
@@ -989,11 +989,11 @@ namespace RalvoTra
 						}
 
 
-						StadiaCod = "2-3";
+						errstage = "2-3";
 
 						DataGridFrags();
 
-						StadiaCod = "2-4";
+						errstage = "2-4";
 
 						buttonClearStats.Enabled = true;
                         EnableMenu(true);
@@ -1003,14 +1003,14 @@ namespace RalvoTra
 
 
 
-					StadiaCod = "3";
+					errstage = "3";
 
 					Classes.FileClass ClearErrorFile = new Classes.FileClass();
 
 
 
 
-					StadiaCod = "4";
+					errstage = "4";
 
 					NotNormalState.Clear();
 
@@ -1018,7 +1018,7 @@ namespace RalvoTra
 
 					labelInfo.Visible = false;
 
-					StadiaCod = "5";
+					errstage = "5";
 
 					string mm = "";
 					if (LangConf.trueload == 1)
@@ -1045,7 +1045,7 @@ namespace RalvoTra
 
 
 
-					StadiaCod = "6";
+					errstage = "6";
 
 					foreach (object MyObjTeam in MassTeams)
 					{
@@ -1068,13 +1068,13 @@ namespace RalvoTra
 						MyTeam.ReceivedDamage = 0;
 
 
-						StadiaCod = "7";
+						errstage = "7";
 						int countpl = 0;
 
 
 						foreach (object MyObjPlayer in MyTeam.MassPlayers)
 						{
-							StadiaCod = "8";
+							errstage = "8";
 
 							countpl++;
 
@@ -1101,7 +1101,7 @@ namespace RalvoTra
 							}
 
 
-							StadiaCod = "9";
+							errstage = "9";
 
 
 							
@@ -1123,14 +1123,14 @@ namespace RalvoTra
 									MyPlayer.Device.BatteryLevel_s = -1;
 									MyPlayer.Device.BatteryLevel_p = -1;
 
-									StadiaCod = "9-1";
+									errstage = "9-1";
 
 									MyPlayer.Device.Hits = 0;
 
 
 									UpdateDataGrid(MyPlayer.Name, MyPlayer.Device.labtrans);
 
-									StadiaCod = "10";
+									errstage = "10";
 								}
 								else
 								{
@@ -1144,7 +1144,7 @@ namespace RalvoTra
 
 						}
 
-						StadiaCod = "11";
+						errstage = "11";
 
 
 						if (panelProgress.Width < panelStatus.Width)
@@ -1157,7 +1157,7 @@ namespace RalvoTra
 
 
 
-					StadiaCod = "12";
+					errstage = "12";
 
 					count = 0;
 
@@ -1165,14 +1165,14 @@ namespace RalvoTra
 					{
 						panelProgress.Width = 0;
 
-						StadiaCod = "13";
+						errstage = "13";
 
 
 						foreach (object MyObjTeam in MassTeams)
 						{
 							TeamInfo MyTeam = MyObjTeam as TeamInfo;
 
-							StadiaCod = "14";
+							errstage = "14";
 
 							foreach (object MyObjPlayer in MyTeam.MassPlayers)
 							{
@@ -1258,7 +1258,7 @@ namespace RalvoTra
 							}
 						}
 
-						StadiaCod = "15";
+						errstage = "15";
 
                         if (panelProgress.Width < panelStatus.Width)
                         {
@@ -1268,11 +1268,11 @@ namespace RalvoTra
 					}
 
 
-					StadiaCod = "16";
+					errstage = "16";
 
 					DataGridFrags();
 
-					StadiaCod = "17";
+					errstage = "17";
 
 
 					is_droppackets = 1;
@@ -1284,7 +1284,7 @@ namespace RalvoTra
 				
 
 
-					StadiaCod = "18";
+					errstage = "18";
 
 					if (stop == -1)
 					{
@@ -1303,7 +1303,7 @@ namespace RalvoTra
 
 
 
-					StadiaCod = "19";
+					errstage = "19";
 
 					if (Run)
 					{
@@ -1337,7 +1337,7 @@ namespace RalvoTra
 
                 Classes.ErrorLog ErrorLog = new Classes.ErrorLog();
                 ErrorLog.startpath = Application.StartupPath;
-                ErrorLog.AddError("Ошибка buttonClearStats_Click", "", x.Message+" ET: "+StadiaCod);
+                ErrorLog.AddError("Ошибка buttonClearStats_Click", "", x.Message+" ET: "+errstage);
 			}
 		}
 
