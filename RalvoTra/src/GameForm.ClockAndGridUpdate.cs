@@ -308,7 +308,7 @@ namespace RalvoTra
             try
             {
                 // обновляем информацию о фрагах
-                bool TrebbleUpdate = false;
+                bool needRefresh = false;
                 foreach (DataGridViewRow DataGridRowNow in dataGridView_Game.Rows)
                 {
                     Classes.PlayerInfo PlayerNow = (DataGridRowNow.Tag as Classes.PlayerInfo);
@@ -345,11 +345,11 @@ namespace RalvoTra
                     {
                         UpdateDataGrid(PlayerNow.Name, PlayerNow.Device.labtrans);
                         PlayerNow.IsNeedUpd = false;
-                        TrebbleUpdate = true;
+                        needRefresh = true;
                     }
                 }
 
-                if (TrebbleUpdate)
+                if (needRefresh)
                 {
                     dataGridView_Game.Refresh();
                 }
