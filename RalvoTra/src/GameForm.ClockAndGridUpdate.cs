@@ -459,14 +459,14 @@ namespace RalvoTra
                                     {
                                         if ((CurrPlayer2.Device.GroupForMultiGamer > 0) && (CurrPlayer2.Device.is_ActiveInStat == 0) && (is_DisplayTheSecondaryWeapon == false))
                                         {
-                                            int safesim = CurrPlayer2.Device.GroupForMultiGamer;
+                                            int multiGroup = CurrPlayer2.Device.GroupForMultiGamer;
                                             for (int p = 0; p < MassTeams.Count; p++)
                                             {
                                                 Classes.TeamInfo CurrTeam2 = MassTeams[p] as Classes.TeamInfo;
                                                 for (int m = 0; m < CurrTeam2.MassPlayers.Count; m++)
                                                 {
                                                     Classes.PlayerInfo CurrPlayer3 = CurrTeam2.MassPlayers[m] as Classes.PlayerInfo;
-                                                    if ((CurrPlayer3.Device.GroupForMultiGamer == safesim) && (CurrPlayer3.Device.is_ActiveInStat == 1))
+                                                    if ((CurrPlayer3.Device.GroupForMultiGamer == multiGroup) && (CurrPlayer3.Device.is_ActiveInStat == 1))
                                                     {
                                                         if (typereading == 0)
                                                         {
@@ -739,14 +739,14 @@ namespace RalvoTra
                                     {
                                         if ((CurrPlayer2.Device.GroupForMultiGamer > 0) && (CurrPlayer2.Device.is_ActiveInStat == 0) && (is_DisplayTheSecondaryWeapon == false))
                                         {
-                                            int safesim = CurrPlayer2.Device.GroupForMultiGamer;
+                                            int multiGroup = CurrPlayer2.Device.GroupForMultiGamer;
                                             for (int p = 0; p < MassTeams.Count; p++)
                                             {
                                                 Classes.TeamInfo CurrTeam2 = MassTeams[p] as Classes.TeamInfo;
                                                 for (int m = 0; m < CurrTeam2.MassPlayers.Count; m++)
                                                 {
                                                     Classes.PlayerInfo CurrPlayer3 = CurrTeam2.MassPlayers[m] as Classes.PlayerInfo;
-                                                    if ((CurrPlayer3.Device.GroupForMultiGamer == safesim) && (CurrPlayer3.Device.is_ActiveInStat == 1))
+                                                    if ((CurrPlayer3.Device.GroupForMultiGamer == multiGroup) && (CurrPlayer3.Device.is_ActiveInStat == 1))
                                                     {
                                                         if (typereading == 0)
                                                         {
