@@ -390,14 +390,14 @@ namespace RalvoTra
                 {
                     PlayerInfo pi = ti.MassPlayers[j] as PlayerInfo;
 
-                    Dictionary<string,string> todic = new Dictionary<string,string>();
+                    Dictionary<string,string> fields = new Dictionary<string,string>();
 
-                    todic.Add("id_in_stat", pi.id_in_stat.ToString());
-                    todic.Add("gid", pi.global_id.ToString());
-                    todic.Add("name", pi.Name);
-                    todic.Add("type", pi.Device.Id_Team.ToString());
+                    fields.Add("id_in_stat", pi.id_in_stat.ToString());
+                    fields.Add("gid", pi.global_id.ToString());
+                    fields.Add("name", pi.Name);
+                    fields.Add("type", pi.Device.Id_Team.ToString());
 
-                    lo.Add(todic);
+                    lo.Add(fields);
                 }
             }
 
@@ -449,16 +449,16 @@ namespace RalvoTra
 
                     if (ge.is_showevent == 1)
                     {
-                        Dictionary<string, string> todic = new Dictionary<string, string>();
+                        Dictionary<string, string> fields = new Dictionary<string, string>();
 
-                        todic.Add("object", ge.IdDevice.ToString());
-                        todic.Add("subject", ge.Killer.ToString());
-                        todic.Add("datetime", (ge.DT_Event - new DateTime(1970, 1, 1)).TotalMilliseconds.ToString());
-                        todic.Add("type", ge.TypeEvent.ToString());
-                        todic.Add("message", ge.Message.ToString());
-                        postevents.Add(todic);
+                        fields.Add("object", ge.IdDevice.ToString());
+                        fields.Add("subject", ge.Killer.ToString());
+                        fields.Add("datetime", (ge.DT_Event - new DateTime(1970, 1, 1)).TotalMilliseconds.ToString());
+                        fields.Add("type", ge.TypeEvent.ToString());
+                        fields.Add("message", ge.Message.ToString());
+                        postevents.Add(fields);
 
-                        log.Add(todic);
+                        log.Add(fields);
                     }
 
                     index_postevents = i;
