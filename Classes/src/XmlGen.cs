@@ -45,14 +45,14 @@ namespace Classes
 /// <returns></returns>
         string GenTable(DataGridView DataGrid, int typestat, int round)
         {
-            int poror = 0;
+            int is_lifeshown = 0;
             if (DataGrid.Columns[8].Visible == false)
             {
-                poror = 0;
+                is_lifeshown = 0;
             }
             else
             {
-                poror = 1;
+                is_lifeshown = 1;
             }
 
             string str = "";
@@ -80,7 +80,7 @@ namespace Classes
                     str = str + "<team ID=\"" + TeamCounter + "\">\n";
                     if (typestat == 1)
                     {
-                        if (poror == 0)
+                        if (is_lifeshown == 0)
                         {
                             str = str + "<name>" + SecurityElement.Escape(dr.Cells["NameOrCommand"].Value.ToString()) + "</name>\n";
                             str = str + "<points>" + dr.Cells["Frags"].Value.ToString() + "</points>\n";
@@ -127,7 +127,7 @@ namespace Classes
                     str = str + "<player ID=\"" + PlayeresCounter + "\">\n";
                     if (typestat == 1)
                     {
-                        if (poror == 0)
+                        if (is_lifeshown == 0)
                         {
                             str = str + "<name>" + SecurityElement.Escape(obj_player.Name) + "</name>\n";
                             str = str + "<deviceid>" + obj_player.Device.Id + "</deviceid>\n";
