@@ -1721,22 +1721,22 @@ namespace Classes
                 }
                 if (File.Exists(Application.StartupPath + "//Logs//debug_transfer.txt"))
                 {
-                    string[] traks = File.ReadAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", Encoding.UTF8);
-                    int kol = traks.Length;
-                    if (traks.Length >= 1000) { kol = 1000; }                    
-                    string[] traks1 = new string[kol+1];
-                    traks1[0] = DebagInf;
+                    string[] oldLines = File.ReadAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", Encoding.UTF8);
+                    int kol = oldLines.Length;
+                    if (oldLines.Length >= 1000) { kol = 1000; }                    
+                    string[] newLines = new string[kol+1];
+                    newLines[0] = DebagInf;
                     for (int i = 0; i < kol; i++)
                     {
-                        traks1[i+1] = traks[i];
+                        newLines[i+1] = oldLines[i];
                     }
-                    File.WriteAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", traks1, Encoding.UTF8);
+                    File.WriteAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", newLines, Encoding.UTF8);
                 }
                 else
                 {
-                    string[] traks1 = new string[1];
-                    traks1[0] = DebagInf;
-                    File.WriteAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", traks1, Encoding.UTF8);
+                    string[] newLines = new string[1];
+                    newLines[0] = DebagInf;
+                    File.WriteAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", newLines, Encoding.UTF8);
                 }
             }
             return 0;
@@ -1855,22 +1855,22 @@ namespace Classes
                 }
                 if (File.Exists(Application.StartupPath + "//Logs//debug_transfer.txt"))
                 {
-                    string[] traks = File.ReadAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", Encoding.UTF8);
-                    int kol = traks.Length;
-                    if (traks.Length >= 1000) { kol = 1000; }
-                    string[] traks1 = new string[kol + 1];
-                    traks1[0] = DebagInf;
+                    string[] oldLines = File.ReadAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", Encoding.UTF8);
+                    int kol = oldLines.Length;
+                    if (oldLines.Length >= 1000) { kol = 1000; }
+                    string[] newLines = new string[kol + 1];
+                    newLines[0] = DebagInf;
                     for (int i = 0; i < kol; i++)
                     {
-                        traks1[i + 1] = traks[i];
+                        newLines[i + 1] = oldLines[i];
                     }
-                    File.WriteAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", traks1, Encoding.UTF8);
+                    File.WriteAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", newLines, Encoding.UTF8);
                 }
                 else
                 {
-                    string[] traks1 = new string[1];
-                    traks1[0] = DebagInf;
-                    File.WriteAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", traks1, Encoding.UTF8);
+                    string[] newLines = new string[1];
+                    newLines[0] = DebagInf;
+                    File.WriteAllLines(Application.StartupPath + "//Logs//debug_transfer.txt", newLines, Encoding.UTF8);
                 }
             }
             return 0;
