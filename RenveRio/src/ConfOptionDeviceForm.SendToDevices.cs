@@ -207,7 +207,7 @@ namespace RenveRio
 							this.ListViewSelect(OldInfoDevice);
 							return;
 						}
-						int vaWrite = 0;
+						int readback = 0;
 						int time_explosion_1 = (Int32)this.numericUpDown_timer_explosion_m.Value;
 						int time_explosion_2 = (Int32)this.numericUpDown_timer_explosion_s.Value;
 						if((Int32)OldInfoDevice.ParametersDevice["timer-explosion-1"] != time_explosion_1 ||
@@ -221,28 +221,28 @@ namespace RenveRio
 							}
 							else
 							{
-								vaWrite = Convert.ToInt32(deviceread.OpDevConf[0]);
-								if(vaWrite == time_explosion_1)
+								readback = Convert.ToInt32(deviceread.OpDevConf[0]);
+								if(readback == time_explosion_1)
 								{
 									if(OldInfoDevice.ParametersDevice.ContainsKey("timer-explosion-1"))
 									{
-										OldInfoDevice.ParametersDevice["timer-explosion-1"] = vaWrite;
+										OldInfoDevice.ParametersDevice["timer-explosion-1"] = readback;
 									}
 									else
 									{
-										OldInfoDevice.ParametersDevice.Add("timer-explosion-1", vaWrite);
+										OldInfoDevice.ParametersDevice.Add("timer-explosion-1", readback);
 									}	
 								}
-								vaWrite = Convert.ToInt32(deviceread.OpDevConf[1]);
-								if(vaWrite == time_explosion_2)
+								readback = Convert.ToInt32(deviceread.OpDevConf[1]);
+								if(readback == time_explosion_2)
 								{
 									if(OldInfoDevice.ParametersDevice.ContainsKey("timer-explosion-2"))
 									{
-										OldInfoDevice.ParametersDevice["timer-explosion-2"] = vaWrite;
+										OldInfoDevice.ParametersDevice["timer-explosion-2"] = readback;
 									}
 									else
 									{
-										OldInfoDevice.ParametersDevice.Add("timer-explosion-2", vaWrite);
+										OldInfoDevice.ParametersDevice.Add("timer-explosion-2", readback);
 									}	
 								}
 							}
@@ -262,28 +262,28 @@ namespace RenveRio
 							}
 							else
 							{
-								vaWrite = Convert.ToInt32(deviceread.OpDevConf[0]);
-								if(vaWrite == time_installation)
+								readback = Convert.ToInt32(deviceread.OpDevConf[0]);
+								if(readback == time_installation)
 								{
 									if(OldInfoDevice.ParametersDevice.ContainsKey("time-installation"))
 									{
-										OldInfoDevice.ParametersDevice["time-installation"] = vaWrite;
+										OldInfoDevice.ParametersDevice["time-installation"] = readback;
 									}
 									else
 									{
-										OldInfoDevice.ParametersDevice.Add("time-installation", vaWrite);
+										OldInfoDevice.ParametersDevice.Add("time-installation", readback);
 									}	
 								}
-								vaWrite = Convert.ToInt32(deviceread.OpDevConf[1]);
-								if(vaWrite == demining)
+								readback = Convert.ToInt32(deviceread.OpDevConf[1]);
+								if(readback == demining)
 								{
 									if(OldInfoDevice.ParametersDevice.ContainsKey("demining"))
 									{
-										OldInfoDevice.ParametersDevice["demining"] = vaWrite;
+										OldInfoDevice.ParametersDevice["demining"] = readback;
 									}
 									else
 									{
-										OldInfoDevice.ParametersDevice.Add("demining", vaWrite);
+										OldInfoDevice.ParametersDevice.Add("demining", readback);
 									}	
 								}
 							}
@@ -387,29 +387,29 @@ namespace RenveRio
 							}
 							else
 							{
-								vaWrite = Convert.ToInt32(deviceread.OpDevConf[0]);
-								if(vaWrite == sirena)
+								readback = Convert.ToInt32(deviceread.OpDevConf[0]);
+								if(readback == sirena)
 								{
 									if(OldInfoDevice.ParametersDevice.ContainsKey("siren"))
 									{
-										OldInfoDevice.ParametersDevice["siren"] = vaWrite;
+										OldInfoDevice.ParametersDevice["siren"] = readback;
 									}
 									else
 									{
-										OldInfoDevice.ParametersDevice.Add("siren", vaWrite);
+										OldInfoDevice.ParametersDevice.Add("siren", readback);
 									}	
 								}
 								
-								vaWrite = Convert.ToInt32(deviceread.OpDevConf[1]);
-								if(vaWrite == dopconf)
+								readback = Convert.ToInt32(deviceread.OpDevConf[1]);
+								if(readback == dopconf)
 								{
 									if(OldInfoDevice.ParametersDevice.ContainsKey("dopconf"))
 									{
-										OldInfoDevice.ParametersDevice["dopconf"] = vaWrite;
+										OldInfoDevice.ParametersDevice["dopconf"] = readback;
 									}
 									else
 									{
-										OldInfoDevice.ParametersDevice.Add("dopconf", vaWrite);
+										OldInfoDevice.ParametersDevice.Add("dopconf", readback);
 									}	
 								}
 							}
@@ -470,28 +470,28 @@ namespace RenveRio
 								}
 								else
 								{
-									vaWrite = Convert.ToInt32(deviceread.OpDevConf[0]);
-									if(vaWrite == LEbomb)
+									readback = Convert.ToInt32(deviceread.OpDevConf[0]);
+									if(readback == LEbomb)
 									{
 										if(OldInfoDevice.ParametersDevice.ContainsKey("LEbomb"))
 										{
-											OldInfoDevice.ParametersDevice["LEbomb"] = vaWrite;
+											OldInfoDevice.ParametersDevice["LEbomb"] = readback;
 										}
 										else
 										{
-											OldInfoDevice.ParametersDevice.Add("LEbomb", vaWrite);
+											OldInfoDevice.ParametersDevice.Add("LEbomb", readback);
 										}
 									}
-									vaWrite = Convert.ToInt32(deviceread.OpDevConf[1]);
-									if(vaWrite == LbombType)
+									readback = Convert.ToInt32(deviceread.OpDevConf[1]);
+									if(readback == LbombType)
 									{
 										if(OldInfoDevice.ParametersDevice.ContainsKey("LbombType"))
 										{
-											OldInfoDevice.ParametersDevice["LbombType"] = vaWrite;
+											OldInfoDevice.ParametersDevice["LbombType"] = readback;
 										}
 										else
 										{
-											OldInfoDevice.ParametersDevice.Add("LbombType", vaWrite);
+											OldInfoDevice.ParametersDevice.Add("LbombType", readback);
 										}
 									}
 								}
