@@ -132,26 +132,26 @@ namespace RenveRio
 					case 1:
 					{
 						string sBinOp1 = string.Empty;
-						string[] tumass = new string[8] { "0", "0", "0", "0", "0", "0", "0", "0"};
+						string[] confbits = new string[8] { "0", "0", "0", "0", "0", "0", "0", "0"};
 						if (this.checkBox_feedback.Checked == true)
 						{
-							tumass[0] = "1";
+							confbits[0] = "1";
 						}
 						if (this.checkBox_statistics.Checked == true)
 						{
-							tumass[1] = "1";
+							confbits[1] = "1";
 						}
 						if (this.checkBox_revival.Checked == true)
 						{
-							tumass[2] = "1";
+							confbits[2] = "1";
 						}
 						if (this.checkBox_death.Checked == true)
 						{
-							tumass[3] = "1";
+							confbits[3] = "1";
 						}
 						for(int iwm = 0; iwm < 8; iwm++)
 						{
-							sBinOp1 += tumass[iwm];
+							sBinOp1 += confbits[iwm];
 						}
 						int progConf = Convert.ToInt32(sBinOp1, 2);
 						retu = MyTranslator.SetCommand(deviceread, CommandInfo.SetOptionDeviceConfig, CommandInfo.GetOptionDeviceConfig, NewInfoDevice.Serial, progConf, 0);
