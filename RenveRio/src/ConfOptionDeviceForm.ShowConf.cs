@@ -489,40 +489,40 @@ namespace RenveRio
                     }
                     //ПОДГОТВИВЛИВАЕМ ФЛАЖКИ
                     //УК ZMT
-                    int[] mascuk = new int[4] { 0, 0, 0, 0 };
-                    int confuk = 0;
+                    int[] ukflags = new int[4] { 0, 0, 0, 0 };
+                    int dopconfbyte = 0;
                     try
                     {
-                        confuk = (int)CurrDevice.ParametersDevice["dopconf"];
+                        dopconfbyte = (int)CurrDevice.ParametersDevice["dopconf"];
                     }
                     catch (Exception)
                     { }
-                    mascuk[0] = ((Byte)confuk) >> 7;
-                    mascuk[1] = ((Byte)confuk) << 1;
-                    mascuk[1] = ((Byte)mascuk[1]) >> 7;
-                    mascuk[2] = ((Byte)confuk) << 2;
-                    mascuk[2] = ((Byte)mascuk[2]) >> 7;
-                    mascuk[3] = ((Byte)confuk) << 3;
-                    mascuk[3] = ((Byte)mascuk[3]) >> 7;
-                    int tampBOMB6 = ((Byte)((Byte)confuk << 4)) >> 7;
-                    int tampBOMB7 = ((Byte)confuk << 5);
+                    ukflags[0] = ((Byte)dopconfbyte) >> 7;
+                    ukflags[1] = ((Byte)dopconfbyte) << 1;
+                    ukflags[1] = ((Byte)ukflags[1]) >> 7;
+                    ukflags[2] = ((Byte)dopconfbyte) << 2;
+                    ukflags[2] = ((Byte)ukflags[2]) >> 7;
+                    ukflags[3] = ((Byte)dopconfbyte) << 3;
+                    ukflags[3] = ((Byte)ukflags[3]) >> 7;
+                    int tampBOMB6 = ((Byte)((Byte)dopconfbyte << 4)) >> 7;
+                    int tampBOMB7 = ((Byte)dopconfbyte << 5);
                     tampBOMB7 = ((Byte)tampBOMB7) >> 6;
-                    int tampBOMB10 = ((Byte)confuk << 7);
+                    int tampBOMB10 = ((Byte)dopconfbyte << 7);
                     tampBOMB10 = ((Byte)tampBOMB10) >> 7;
 
-                    if (mascuk[3] == 1)
+                    if (ukflags[3] == 1)
                         checkBox_uk_red.Checked = true;
                     else
                         checkBox_uk_red.Checked = false;
-                    if (mascuk[2] == 1)
+                    if (ukflags[2] == 1)
                         checkBox_uk_blue.Checked = true;
                     else
                         checkBox_uk_blue.Checked = false;
-                    if (mascuk[1] == 1)
+                    if (ukflags[1] == 1)
                         checkBox_uk_yellow.Checked = true;
                     else
                         checkBox_uk_yellow.Checked = false;
-                    if (mascuk[0] == 1)
+                    if (ukflags[0] == 1)
                         checkBox_uk_green.Checked = true;
                     else
                         checkBox_uk_green.Checked = false;
@@ -563,18 +563,18 @@ namespace RenveRio
                         }
                         else
                         {
-                            confuk = 0;
-                            confuk = tampMedOst1;
-                            tampMedOst1 = ((Byte)confuk >> 6);
-                            confuk = ((Byte)confuk) << 2;
-                            confuk = ((Byte)confuk) >> 7;
+                            dopconfbyte = 0;
+                            dopconfbyte = tampMedOst1;
+                            tampMedOst1 = ((Byte)dopconfbyte >> 6);
+                            dopconfbyte = ((Byte)dopconfbyte) << 2;
+                            dopconfbyte = ((Byte)dopconfbyte) >> 7;
                             if (comboBox_LEbomb.Enabled == false)
                                 comboBox_LEbomb.Enabled = true;
                             if (comboBox_regimBomb.Enabled == false)
                                 comboBox_regimBomb.Enabled = true;
                             if (comboBox_LbombType.Enabled == false)
                                 comboBox_LbombType.Enabled = true;
-                            this.comboBox_regimBomb.SelectedIndex = confuk;
+                            this.comboBox_regimBomb.SelectedIndex = dopconfbyte;
                             this.comboBox_LbombType.SelectedIndex = tampMedOst1;
                             this.comboBox_LEbomb.SelectedIndex = tampMed;
                         }
