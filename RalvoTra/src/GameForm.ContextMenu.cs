@@ -378,19 +378,19 @@ namespace RalvoTra
                 if (dataGridView_Game.SelectedRows.Count == 0) return;
                 PlayerInfo MyPI = dataGridView_Game.SelectedRows[0].Tag as PlayerInfo;
                 if (MyPI == null) return;
-                string[] Allparh = new string[2];
+                string[] confirmMsg = new string[2];
                 if (LangConf.trueload == 1)
                 {
-                    Allparh[0] = LangConf.LanguageBase["mb_killplayer"] as string;
-                    Allparh[1] = LangConf.LanguageBase["messagebox_fg2"] as string;
+                    confirmMsg[0] = LangConf.LanguageBase["mb_killplayer"] as string;
+                    confirmMsg[1] = LangConf.LanguageBase["messagebox_fg2"] as string;
                 }
                 else
                 {
-                    Allparh[0] = "Вы уверены что хотите убить игрока ";
-                    Allparh[1] = "Подтверждение";
+                    confirmMsg[0] = "Вы уверены что хотите убить игрока ";
+                    confirmMsg[1] = "Подтверждение";
                 }
                 Thread.Sleep(50); Application.DoEvents();
-                DialogResult result = System.Windows.Forms.MessageBox.Show(Allparh[0] + MyPI.Name + "?", Allparh[1],
+                DialogResult result = System.Windows.Forms.MessageBox.Show(confirmMsg[0] + MyPI.Name + "?", confirmMsg[1],
                                         MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 Application.DoEvents();
                 if (result == DialogResult.No) return;
@@ -618,19 +618,19 @@ namespace RalvoTra
         {
             try
             {
-                string[] Allparh = new string[2];
+                string[] confirmMsg = new string[2];
                 if (LangConf.trueload == 1)
                 {
-                    Allparh[0] = LangConf.LanguageBase["messagebox_fg3"] as string;
-                    Allparh[1] = LangConf.LanguageBase["messagebox_fg2"] as string;
+                    confirmMsg[0] = LangConf.LanguageBase["messagebox_fg3"] as string;
+                    confirmMsg[1] = LangConf.LanguageBase["messagebox_fg2"] as string;
                 }
                 else
                 {
-                    Allparh[0] = "Все игроки будут убиты. Вы действительно хотите совершить это действие?";
-                    Allparh[1] = "Подтверждение";
+                    confirmMsg[0] = "Все игроки будут убиты. Вы действительно хотите совершить это действие?";
+                    confirmMsg[1] = "Подтверждение";
                 }
 
-                DialogResult result = System.Windows.Forms.MessageBox.Show(Allparh[0], Allparh[1],
+                DialogResult result = System.Windows.Forms.MessageBox.Show(confirmMsg[0], confirmMsg[1],
                                         MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (result == DialogResult.No) return;
                 int countcomm = 30;
