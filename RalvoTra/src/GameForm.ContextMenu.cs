@@ -542,7 +542,7 @@ namespace RalvoTra
         {
             try
             {
-                int rezulf = 0;
+                int retval = 0;
                 System.Collections.SortedList sll = new SortedList();
 
                 for (int i = 0; i < MassTeams.Count; i++)
@@ -559,18 +559,18 @@ namespace RalvoTra
                         {
                             if ((int)sll[gm.Device.labtrans] != team.Id_team)
                             {
-                                rezulf = -1;
+                                retval = -1;
                                 break;
                             }
                         }
                     }
-                    if (rezulf == -1)
+                    if (retval == -1)
                     {
-                        rezulf = -1;
+                        retval = -1;
                         break;
                     }
                 }
-                return rezulf;
+                return retval;
             }
             catch (Exception ex)
             {
