@@ -16,10 +16,10 @@ namespace RalvoTra
                 string[] files = Directory.GetFiles(Application.StartupPath + "//conf//templates_games//templates");
                 if (files.Length == 0)
                 {
-                    string cltn = LangConf.lang;
-                    File.Copy(Application.StartupPath + "//conf//templates_games//templates_default//" + cltn + "//0.txt", Application.StartupPath + "//conf//templates_games//templates//0.txt");
-                    File.Copy(Application.StartupPath + "//conf//templates_games//templates_default//" + cltn + "//1.txt", Application.StartupPath + "//conf//templates_games//templates//1.txt");
-                    File.Copy(Application.StartupPath + "//conf//templates_games//templates_default//" + cltn + "//2.txt", Application.StartupPath + "//conf//templates_games//templates//2.txt");
+                    string curlang = LangConf.lang;
+                    File.Copy(Application.StartupPath + "//conf//templates_games//templates_default//" + curlang + "//0.txt", Application.StartupPath + "//conf//templates_games//templates//0.txt");
+                    File.Copy(Application.StartupPath + "//conf//templates_games//templates_default//" + curlang + "//1.txt", Application.StartupPath + "//conf//templates_games//templates//1.txt");
+                    File.Copy(Application.StartupPath + "//conf//templates_games//templates_default//" + curlang + "//2.txt", Application.StartupPath + "//conf//templates_games//templates//2.txt");
                 }
             }
             catch (Exception ex)
