@@ -457,7 +457,7 @@ namespace RalvoTra
         {
 
         }
-        #region Загрузка страницы вместо WebBrowsac.Navigate
+        #region Загрузка страницы вместо WebBrowser.Navigate
         /// <summary>
         /// Загрузка указанной страницы в буфер
         /// </summary>
