@@ -24,7 +24,7 @@ namespace RenveRio {
 				dialogOpenFile.InitialDirectory = Application.StartupPath + @"\templates\";
 				dialogOpenFile.RestoreDirectory = true;
 				DialogResult loadNodeDialog = dialogOpenFile.ShowDialog();
-				System.Collections.Hashtable HastCofig = new System.Collections.Hashtable();
+				System.Collections.Hashtable HashConfig = new System.Collections.Hashtable();
 				if (loadNodeDialog == DialogResult.OK) {
 					String path = dialogOpenFile.FileName;
 					if (path.Replace('/', '\\').Contains((Application.StartupPath + @"\templates\").Replace('/', '\\'))) {} else {
@@ -44,36 +44,36 @@ namespace RenveRio {
 						String[] r2 = FS.Split('|');
 						String ids = r2[0];
 						String vol = r2[1];
-						HastCofig.Add(ids, vol);
+						HashConfig.Add(ids, vol);
 					}
 					string key = "Version";
-					if (HastCofig.ContainsKey(key)) {
-						textBoxVersion.Text = HastCofig[key].ToString();
+					if (HashConfig.ContainsKey(key)) {
+						textBoxVersion.Text = HashConfig[key].ToString();
 						textBoxSerial_TextChanged(null, null);
 					}
 					key = "CountHolder";
-					if (HastCofig.ContainsKey(key)) {
-						numericUpDown_CountHolder.Value = Convert.ToDecimal(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						numericUpDown_CountHolder.Value = Convert.ToDecimal(HashConfig[key].ToString());
 						numericUpDown_CountHolder_ValueChanged(null, null);
 					}
 					key = "CountHits";
-					if (HastCofig.ContainsKey(key)) {
-						numericUpDown_CountHits.Value = Convert.ToDecimal(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						numericUpDown_CountHits.Value = Convert.ToDecimal(HashConfig[key].ToString());
 						numericUpDown_CountHits_ValueChanged(null, null);
 					}
 					key = "Damage";
-					if (HastCofig.ContainsKey(key)) {
-						comboBoxDamage.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						comboBoxDamage.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBoxDamage_SelectedIndexChanged(null, null);
 					}
 					key = "Power";
-					if (HastCofig.ContainsKey(key)) {
-						comboBoxPower.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						comboBoxPower.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBoxPower_SelectedIndexChanged(null, null);
 					}
 					key = "FFire";
-					if (HastCofig.ContainsKey(key)) {
-						if (Convert.ToInt32(HastCofig[key].ToString()) == 1) {
+					if (HashConfig.ContainsKey(key)) {
+						if (Convert.ToInt32(HashConfig[key].ToString()) == 1) {
 							this.checkBoxFFire.Checked = true;
 						} else {
 							this.checkBoxFFire.Checked = false;
@@ -81,8 +81,8 @@ namespace RenveRio {
 						checkBoxFFire_CheckedChanged(null, null);
 					}
 					key = "SecureProtocol";
-					if (HastCofig.ContainsKey(key)) {
-						if (Convert.ToInt32(HastCofig[key].ToString()) == 1) {
+					if (HashConfig.ContainsKey(key)) {
+						if (Convert.ToInt32(HashConfig[key].ToString()) == 1) {
 							this.checkBox_SecureProtocol.Checked = true;
 						} else {
 							this.checkBox_SecureProtocol.Checked = false;
@@ -90,8 +90,8 @@ namespace RenveRio {
 						checkBox_SecureProtocol_CheckedChanged(null, null);
 					}
 					key = "IsMiles";
-					if (HastCofig.ContainsKey(key)) {
-						if (Convert.ToInt32(HastCofig[key].ToString()) == 1) {
+					if (HashConfig.ContainsKey(key)) {
+						if (Convert.ToInt32(HashConfig[key].ToString()) == 1) {
 							this.checkBox_isMiles.Checked = true;
 						} else {
 							this.checkBox_isMiles.Checked = false;
@@ -99,53 +99,53 @@ namespace RenveRio {
 						checkBox_isMiles_CheckedChanged(null, null);
 					}
 					key = "TimeKill";
-					if (HastCofig.ContainsKey(key)) {
-						numericUpDown_TimeKill.Value = Convert.ToDecimal(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						numericUpDown_TimeKill.Value = Convert.ToDecimal(HashConfig[key].ToString());
 						numericUpDown_TimeKill_ValueChanged(null, null);
 					}
 					key = "TimerRespawn";
-					if (HastCofig.ContainsKey(key)) {
-						comboBoxTimerRespawn.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						comboBoxTimerRespawn.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBoxTimerRespawn_SelectedIndexChanged(null, null);
 					}
 					key = "TimeShock";
-					if (HastCofig.ContainsKey(key)) {
-						numericUpDown_TimeShock.Value = Convert.ToDecimal(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						numericUpDown_TimeShock.Value = Convert.ToDecimal(HashConfig[key].ToString());
 						numericUpDown_TimeShock_ValueChanged(null, null);
 					}
 					key = "TimeInvulnerability";
-					if (HastCofig.ContainsKey(key)) {
-						numericUpDown_TimeInvulnerability.Value = Convert.ToDecimal(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						numericUpDown_TimeInvulnerability.Value = Convert.ToDecimal(HashConfig[key].ToString());
 						numericUpDown_TimeInvulnerability_ValueChanged(null, null);
 					}
 					key = "Team";
-					if (HastCofig.ContainsKey(key)) {
-						comboBoxTeam.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						comboBoxTeam.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBoxTeam_SelectedIndexChanged(null, null);
 					}
 					key = "TimeAuto";
-					if (HastCofig.ContainsKey(key)) {
-						textBox_TimeAuto.Text = HastCofig[key].ToString();
+					if (HashConfig.ContainsKey(key)) {
+						textBox_TimeAuto.Text = HashConfig[key].ToString();
 						textBox_TimeAuto_TextChanged(null, null);
 					}
 					key = "CountBullets";
-					if (HastCofig.ContainsKey(key)) {
-						numericUpDown_CountBullets.Value = Convert.ToDecimal(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						numericUpDown_CountBullets.Value = Convert.ToDecimal(HashConfig[key].ToString());
 						numericUpDown_CountBullets_ValueChanged(null, null);
 					}
 					key = "Turn";
-					if (HastCofig.ContainsKey(key)) {
-						comboBoxTurn.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						comboBoxTurn.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBoxTurn_SelectedIndexChanged(null, null);
 					}
 					key = "TimeReload";
-					if (HastCofig.ContainsKey(key)) {
-						numericUpDown_TimeReload.Value = Convert.ToDecimal(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key)) {
+						numericUpDown_TimeReload.Value = Convert.ToDecimal(HashConfig[key].ToString());
 						numericUpDown_TimeReload_ValueChanged(null, null);
 					}
 					key = "AutomaticReload";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							this.checkBox_AutomaticReload.Checked = true;
 						} else {
 							this.checkBox_AutomaticReload.Checked = false;
@@ -153,8 +153,8 @@ namespace RenveRio {
 						checkBox_AutomaticReload_CheckedChanged(null, null);
 					}
 					key = "SoundRecharge";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							this.checkBox_SoundRecharge.Checked = true;
 						} else {
 							this.checkBox_SoundRecharge.Checked = false;
@@ -162,8 +162,8 @@ namespace RenveRio {
 						checkBox_SoundRecharge_CheckedChanged(null, null);
 					}
 					key = "SecureProtocol";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							this.checkBox_SecureProtocol.Checked = true;
 						} else {
 							this.checkBox_SecureProtocol.Checked = false;
@@ -171,8 +171,8 @@ namespace RenveRio {
 						checkBox_SecureProtocol_CheckedChanged(null, null);
 					}
 					key = "ShutOfAllSounds";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							if (this.checkBox_ShutOffAllSounds.Enabled) {
 								this.checkBox_ShutOffAllSounds.Checked = true;
 							}
@@ -182,8 +182,8 @@ namespace RenveRio {
 						checkBox_ShutOffAllSounds_CheckedChanged(null, null);
 					}
 					key = "OffIndication";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							if (this.checkBox_OffIndication.Enabled) {
 								this.checkBox_OffIndication.Checked = true;
 							}
@@ -193,8 +193,8 @@ namespace RenveRio {
 						checkBox_OffIndication_CheckedChanged(null, null);
 					}
 					key = "feedback";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							if (this.checkBox_feedback.Enabled) {
 								this.checkBox_feedback.Checked = true;
 							}
@@ -204,8 +204,8 @@ namespace RenveRio {
 						checkBox_feedback_CheckedChanged(null, null);
 					}
 					key = "feedback2";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							if (this.checkBox_feedback2.Enabled) {
 								this.checkBox_feedback2.Checked = true;
 							}
@@ -215,22 +215,22 @@ namespace RenveRio {
 						checkBox_feedback2_CheckedChanged(null, null);
 					}
 					key = "RecoveryAfterResuscitation";
-					if (HastCofig.ContainsKey(key)) {
+					if (HashConfig.ContainsKey(key)) {
 						if (this.comboBox_RecoveryAfterResuscitation.Enabled) {
-							comboBox_RecoveryAfterResuscitation.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+							comboBox_RecoveryAfterResuscitation.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						}
 						comboBox_RecoveryAfterResuscitation_SelectedIndexChanged(null, null);
 					}
 					key = "TimeOffWithoutABandage";
-					if (HastCofig.ContainsKey(key)) {
+					if (HashConfig.ContainsKey(key)) {
 						if (this.comboBox_TimeOffWithoutABandage.Enabled) {
-							comboBox_TimeOffWithoutABandage.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+							comboBox_TimeOffWithoutABandage.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						}
 						comboBox_TimeOffWithoutABandage_SelectedIndexChanged(null, null);
 					}
 					key = "theSoundOfAFlyingBullet";
-					if (HastCofig.ContainsKey(key) && (checkBox_theSoundOfAFlyingBullet.Enabled)) {
-						if (Convert.ToInt32(HastCofig[key].ToString()) == 1) {
+					if (HashConfig.ContainsKey(key) && (checkBox_theSoundOfAFlyingBullet.Enabled)) {
+						if (Convert.ToInt32(HashConfig[key].ToString()) == 1) {
 							this.checkBox_theSoundOfAFlyingBullet.Checked = true;
 						} else {
 							this.checkBox_theSoundOfAFlyingBullet.Checked = false;
@@ -238,8 +238,8 @@ namespace RenveRio {
 						checkBox_theSoundOfAFlyingBullet_CheckedChanged(null, null);
 					}
 					key = "VibrationFlyingBullets";
-					if (HastCofig.ContainsKey(key) && (checkBox_VibrationFlyingBullets.Enabled)) {
-						if (Convert.ToInt32(HastCofig[key].ToString()) == 1) {
+					if (HashConfig.ContainsKey(key) && (checkBox_VibrationFlyingBullets.Enabled)) {
+						if (Convert.ToInt32(HashConfig[key].ToString()) == 1) {
 							this.checkBox_VibrationFlyingBullets.Checked = true;
 						} else {
 							this.checkBox_VibrationFlyingBullets.Checked = false;
@@ -247,13 +247,13 @@ namespace RenveRio {
 						checkBox_VibrationFlyingBullets_CheckedChanged(null, null);
 					}
 					key = "slips";
-					if (HastCofig.ContainsKey(key) && (comboBox_slips.Enabled)) {
-						comboBox_slips.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key) && (comboBox_slips.Enabled)) {
+						comboBox_slips.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBox_slips_SelectedIndexChanged(null, null);
 					}
 					key = "DelayShooting";
-					if (HastCofig.ContainsKey(key) && (checkBox_DelayShooting.Enabled)) {
-						if (Convert.ToInt32(HastCofig[key].ToString()) == 1) {
+					if (HashConfig.ContainsKey(key) && (checkBox_DelayShooting.Enabled)) {
+						if (Convert.ToInt32(HashConfig[key].ToString()) == 1) {
 							this.checkBox_DelayShooting.Checked = true;
 						} else {
 							this.checkBox_DelayShooting.Checked = false;
@@ -261,32 +261,32 @@ namespace RenveRio {
 						checkBox_DelayShooting_CheckedChanged(null, null);
 					}
 					key = "PowerSignalS";
-					if (HastCofig.ContainsKey(key) && (panel_volume.Enabled)) {
-						trackBar_volume.Value = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key) && (panel_volume.Enabled)) {
+						trackBar_volume.Value = Convert.ToInt32(HashConfig[key].ToString());
 						trackBar_volume_Scroll(null, null);
 					}
 					key = "TypeBattaryS";
-					if (HastCofig.ContainsKey(key) && (comboBox_TypeBattaryS.Enabled)) {
-						comboBox_TypeBattaryS.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key) && (comboBox_TypeBattaryS.Enabled)) {
+						comboBox_TypeBattaryS.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBox_TypeBattaryS_SelectedIndexChanged(null, null);
 					}
 					key = "TypeBattaryP";
-					if (HastCofig.ContainsKey(key) && (comboBox_TypeBattaryP.Enabled)) {
-						comboBox_TypeBattaryP.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key) && (comboBox_TypeBattaryP.Enabled)) {
+						comboBox_TypeBattaryP.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBox_TypeBattaryP_SelectedIndexChanged(null, null);
 					}
 					key = "TypeTranportStat";
-					if (HastCofig.ContainsKey(key) && (comboBox_TypeTransportStat.Enabled)) {
-						comboBox_TypeTransportStat.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key) && (comboBox_TypeTransportStat.Enabled)) {
+						comboBox_TypeTransportStat.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBox_TypeTransportStat_SelectedIndexChanged(null, null);
 					}
 					key = "TimerControlP";
-					if (HastCofig.ContainsKey(key) && (comboBox_TimerControlP.Enabled)) {
-						comboBox_TimerControlP.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key) && (comboBox_TimerControlP.Enabled)) {
+						comboBox_TimerControlP.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 					}
 					key = "Zombie";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							this.checkBox_Zombie.Checked = true;
 						} else {
 							this.checkBox_Zombie.Checked = false;
@@ -294,8 +294,8 @@ namespace RenveRio {
 						checkBox_Zombie_CheckedChanged(null, null);
 					}
 					key = "Zombie_Death";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							this.checkBox_zombiedeath.Checked = true;
 						} else {
 							this.checkBox_zombiedeath.Checked = false;
@@ -303,8 +303,8 @@ namespace RenveRio {
 						checkBox_zombiedeath_CheckedChanged(null, null);
 					}
 					key = "offvibro_p";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							this.checkBox_offvibro_p.Checked = true;
 						} else {
 							this.checkBox_offvibro_p.Checked = false;
@@ -312,8 +312,8 @@ namespace RenveRio {
 						checkBox_offvibro_p_CheckedChanged(null, null);
 					}
 					key = "TimeShockHitInTheGun";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							this.checkBox_TimeShockHitInTheGun.Checked = true;
 						} else {
 							this.checkBox_TimeShockHitInTheGun.Checked = false;
@@ -321,8 +321,8 @@ namespace RenveRio {
 						checkBox_TimeShockHitInTheGun_CheckedChanged(null, null);
 					}
 					key = "RGBregim";
-					if (HastCofig.ContainsKey(key)) {
-						if (HastCofig[key].ToString() == "1") {
+					if (HashConfig.ContainsKey(key)) {
+						if (HashConfig[key].ToString() == "1") {
 							if (this.checkBox_RGBregim.Enabled) {
 								this.checkBox_RGBregim.Checked = true;
 							}
@@ -332,11 +332,11 @@ namespace RenveRio {
 						checkBox_RGBregim_CheckedChanged(null, null);
 					}
 					key = "Prioritet";
-					if (HastCofig.ContainsKey(key) && panel_P2.Enabled) {
+					if (HashConfig.ContainsKey(key) && panel_P2.Enabled) {
 						String[] lsit = {
 							"-"
 						};
-						String[] t1 = HastCofig[key].ToString().Split(lsit, StringSplitOptions.None);
+						String[] t1 = HashConfig[key].ToString().Split(lsit, StringSplitOptions.None);
 						this.panel_prioritet1.Tag = new int[] {
 							Convert.ToInt32(t1[0]),
 							Convert.ToInt32(t1[1]),
@@ -346,28 +346,28 @@ namespace RenveRio {
 						TransformPanelsPriorityForConf();
 					}
 					key = "DamageCoefficient1";
-					if (HastCofig.ContainsKey(key) && panel_P2.Enabled) {
-						comboBox_DamageCoefficient1.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key) && panel_P2.Enabled) {
+						comboBox_DamageCoefficient1.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBox_DamageCoefficient1_SelectedIndexChanged(null, null);
 					}
 					key = "DamageCoefficient2";
-					if (HastCofig.ContainsKey(key) && panel_P2.Enabled) {
-						comboBox_DamageCoefficient2.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key) && panel_P2.Enabled) {
+						comboBox_DamageCoefficient2.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBox_DamageCoefficient2_SelectedIndexChanged(null, null);
 					}
 					key = "DamageCoefficient3";
-					if (HastCofig.ContainsKey(key) && panel_P2.Enabled) {
-						comboBox_DamageCoefficient3.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key) && panel_P2.Enabled) {
+						comboBox_DamageCoefficient3.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBox_DamageCoefficient3_SelectedIndexChanged(null, null);
 					}
 					key = "DamageCoefficient4";
-					if (HastCofig.ContainsKey(key) && panel_P2.Enabled) {
-						comboBox_DamageCoefficient4.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+					if (HashConfig.ContainsKey(key) && panel_P2.Enabled) {
+						comboBox_DamageCoefficient4.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						comboBox_DamageCoefficient4_SelectedIndexChanged(null, null);
 					}
 					key = "RegimVibro";
-					if (HastCofig.ContainsKey(key) && panel_P2.Enabled) {
-						if (Convert.ToInt32(HastCofig[key].ToString()) == 1) {
+					if (HashConfig.ContainsKey(key) && panel_P2.Enabled) {
+						if (Convert.ToInt32(HashConfig[key].ToString()) == 1) {
 							this.radioButton_regimvibro1.Checked = true;
 						} else {
 							this.radioButton_regimvibro1.Checked = false;
@@ -375,8 +375,8 @@ namespace RenveRio {
 						radioButton_regimvibro1_Click(null, null);
 					}
 					key = "Recoil";
-					if (HastCofig.ContainsKey(key) && checkBox_recoil.Enabled) {
-						if (Convert.ToInt32(HastCofig[key].ToString()) == 1) {
+					if (HashConfig.ContainsKey(key) && checkBox_recoil.Enabled) {
+						if (Convert.ToInt32(HashConfig[key].ToString()) == 1) {
 							this.checkBox_recoil.Checked = true;
 						} else {
 							this.checkBox_recoil.Checked = false;
@@ -384,22 +384,22 @@ namespace RenveRio {
 						checkBox_recoil_CheckedChanged(null, null);
 					}
 					key = "RegenerationLife";
-					if (HastCofig.ContainsKey(key)) {
+					if (HashConfig.ContainsKey(key)) {
 						if (this.comboBox_RegenerationLife.Enabled) {
-							comboBox_RegenerationLife.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+							comboBox_RegenerationLife.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						}
 						comboBox_RegenerationLife_SelectedIndexChanged(null, null);
 					}
 					key = "RegenerationInterval";
-					if (HastCofig.ContainsKey(key)) {
+					if (HashConfig.ContainsKey(key)) {
 						if (this.comboBox_RegenerationInterval.Enabled) {
-							comboBox_RegenerationInterval.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+							comboBox_RegenerationInterval.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						}
 						comboBox_RegenerationInterval_SelectedIndexChanged(null, null);
 					}
 					key = "FullCycleOfRecharging";
-					if (HastCofig.ContainsKey(key) && (checkBox_FullCycleOfRecharging.Enabled)) {
-						if (Convert.ToInt32(HastCofig[key].ToString()) == 1) {
+					if (HashConfig.ContainsKey(key) && (checkBox_FullCycleOfRecharging.Enabled)) {
+						if (Convert.ToInt32(HashConfig[key].ToString()) == 1) {
 							this.checkBox_FullCycleOfRecharging.Checked = true;
 						} else {
 							this.checkBox_FullCycleOfRecharging.Checked = false;
@@ -407,9 +407,9 @@ namespace RenveRio {
 						checkBox_FullCycleOfRecharging_CheckedChanged(null, null);
 					}
 					key = "RavenIndication";
-					if (HastCofig.ContainsKey(key)) {
+					if (HashConfig.ContainsKey(key)) {
 						if (this.comboBox_ravenindication.Enabled) {
-							comboBox_ravenindication.SelectedIndex = Convert.ToInt32(HastCofig[key].ToString());
+							comboBox_ravenindication.SelectedIndex = Convert.ToInt32(HashConfig[key].ToString());
 						}
 						comboBox_ravenindication_SelectedIndexChanged(null, null);
 					}
