@@ -57,7 +57,6 @@ namespace Classes
                 {
                     BinaryFormatter bf = new BinaryFormatter();
                     res = bf.Deserialize(f);
-                    f.Close();
                 }
             }
             return res;
@@ -68,7 +67,6 @@ namespace Classes
             {
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Serialize(f, o);
-                f.Close();
             }
         }
 

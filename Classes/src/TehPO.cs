@@ -22,7 +22,6 @@ namespace Classes
                     {
                         BinaryFormatter bf = new BinaryFormatter();
                         res = bf.Deserialize(f);
-                        f.Close();
                     }
                 }
                 return res;
@@ -33,7 +32,6 @@ namespace Classes
                 {
                     BinaryFormatter bf = new BinaryFormatter();
                     bf.Serialize(f, o);
-                    f.Close();
                 }
             }
 
@@ -46,7 +44,6 @@ namespace Classes
                     {
                         BinaryFormatter bf = new BinaryFormatter();
                         res = Convert.ToInt32(bf.Deserialize(f));
-                        f.Close();
                     }
                 }
                 return res;
@@ -57,7 +54,6 @@ namespace Classes
                 {
                     BinaryFormatter bf = new BinaryFormatter();
                     bf.Serialize(f, id);
-                    f.Close();
                 }
             }
         }
