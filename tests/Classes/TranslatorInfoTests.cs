@@ -32,13 +32,13 @@ namespace Tests
         [Fact]
         public void FindsBaseThenReadsAndChangesBandAndBaseId()
         {
-            using (RadioBase rb = RadioBase.Start(Com, Club, null, "--name LSD-RM6.5"))
+            using (RadioBase rb = RadioBase.Start(Com, Club, null, "--name LSD-RM7"))
             {
                 TranslatorInfo tr = new TranslatorInfo(false, 0);
                 Assert.Equal(-1, new TranslatorInfo(false, 0).InitComPort(99));
                 Assert.Equal(0, tr.InitComPort(Com));
-                Assert.Equal("LSD-RM6.5", tr.GetTranslator());
-                Assert.Equal(6.5, tr.GenerationBase);
+                Assert.Equal("LSD-RM7", tr.GetTranslator());
+                Assert.Equal(7, tr.GenerationBase);
                 Assert.Equal(2, tr.GetFrequencyBand());
 
                 // as Main.cs changes the band: set, wait 500 ms, read back
@@ -53,6 +53,14 @@ namespace Tests
                 Assert.Equal(12, tr.GetIdRadioBase());
                 tr.ComPort.Close();
                 Assert.Equal(new[] { "3E 06 38", "4C 0C 40" }, rb.Received().Where(f => f.StartsWith("3E") || f.StartsWith("4C")).ToArray());
+            }
+            using (RadioBase rb = RadioBase.Start(Com, Club, null, "--name LSD-RM6.5"))
+            {
+                TranslatorInfo tr = new TranslatorInfo(false, 0);
+                Assert.Equal(0, tr.InitComPort(Com));
+                Assert.Equal("LSD-RM6.5", tr.GetTranslator());
+                Assert.Equal(6.5, tr.GenerationBase);
+                tr.ComPort.Close();
             }
         }
 
