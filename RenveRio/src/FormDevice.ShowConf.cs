@@ -8,6 +8,16 @@ namespace RenveRio
     {
         private ToolTip toolTip_TimerControlP = new ToolTip();
 
+        private void SetGunPicture(System.Drawing.Image image)
+        {
+            System.Drawing.Image oldImage = pictureBoxGun.Image;
+            pictureBoxGun.Image = image;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
+        }
+
         public void ShowConf(Classes.DeviceInfo CurrDevice)
         {
             try
@@ -26,12 +36,7 @@ namespace RenveRio
                     }
 
                     string Filename = Application.StartupPath + "/img/" + GunConf_temp.id + ".jpg";
-                    System.Drawing.Image oldImage = pictureBoxGun.Image;
-                    pictureBoxGun.Image = System.Drawing.Image.FromFile(Filename);
-                    if (oldImage != null)
-                    {
-                        oldImage.Dispose();
-                    }
+                    SetGunPicture(System.Drawing.Image.FromFile(Filename));
                 }
                 else
                 {
@@ -43,12 +48,7 @@ namespace RenveRio
                     {
                         labelTypeDev.Text = "Тип оружия: неопределено";
                     }
-                    System.Drawing.Image oldImage = pictureBoxGun.Image;
-                    pictureBoxGun.Image = null;
-                    if (oldImage != null)
-                    {
-                        oldImage.Dispose();
-                    }
+                    SetGunPicture(null);
                 }
 
                 Classes.GunConf name = ListNames[CurrDevice.Serial] as Classes.GunConf;
@@ -940,12 +940,7 @@ namespace RenveRio
                 checkBox_ShutOffAllSounds.Checked = false;
                 progressBarBatteryP.Value = 0;
                 progressBarBatteryS.Value = 0;
-                System.Drawing.Image oldImage = pictureBoxGun.Image;
-                pictureBoxGun.Image = null;
-                if (oldImage != null)
-                {
-                    oldImage.Dispose();
-                }
+                SetGunPicture(null);
                 label_CurrElement.Text = "-";
                 checkBox_theSoundOfAFlyingBullet.Checked = false;
                 checkBox_VibrationFlyingBullets.Checked = false;
