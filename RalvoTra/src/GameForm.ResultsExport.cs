@@ -704,7 +704,6 @@ namespace RalvoTra
                     string dtstr = DateTime.Now.Day.ToString() + "." + DateTime.Now.Month.ToString() + "." + DateTime.Now.Year.ToString();
                     textBox_captionpost.Text = "Статистика игры " + dtstr;
 
-                    if (tt_vkpost == null) { tt_vkpost = new ToolTip(); }
                     ToolTip toolTip = tt_vkpost;
                     toolTip.SetToolTip(this.radioButton_postimg0, "Генерация по умолчанию. Отображается информация о клубе.\n\rВысота картинки зависит от количества игроков.");
                     toolTip.SetToolTip(this.radioButton_screenshot, "Не отображается информация о клубе.\n\rЕсли игроков много - могут отобразиться не все.");

@@ -952,7 +952,7 @@ namespace RalvoTra
 
         #region работа с группами VK
 
-        private ToolTip tt_vkpost;
+        private ToolTip tt_vkpost = new ToolTip();
 
         /// <summary>
         /// нажатие кнопки публикации результатов игры в группах VK
@@ -1009,7 +1009,6 @@ namespace RalvoTra
                     textBox_captionpost.Text = "Статистика игры " + currdatetime;
 
                     // подсказка к кнопкам способа генерации результатов
-                    if (tt_vkpost == null) { tt_vkpost = new ToolTip(); }
                     ToolTip tt = tt_vkpost;
                     tt.SetToolTip(this.radioButton_postimg0, "Генерация по умолчанию. Отображается информация о клубе.\n\r" +
                                   "Высота картинки зависит от количества игроков.");
