@@ -263,7 +263,7 @@ namespace RalvoTra
                 }
                 else
                 {
-                    string s5 = GetPage("http://flashhex2.firmware.example/work3.php?gen=" + gen + "&type=" + type + "&dt=" + DateTime.Now.ToString(), 1);
+                    string s5 = GetPage("https://flashhex2.firmware.example/work3.php?gen=" + gen + "&type=" + type + "&dt=" + DateTime.Now.ToString(), 1);
                     if (s5.Length < 10) { continue; }
                     string[] s9 = s5.Split(new char[] { ' ' });
                     d1 = new byte[s9.Length - 1];
