@@ -678,6 +678,7 @@ namespace RalvoTra
                 }
                 else
                 {
+                    comboBox_grouppost.Items.Clear();
                     for (int i = 0; i < vkontakte.MasGroups.Count; i++)
                     {
                         comboBox_grouppost.Items.Add(vkontakte.MasGroups.GetByIndex(i));

@@ -308,6 +308,7 @@ namespace RalvoTra
                 vkontakte.GetToken();
                 tokenstart = DateTime.Now;
                 // найти сообщества текущего пользователя
+                vkontakte.MasGroups.Clear();
                 try
                 {
                     vkontakte.GetGroupAdminCurrentUser();
@@ -324,6 +325,7 @@ namespace RalvoTra
                 }
                 else
                 {
+                    comboBox_grouppost.Items.Clear();
                     for (int i = 0; i < vkontakte.MasGroups.Count; i++)
                     {
                         comboBox_grouppost.Items.Add(vkontakte.MasGroups.GetByIndex(i));
