@@ -343,22 +343,34 @@ namespace RalvoTra
             if (hits_injs_tru != hits_injs)
             {
                 // Rebuilds the whole list from the pieces split at the top of this method,
-                // replacing the value of every hits_injs pair and copying the others.
+                // replacing the value of every hits_injs pair and copying the others; a list
+                // with no hits_injs pair gets one at its end.
                 string ShowDetailNVS_tru = "";
+                bool hits_injs_found = false;
                 for (int i = 0; i < SplShowDetailNVS.Length; i++)
                 {
                     string[] SplitDetailNVS = SplShowDetailNVS[i].Split('=');
-                    if (SplitDetailNVS[0] == "hits_injs")
+                    if (SplitDetailNVS[0] == "hits_injs" && SplitDetailNVS.Length > 1)
                     {
                         SplitDetailNVS[1] = hits_injs_tru.ToString();
+                        hits_injs_found = true;
                     }
-                    // Only the name and the first value part are copied, so every pair in the list
-                    // needs an '=' or element 1 throws.
-                    ShowDetailNVS_tru = ShowDetailNVS_tru + SplitDetailNVS[0] + "=" + SplitDetailNVS[1];
+                    // Only the name and the first value part are copied; a piece without '=',
+                    // such as the empty one after a trailing separator, is copied as it stands.
+                    if (SplitDetailNVS.Length > 1)
+                        ShowDetailNVS_tru = ShowDetailNVS_tru + SplitDetailNVS[0] + "=" + SplitDetailNVS[1];
+                    else
+                        ShowDetailNVS_tru = ShowDetailNVS_tru + SplShowDetailNVS[i];
                     // ';' goes only between pairs: with "a=1;hits_injs=0;b=2" and the box checked,
                     // the result is "a=1;hits_injs=1;b=2" with no trailing separator.
                     if (i < SplShowDetailNVS.Length - 1)
                         ShowDetailNVS_tru = ShowDetailNVS_tru + ";";
+                }
+                if (!hits_injs_found)
+                {
+                    if (ShowDetailNVS_tru != "" && !ShowDetailNVS_tru.EndsWith(";"))
+                        ShowDetailNVS_tru = ShowDetailNVS_tru + ";";
+                    ShowDetailNVS_tru = ShowDetailNVS_tru + "hits_injs=" + hits_injs_tru.ToString();
                 }
                 // The list is written as one key; ToString on a string returns the same string.
                 LoadConfig.WriteConfParam("ShowDetailNVS", ShowDetailNVS_tru.ToString());

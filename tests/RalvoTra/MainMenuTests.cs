@@ -293,7 +293,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ListWithoutHitsInjsLeavesTheBoxUncheckedAndUnchangedSaveKeepsTheList()
+        public void ListWithoutHitsInjsLeavesTheBoxUncheckedAndGainsThePairOnlyWhenChecked()
         {
             using (new KeptFile("conf", "conf.ini"))
             {
@@ -303,6 +303,13 @@ namespace Tests
                     h.Handler("button_save_Click");
                 }
                 Assert.Equal("a=1;b=2", Conf("ShowDetailNVS"));
+                // a trailing separator, and the box checked: the pair is added, and kept on the next open
+                using (var h = Open("a=1;b=2;"))
+                {
+                    h.Do(() => h.Get<CheckBox>("checkBox_hits_injs").Checked = true);
+                    h.Handler("button_save_Click");
+                }
+                Assert.Equal("a=1;b=2;hits_injs=1", Conf("ShowDetailNVS"));
             }
         }
 
