@@ -78,7 +78,10 @@ namespace RenveRio
                                             else
                                             {
                                                 Thread.Sleep(150);
-                                                o2 = MyTranslator.SetDeviceConfg(DevCopyOrig, DevMult, panelPIn, labelInfo);
+                                                lock (MyTranslator)
+                                                {
+                                                    o2 = MyTranslator.SetDeviceConfg(DevCopyOrig, DevMult, panelPIn, labelInfo);
+                                                }
                                                 if (o2 == 0) DevCopyOrig = DevMult;
                                                 else sync_errors = -1;
                                             }
@@ -323,7 +326,10 @@ namespace RenveRio
                                             else
                                             {
                                                 Thread.Sleep(150);
-                                                o2 = MyTranslator.SetDeviceConfg(DevCopyOrig, DevMult, panelPIn, labelInfo);
+                                                lock (MyTranslator)
+                                                {
+                                                    o2 = MyTranslator.SetDeviceConfg(DevCopyOrig, DevMult, panelPIn, labelInfo);
+                                                }
                                                 if (o2 == 0) DevCopyOrig = DevMult;
                                                 else sync_errors = -1;
                                             }

@@ -182,7 +182,10 @@ namespace RenveRio
                                         else
                                         {
                                             System.Threading.Thread.Sleep(150);
-                                            status1 = MyTranslator.SetDeviceConfg(dev1, localCurrentDevice1, panelPIn, labelInfo);
+                                            lock (MyTranslator)
+                                            {
+                                                status1 = MyTranslator.SetDeviceConfg(dev1, localCurrentDevice1, panelPIn, labelInfo);
+                                            }
                                             if (status1 == 0) // Все отлично передалось.
                                             {
                                                 dev1 = localCurrentDevice1;
