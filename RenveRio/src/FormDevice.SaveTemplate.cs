@@ -1050,7 +1050,10 @@ namespace RenveRio
 		void label_list_Click(object sender, EventArgs e)
 		{
 			EnabledMenu(false);
-            CodeOfArmsForm Form = new CodeOfArmsForm(Convert.ToInt32(textBoxVersion.Text));
+            // an empty or non-numeric box preselects no model
+            int current_version;
+            int.TryParse(textBoxVersion.Text, out current_version);
+            CodeOfArmsForm Form = new CodeOfArmsForm(current_version);
 			Form.StartPosition = FormStartPosition.CenterScreen;
 			Form.ShowDialog();
 			Form.Close();

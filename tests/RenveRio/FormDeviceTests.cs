@@ -392,6 +392,11 @@ namespace Tests
             f.Click("label_list_Click");
             Assert.Equal(new[] { "arms 2" }, f.Dialogs.ToArray());
             Assert.Equal("2", f.Ui(() => C<TextBox>("textBoxVersion").Text));
+            // an emptied box still opens the list
+            f.Ui(() => C<TextBox>("textBoxVersion").Text = "");
+            f.Answers.Enqueue("1");
+            f.Click("label_list_Click");
+            Assert.Equal("1", f.Ui(() => C<TextBox>("textBoxVersion").Text));
         }
 
         [Fact]
