@@ -443,25 +443,31 @@ namespace RalvoTra
             {
                 List<Dictionary<string, string>> postevents = new List<Dictionary<string, string>>();
 
-                for (int i = index_postevents + 1; i < this.AllEventsCalc.Count; i++)
+                // ClearEvents empties the list and restarts index_postevents under the same lock
+                lock (AllEventsCalc)
                 {
-                    GameEvent ge = AllEventsCalc[i];
-
-                    if (ge.is_showevent == 1)
+                    for (int i = index_postevents + 1; i < this.AllEventsCalc.Count; i++)
                     {
-                        Dictionary<string, string> fields = new Dictionary<string, string>();
+                        GameEvent ge = AllEventsCalc[i];
+                        // an event another thread is adding is read on the next pass
+                        if (ge == null) break;
 
-                        fields.Add("object", ge.IdDevice.ToString());
-                        fields.Add("subject", ge.Killer.ToString());
-                        fields.Add("datetime", (ge.DT_Event - new DateTime(1970, 1, 1)).TotalMilliseconds.ToString());
-                        fields.Add("type", ge.TypeEvent.ToString());
-                        fields.Add("message", ge.Message.ToString());
-                        postevents.Add(fields);
+                        if (ge.is_showevent == 1)
+                        {
+                            Dictionary<string, string> fields = new Dictionary<string, string>();
 
-                        log.Add(fields);
+                            fields.Add("object", ge.IdDevice.ToString());
+                            fields.Add("subject", ge.Killer.ToString());
+                            fields.Add("datetime", (ge.DT_Event - new DateTime(1970, 1, 1)).TotalMilliseconds.ToString());
+                            fields.Add("type", ge.TypeEvent.ToString());
+                            fields.Add("message", ge.Message.ToString());
+                            postevents.Add(fields);
+
+                            log.Add(fields);
+                        }
+
+                        index_postevents = i;
                     }
-
-                    index_postevents = i;
                 }
 
                 if (postevents.Count == 0)
@@ -512,7 +518,11 @@ namespace RalvoTra
 		{
 			try
 			{
-				AllEventsCalc.Clear();
+				lock (AllEventsCalc)
+				{
+					AllEventsCalc.Clear();
+					index_postevents = -1;
+				}
 				count_showevents = 0;
 
 				this.Invoke(new Action(() =>

@@ -90,11 +90,14 @@ namespace Tests
         {
             using (var web = new WebServerStub())
             using (Conf("urlpostonlineevents http://127.0.0.1:" + web.Port + "/onlineevents"))
-            using (var rb = RadioBase.Start(70, Club, "wait 500\nhit 2 1 3\nwait 1500\nhit 1 2 1\nwait 1500\nkill 2"))
+            using (var rb = RadioBase.Start(70, Club, "wait 500\nhit 2 1 3\nwait 4000\nhit 1 2 1\nwait 1500\nkill 2"))
             using (var w = new GameWindow())
             {
                 Assert.Empty(Records(web, "onlineevents"));
                 w.Click("buttonGetStats");
+                // the event log cleared after the first post: the events after it are posted too
+                Assert.True(Until(() => Records(web, "onlineevents", "\"type\": \"1\"", "нанёс урон: 3").Length > 0), web.Log());
+                w.Click("ClearLogEvents_ToolStripMenuItem");
                 // a post a batch: the third and later ones too
                 Assert.True(Until(() => Records(web, "onlineevents", "\"type\": \"1\"", "убит инструктором").Length > 0), web.Log());
                 Assert.True(Records(web, "onlineevents", "\"type\": \"1\"").Length > 2, web.Log());
@@ -103,6 +106,7 @@ namespace Tests
                 string events = string.Join("\n", Records(web, "onlineevents", "\"type\": \"1\""));
                 Assert.Contains("\\\"object\\\":\\\"2\\\",\\\"subject\\\":\\\"1\\\"", events);
                 Assert.Contains("игрока 2 и нанёс урон: 3", events);
+                Assert.Contains("игрока 1 и нанёс урон: 1", events);
                 StopGame(w);
             }
         }
